@@ -12,7 +12,6 @@ using Zalsato.Zenvolix.Client.MobileMarketNewUIExe;
 using Zalsato.Zenvolix.Client.Window;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl;
-using Zalsato.Zenvolix.Client.Window.MMNewUIControl.MainFormPageClickGoto;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.TaskPanel;
 using Zalsato.Zenvolix.Client.Window.Properties;

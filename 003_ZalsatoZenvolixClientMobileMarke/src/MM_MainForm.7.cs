@@ -13,7 +13,6 @@ using Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageInner.Method;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.Dialog;
 using System.Threading;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
-using Zalsato.Zenvolix.Client.Window.MMNewUIControl.MainFormPageClickGoto;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.OfflinePanel;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;

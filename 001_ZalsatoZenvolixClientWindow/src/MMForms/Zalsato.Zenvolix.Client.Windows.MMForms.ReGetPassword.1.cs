@@ -13,6 +13,7 @@ using Zalsato.Zenvolix.Client.Window.FormMethod;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.CommonFunc;
 using System.Drawing;
+using ButtonBase = Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase;
 
 namespace Zalsato.Zenvolix.Client.Window.MMForms
 {

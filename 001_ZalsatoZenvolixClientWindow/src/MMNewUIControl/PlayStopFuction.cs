@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.FrameworkBase;
+using ButtonBase = Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase;
 
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl
 {

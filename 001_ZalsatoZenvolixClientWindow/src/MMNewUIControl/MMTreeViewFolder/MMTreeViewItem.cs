@@ -177,11 +177,11 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.MMTreeViewFolder
                 if (mim != null && mim.Enable)
                 {
                     mim.IsSelect = true;
-                    this.MenuItemModel.OnClick(new CommonEventArgs<Zalsato.Zenvolix.Client.Window.MenuItemModel>(mim));
+                    this.MenuItemModel.OnClick(new CommonEventArgs<MenuItemModel>(mim));
                     return;
                 }
             }
-            this.MenuItemModel.OnClick(new CommonEventArgs<Zalsato.Zenvolix.Client.Window.MenuItemModel>(this.MenuItemModel));
+            this.MenuItemModel.OnClick(new CommonEventArgs<MenuItemModel>(this.MenuItemModel));
         }
 
         /// <summary>

@@ -14,6 +14,7 @@ using Zalsato.Zenvolix.Client.Window.MMNewUIControl.AppUnitItems;
 using Zalsato.Zenvolix.Client.Window.MMUserControlBase;
 using Zalsato.Zenvolix.Client.Window.Properties;
 using Zalsato.FrameworkBase;
+using ButtonBase = Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase;
 
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
 {

@@ -42,10 +42,10 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
             this.splitContainerMain = new System.Windows.Forms.SplitContainer();
             this.panelBasePanel1 = new Zalsato.Zenvolix.Client.Window.ControlBase.PanelBasePanel();
             this.mmTurnPage1 = new Zalsato.Zenvolix.Client.Window.MMNewUIControl.MMTurnPage();
-            this.btnMoveToMemroy = new Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems.BtnWithPic();
-            this.btnMoveToSD = new Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems.BtnWithPic();
-            this.btnUninstall = new Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems.BtnWithPic();
-            this.btnRefresh = new Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems.BtnWithPic();
+            this.btnMoveToMemroy = new Zalsato.Zenvolix.Client.Window.MMNewUIControl.BtnWithPic();
+            this.btnMoveToSD = new Zalsato.Zenvolix.Client.Window.MMNewUIControl.BtnWithPic();
+            this.btnUninstall = new Zalsato.Zenvolix.Client.Window.MMNewUIControl.BtnWithPic();
+            this.btnRefresh = new Zalsato.Zenvolix.Client.Window.MMNewUIControl.BtnWithPic();
             this.splitContainerMain.Panel1.SuspendLayout();
             this.splitContainerMain.Panel2.SuspendLayout();
             this.splitContainerMain.SuspendLayout();

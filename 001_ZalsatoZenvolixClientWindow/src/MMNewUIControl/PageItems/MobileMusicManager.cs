@@ -541,7 +541,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
             this.pictureBox2 = new System.Windows.Forms.PictureBox();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.btnSearch = new Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase();
-            this.btnDelete = new Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems.BtnWithPic();
+            this.btnDelete = new Zalsato.Zenvolix.Client.Window.MMNewUIControl.BtnWithPic();
             this.ckbAll = new Zalsato.Zenvolix.Client.Window.Controls.CheckBoxSingle();
             this.splitContainerMain.Panel1.SuspendLayout();
             this.splitContainerMain.Panel2.SuspendLayout();
@@ -811,7 +811,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
         private Zalsato.Zenvolix.Client.Window.ControlBase.PanelBasePanel panelItem;
         private Zalsato.Zenvolix.Client.Window.ControlBase.PanelBasePanel panelBasePanel1;
         private Zalsato.Zenvolix.Client.Window.MMNewUIControl.MMTurnPage mmTurnPage1;
-        private Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems.BtnWithPic btnDelete;
+        private Zalsato.Zenvolix.Client.Window.MMNewUIControl.BtnWithPic btnDelete;
         private Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase btnSearch;
         private Zalsato.Zenvolix.Client.Window.Controls.SearchControl searchControl1;
         private Zalsato.Zenvolix.Client.Window.ControlBase.PanelBasePanel panelNone;

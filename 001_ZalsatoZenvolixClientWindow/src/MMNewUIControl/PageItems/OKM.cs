@@ -14,6 +14,7 @@ using Zalsato.Zenvolix.Client.Window.ControlBase.Ext;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.OneKeyMoving;
 using Zalsato.Zenvolix.Client.Window.Properties;
 using Zalsato.FrameworkBase;
+using ButtonBase = Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase;
 
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
 {
@@ -395,9 +396,6 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
 
         private MobileDeviceInfo BackupMobileModelDeviceInfo;
         private OKMTipsPanel _tips;
-        private OKMWaitingPanel _waitingPanel;
-        private OKMTipsPanel2 _infoTips;
-        private Mode _oneKeyMovingMode;
 
         #region 根据情况执行的共通 方法
 

@@ -8,7 +8,6 @@ using Zalsato.Zenvolix.Client.ZenvolixBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
-using Zalsato.Zenvolix.Client.Window.Resources;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
 using Zalsato.Zenvolix.Client.Window.Properties;
 using Zalsato.Zenvolix.Client.Window.MMUserControlBase;

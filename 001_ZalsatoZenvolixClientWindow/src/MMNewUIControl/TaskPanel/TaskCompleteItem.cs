@@ -18,6 +18,7 @@ using Zalsato.ZenvolixBase.Common;
 using Zalsato.ZenvolixBase.Protocol.Entity;
 using Zalsato.FrameworkBase;
 using Zalsato.Android;
+using ButtonBase = Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase;
 
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.TaskPanel
 {

@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ZenvolixTests
+{
+    /// <summary>
+    /// The patch-upgrade program as the main program starts it: Main(FROM, TO, process names...)
+    /// run in a working folder of the test's own.
+    /// </summary>
+    public class PatchUpgradeTests : IDisposable
+    {
+        private readonly string _work = Path.Combine(Path.GetTempPath(), "pu-" + Guid.NewGuid().ToString("N"));
+        private readonly string _oldDir = Environment.CurrentDirectory;
+
+        public PatchUpgradeTests()
+        {
+            Directory.CreateDirectory(_work);
+            Environment.CurrentDirectory = _work;
+        }
+
+        public void Dispose()
+        {
+            Environment.CurrentDirectory = _oldDir;
+            Directory.Delete(_work, true);
+        }
+
+        private static void RunMain(params string[] args)
+        {
+            Type program = Assembly.Load("PatchUpgrade").GetType("Zalsato.PatchUpgrade.Program");
+            program.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { args });
+        }
+
+        private string LogText()
+        {
+            string[] logs = Directory.GetFiles(Path.Combine(_work, "PatchUpgrade", "Log"));
+            return logs.Length == 0 ? "" : File.ReadAllText(logs[0]);
+        }
+
+        [Fact]
+        public void CopiesTheTreeOverTheTarget()
+        {
+            string from = Path.Combine(_work, "from"), to = Path.Combine(_work, "to");
+            Directory.CreateDirectory(Path.Combine(from, "sub", "deep"));
+            Directory.CreateDirectory(to);
+            File.WriteAllText(Path.Combine(from, "app.exe"), "new");
+            File.WriteAllText(Path.Combine(from, "sub", "deep", "data.txt"), "deep");
+            File.WriteAllText(Path.Combine(to, "app.exe"), "old");
+            File.WriteAllText(Path.Combine(to, "keep.txt"), "keep");
+
+            RunMain(from, to, "NoSuchProcessForPatchUpgrade");
+
+            Assert.Equal("new", File.ReadAllText(Path.Combine(to, "app.exe")));
+            Assert.Equal("deep", File.ReadAllText(Path.Combine(to, "sub", "deep", "data.txt")));
+            Assert.Equal("keep", File.ReadAllText(Path.Combine(to, "keep.txt")));
+            Assert.Equal("", LogText());
+        }
+
+        [Fact]
+        public void TooFewArgumentsLogsAndCopiesNothing()
+        {
+            string from = Path.Combine(_work, "from");
+            Directory.CreateDirectory(from);
+            File.WriteAllText(Path.Combine(from, "app.exe"), "new");
+
+            RunMain(from);
+
+            Assert.Contains("启动参数异常", LogText());
+            string[] folders = Array.ConvertAll(Directory.GetDirectories(_work), Path.GetFileName);
+            Array.Sort(folders, StringComparer.Ordinal);
+            Assert.Equal(new[] { "PatchUpgrade", "from" }, folders);
+        }
+    }
+}
