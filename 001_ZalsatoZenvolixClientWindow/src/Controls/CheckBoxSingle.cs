@@ -5,7 +5,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using Zalsato.Zenvolix.Client.Window.DrawFolder;
-using Zalsato.Zenvolix.Client.Window.CustomStyle;
 using Zalsato.Zenvolix.Client.Window.Controls;
 
 namespace Zalsato.Zenvolix.Client.Window.Controls

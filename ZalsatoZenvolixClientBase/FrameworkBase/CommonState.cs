@@ -1,0 +1,89 @@
+namespace Zalsato.FrameworkBase
+{
+    /// <summary>
+    /// 模型状态。同义的几种写法取同一个值。
+    /// </summary>
+    public enum CommonState
+    {
+        /// <summary>初始</summary>
+        Init,
+        /// <summary>一般</summary>
+        Normal,
+        /// <summary>无操作</summary>
+        NoAction,
+        /// <summary>等待中</summary>
+        Waiting,
+        /// <summary>启动中</summary>
+        Starting,
+        /// <summary>执行中</summary>
+        Executing,
+        /// <summary>执行中</summary>
+        Execting = Executing,
+        /// <summary>执行中</summary>
+        IsExecuting = Executing,
+        /// <summary>运行中</summary>
+        Running = Executing,
+        /// <summary>运行中</summary>
+        Runing = Running,
+        /// <summary>处理中</summary>
+        Processing = Executing,
+        /// <summary>进行中</summary>
+        Doing,
+        /// <summary>忙</summary>
+        IsBusy,
+        /// <summary>获取资源中</summary>
+        GetResuourceing,
+        /// <summary>调度下载</summary>
+        SchedulingDownload,
+        /// <summary>下载中</summary>
+        Downloading,
+        /// <summary>下载完成</summary>
+        FinishDownload,
+        /// <summary>未下载</summary>
+        Undownload,
+        /// <summary>已连接</summary>
+        Connected,
+        /// <summary>需要</summary>
+        Required,
+        /// <summary>回调</summary>
+        CallBack,
+        /// <summary>暂停</summary>
+        Pause,
+        /// <summary>挂起</summary>
+        Halt,
+        /// <summary>完成</summary>
+        Completed,
+        /// <summary>完成</summary>
+        Complete = Completed,
+        /// <summary>完成</summary>
+        Compled = Completed,
+        /// <summary>完成</summary>
+        完成 = Completed,
+        /// <summary>加载完成</summary>
+        LoadCompleted,
+        /// <summary>结束</summary>
+        End,
+        /// <summary>成功</summary>
+        Success = Completed,
+        /// <summary>成功</summary>
+        Succeed = Success,
+        /// <summary>成功</summary>
+        success = Success,
+        /// <summary>取消</summary>
+        Canceled,
+        /// <summary>取消</summary>
+        Cancelled = Canceled,
+        /// <summary>中止</summary>
+        Abort,
+        /// <summary>失败</summary>
+        Fail,
+        /// <summary>出错</summary>
+        Faulted = Fail,
+        /// <summary>错误</summary>
+        Error = Fail,
+        /// <summary>结果错误</summary>
+        ResultError,
+        /// <summary>异常</summary>
+        Exception
+    }
+}
