@@ -1,5 +1,10 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
+using Zalsato.FrameworkBase;
+using Zalsato.Zenvolix.Client.MobileMarketBLL;
+using Zalsato.Zenvolix.Client.MobileMarketNewUI;
+using Zalsato.Zenvolix.Client.MobileMarketNewUI.MMLoginFormNew;
 
 namespace Zalsato.Zenvolix.Client.MobileMarketNewUIExe
 {
@@ -9,13 +14,42 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUIExe
     static class Program
     {
         /// <summary>
-        /// The program's entry point.
+        /// The program's entry point: sets up the application models, then shows the login window.
         /// </summary>
         [STAThread]
         static void Main()
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            Application.ThreadException += Application_ThreadException;
+            AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
+
+            MMApplicationModel.Instance.Init();
+            ShowLogin();
+        }
+
+        /// <summary>
+        /// Shows the login window with its presenter; true when the user logged in.
+        /// </summary>
+        static bool ShowLogin()
+        {
+            using (MM_LoginForm loginForm = new MM_LoginForm())
+            using (LoginViewPresenter presenter = new LoginViewPresenter(loginForm))
+            {
+                loginForm.Shown += (sender, args) => presenter.PresenterInit();
+                Application.Run(loginForm);
+                return loginForm.DialogResult == DialogResult.OK;
+            }
+        }
+
+        static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
+        {
+            ZalsatoGlobalModel.Instance.HandleZalsatoException.Handle(new ZalsatoException("Program", "System_Error", ZalsatoExceptionLevel.Error, e.Exception));
+        }
+
+        static void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
+        {
+            ZalsatoGlobalModel.Instance.Logger.WriteExceptionLog((Exception)e.ExceptionObject);
         }
     }
 }

@@ -76,10 +76,28 @@ namespace Zalsato.FrameworkBase
         /// 异步执行完成
         /// </summary>
         public event EventHandler<CommonEventArgs<TResult>> ZalsatoExecuteAsynCompleted;
+
+        /// <summary>
+        /// 引发完成事件；一个处理者出错只记录日志，不影响其他处理者
+        /// </summary>
         protected virtual void OnZalsatoExecuteAsynCompleted(CommonEventArgs<TResult> e)
         {
-            if (ZalsatoExecuteAsynCompleted != null)
-                ZalsatoExecuteAsynCompleted(this, e);
+            EventHandler<CommonEventArgs<TResult>> handlers = ZalsatoExecuteAsynCompleted;
+            if (handlers == null)
+            {
+                return;
+            }
+            foreach (EventHandler<CommonEventArgs<TResult>> handler in handlers.GetInvocationList())
+            {
+                try
+                {
+                    handler(this, e);
+                }
+                catch (Exception ex)
+                {
+                    ZalsatoGlobalModel.Instance.Logger.WriteExceptionLog(ex);
+                }
+            }
         }
 
         /// <summary>

@@ -1,3 +1,5 @@
+using Zalsato.FrameworkBase;
+
 namespace Zalsato.Zenvolix.Client.ZenvolixBase
 {
     /// <summary>
@@ -24,5 +26,41 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
         /// 已连接的手机
         /// </summary>
         public MobileManagerModel MobileManagerModel { get; private set; }
+
+        /// <summary>
+        /// 程序设置
+        /// </summary>
+        public ConfigData ConfigData { get; set; }
+
+        /// <summary>
+        /// 界面文字
+        /// </summary>
+        public Globalization Globalization { get; set; }
+
+        /// <summary>
+        /// 登录
+        /// </summary>
+        public MMLoginModel LoginModel { get; set; }
+
+        /// <summary>
+        /// 是否离线模式
+        /// </summary>
+        public bool IsOffline { get; set; }
+
+        /// <summary>
+        /// 程序版本
+        /// </summary>
+        public string CurrentVersion
+        {
+            get { return this.ConfigData.Version; }
+        }
+
+        /// <summary>
+        /// 显示用的版本
+        /// </summary>
+        public string DisplayCurrentVersion
+        {
+            get { return "V" + this.CurrentVersion; }
+        }
     }
 }

@@ -37,11 +37,13 @@ namespace ZenvolixTests
         }
 
         /// <summary>
-        /// A private field of a form or control.
+        /// A private field or property of a form or control.
         /// </summary>
         public static T Field<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            FieldInfo field = owner.GetType().GetField(name, flags);
+            return (T)(field != null ? field.GetValue(owner) : owner.GetType().GetProperty(name, flags).GetValue(owner, null));
         }
 
         /// <summary>

@@ -11,7 +11,6 @@ using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
 using Zalsato.Zenvolix.Client.Window.FormMethod;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
-using Zalsato.Zenvolix.Client.MobileMarketBLL.CommonFunc;
 using System.Drawing;
 using ButtonBase = Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase;
 

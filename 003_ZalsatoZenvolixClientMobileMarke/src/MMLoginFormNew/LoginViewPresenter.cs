@@ -429,7 +429,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI.MMLoginFormNew
             {
                 if (View != null)
                 {
-                    View.LoginResult(LoginResultType.UserIsEmpty, ZenvolixGlobalModel.Instance.Globalization.GetString("Login_Pass_Null"));
+                    View.LoginResult(LoginResultType.PwdIsEmpty, ZenvolixGlobalModel.Instance.Globalization.GetString("Login_Pass_Null"));
                 }
                 return;
             }
