@@ -1,15 +1,19 @@
+using Zalsato.Zenvolix.Client.MobileMarketBLL;
+
 namespace Zalsato.Zenvolix.Client.ZenvolixBase
 {
     /// <summary>
     /// 客户端的全局模型
     /// </summary>
-    public class ZenvolixGlobalModel
+    public partial class ZenvolixGlobalModel
     {
         private static readonly ZenvolixGlobalModel _instance = new ZenvolixGlobalModel();
 
         private ZenvolixGlobalModel()
         {
             this.MobileManagerModel = new MobileManagerModel();
+            this.DeviceInfoMonitorModel = new DeviceInfoMonitorModel();
+            this.WifiDeviceInfoMonitorModel = new WifiDeviceInfoMonitorModel();
         }
 
         /// <summary>
@@ -24,5 +28,20 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
         /// 已连接的手机
         /// </summary>
         public MobileManagerModel MobileManagerModel { get; private set; }
+
+        /// <summary>
+        /// 数据线连接的手机的监视
+        /// </summary>
+        public DeviceInfoMonitorModel DeviceInfoMonitorModel { get; private set; }
+
+        /// <summary>
+        /// 无线连接的手机的监视
+        /// </summary>
+        public WifiDeviceInfoMonitorModel WifiDeviceInfoMonitorModel { get; private set; }
+
+        /// <summary>
+        /// 可能是安卓手机的USB设备
+        /// </summary>
+        public PossibleAndroidDeviceModel PossibleAndroidDeviceModel { get; set; }
     }
 }

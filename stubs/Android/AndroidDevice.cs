@@ -1,6 +1,7 @@
 // Stand-in for the Android phone reached through the debug bridge (a device, not rebuilt here):
 // a plain virtual phone kept in a folder. Its files are read and changed in place, so what the
-// program does to the phone shows in the folder.
+// program does to the phone shows in the folder. device.xml describes the phone, apps.xml lists
+// its apps; other files (music, contacts, SMS, pictures) can be added beside them.
 using System.Collections.Generic;
 using System.IO;
 using System.Xml.Linq;
@@ -21,6 +22,11 @@ namespace Zalsato.Android
         /// The installed apps.
         /// </summary>
         List<AndroidPackageInfo> GetPackages();
+
+        /// <summary>
+        /// What the phone tells about itself: model, brand, IMEI, battery, storage.
+        /// </summary>
+        AndroidDeviceInfo GetDeviceInfo();
     }
 
     /// <summary>
@@ -35,11 +41,70 @@ namespace Zalsato.Android
         /// <summary>Size in bytes.</summary>
         public long Size { get; set; }
         public bool InstalledOnSD { get; set; }
+
+        /// <summary>
+        /// Reads an &lt;apps&gt; element (&lt;app package= name= versionName= versionCode= size= sd= /&gt;).
+        /// </summary>
+        public static List<AndroidPackageInfo> FromXml(XElement apps)
+        {
+            List<AndroidPackageInfo> packages = new List<AndroidPackageInfo>();
+            foreach (XElement app in apps.Elements("app"))
+            {
+                packages.Add(new AndroidPackageInfo
+                {
+                    PackageName = (string)app.Attribute("package"),
+                    AppName = (string)app.Attribute("name"),
+                    VersionName = (string)app.Attribute("versionName"),
+                    VersionCode = (int?)app.Attribute("versionCode") ?? 0,
+                    Size = (long?)app.Attribute("size") ?? 0,
+                    InstalledOnSD = (bool?)app.Attribute("sd") ?? false
+                });
+            }
+            return packages;
+        }
     }
 
     /// <summary>
-    /// A virtual phone: the folder's name is the serial number; apps.xml lists the installed
-    /// apps (&lt;app package= name= versionName= versionCode= size= sd= /&gt;).
+    /// What a phone tells about itself.
+    /// </summary>
+    public class AndroidDeviceInfo
+    {
+        public string Model { get; set; }
+        public string Brand { get; set; }
+        public string IMEI { get; set; }
+        /// <summary>Battery level in percent.</summary>
+        public int Battery { get; set; }
+        /// <summary>Phone memory in bytes.</summary>
+        public long MemoryTotal { get; set; }
+        public long MemoryFree { get; set; }
+        /// <summary>SD card in bytes (0 without a card).</summary>
+        public long SDTotal { get; set; }
+        public long SDFree { get; set; }
+
+        /// <summary>
+        /// Reads a &lt;device model= brand= imei= battery= memoryTotal= memoryFree= sdTotal= sdFree= /&gt; element.
+        /// </summary>
+        public static AndroidDeviceInfo FromXml(XElement device)
+        {
+            return new AndroidDeviceInfo
+            {
+                Model = (string)device.Attribute("model"),
+                Brand = (string)device.Attribute("brand"),
+                IMEI = (string)device.Attribute("imei"),
+                Battery = (int?)device.Attribute("battery") ?? 0,
+                MemoryTotal = (long?)device.Attribute("memoryTotal") ?? 0,
+                MemoryFree = (long?)device.Attribute("memoryFree") ?? 0,
+                SDTotal = (long?)device.Attribute("sdTotal") ?? 0,
+                SDFree = (long?)device.Attribute("sdFree") ?? 0
+            };
+        }
+    }
+
+    /// <summary>
+    /// A virtual phone: the folder's name is the serial number; device.xml describes the phone
+    /// (see <see cref="AndroidDeviceInfo.FromXml"/>; authorize="refuse" makes it refuse the PC's
+    /// debugging authorisation, driver="fail" makes its driver install fail); apps.xml lists the
+    /// installed apps.
     /// </summary>
     public class VirtualAndroidDevice : IAndroidDevice
     {
@@ -58,27 +123,39 @@ namespace Zalsato.Android
             get { return Path.GetFileName(this.Folder); }
         }
 
+        /// <summary>
+        /// The phone refuses the PC's debugging authorisation.
+        /// </summary>
+        public bool RefusesAuthorisation
+        {
+            get { return (string)this.ReadFile("device.xml", "device").Attribute("authorize") == "refuse"; }
+        }
+
+        /// <summary>
+        /// The phone's driver fails to install.
+        /// </summary>
+        public bool DriverInstallFails
+        {
+            get { return (string)this.ReadFile("device.xml", "device").Attribute("driver") == "fail"; }
+        }
+
         public List<AndroidPackageInfo> GetPackages()
         {
-            List<AndroidPackageInfo> packages = new List<AndroidPackageInfo>();
-            string path = Path.Combine(this.Folder, "apps.xml");
-            if (!File.Exists(path))
-            {
-                return packages;
-            }
-            foreach (XElement app in XDocument.Load(path).Root.Elements("app"))
-            {
-                packages.Add(new AndroidPackageInfo
-                {
-                    PackageName = (string)app.Attribute("package"),
-                    AppName = (string)app.Attribute("name"),
-                    VersionName = (string)app.Attribute("versionName"),
-                    VersionCode = (int?)app.Attribute("versionCode") ?? 0,
-                    Size = (long?)app.Attribute("size") ?? 0,
-                    InstalledOnSD = (bool?)app.Attribute("sd") ?? false
-                });
-            }
-            return packages;
+            return AndroidPackageInfo.FromXml(this.ReadFile("apps.xml", "apps"));
+        }
+
+        public AndroidDeviceInfo GetDeviceInfo()
+        {
+            return AndroidDeviceInfo.FromXml(this.ReadFile("device.xml", "device"));
+        }
+
+        /// <summary>
+        /// The root element of one of the phone's files, an empty element when the file is missing.
+        /// </summary>
+        public XElement ReadFile(string fileName, string rootName)
+        {
+            string path = Path.Combine(this.Folder, fileName);
+            return File.Exists(path) ? XDocument.Load(path).Root : new XElement(rootName);
         }
     }
 }

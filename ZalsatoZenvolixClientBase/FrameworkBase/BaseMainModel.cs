@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Zalsato.Android;
+using Zalsato.Android.Adb;
+using Zalsato.Driver;
+using Zalsato.Hardware;
+
+namespace Zalsato.FrameworkBase
+{
+    /// <summary>
+    /// 主模型的基类：USB设备与调试桥上的手机、驱动安装、调试桥端口被其他程序占用（冲突）
+    /// </summary>
+    public class BaseMainModel
+    {
+        private const int WM_DEVICECHANGE = 0x0219;
+        private readonly List<IUsbDevice> _usbDevices = new List<IUsbDevice>();
+        private readonly List<IAndroidDevice> _androidDevices = new List<IAndroidDevice>();
+        private bool _isInit;
+
+        /// <summary>
+        /// 创建主模型
+        /// </summary>
+        public BaseMainModel()
+        {
+            this.ConflictNoticeModel = new ConflictNoticeModel();
+        }
+
+        /// <summary>
+        /// 冲突提示
+        /// </summary>
+        public ConflictNoticeModel ConflictNoticeModel { get; private set; }
+
+        /// <summary>
+        /// 最近一次占用调试桥的程序的进程名
+        /// </summary>
+        public string CurrentADBProcessName { get; protected set; }
+
+        /// <summary>
+        /// 调试桥正被其他程序占用
+        /// </summary>
+        public bool IsAdbConflict { get; protected set; }
+
+        /// <summary>
+        /// USB上的设备
+        /// </summary>
+        public List<IUsbDevice> UsbDevices
+        {
+            get { lock (_usbDevices) { return new List<IUsbDevice>(_usbDevices); } }
+        }
+
+        /// <summary>
+        /// 调试桥上的手机
+        /// </summary>
+        public List<IAndroidDevice> AndroidDevices
+        {
+            get { lock (_androidDevices) { return new List<IAndroidDevice>(_androidDevices); } }
+        }
+
+        /// <summary>
+        /// 初始化完成
+        /// </summary>
+        public event EventHandler<CommonEventArgs<bool>> MainModelInitCompleted;
+
+        /// <summary>
+        /// USB设备改变
+        /// </summary>
+        public event ListElementChangedEventHandler<IUsbDevice> OnUsbDeviceChanged;
+
+        /// <summary>
+        /// 装好驱动的USB手机改变
+        /// </summary>
+        public event ListElementChangedEventHandler<IUsbDevice> OnAndroidUsbDeviceChanged;
+
+        /// <summary>
+        /// 调试桥上的手机改变
+        /// </summary>
+        public event ListElementChangedEventHandler<IAndroidDevice> OnAndroidDeviceChanged;
+
+        /// <summary>
+        /// 驱动安装状态改变
+        /// </summary>
+        public event DriverInstallEventHanlder OnDriverInstallStatusChanged;
+
+        /// <summary>
+        /// 调试桥端口的监听状态改变
+        /// </summary>
+        public event ValueChangedEventHandler<AdbPortListenStatus> OnAdbPortListenStatusChanged;
+
+        /// <summary>
+        /// 开始接收设备事件，然后引发 MainModelInitCompleted（只第一次调用有效）
+        /// </summary>
+        public virtual void Init()
+        {
+            lock (this)
+            {
+                if (_isInit)
+                {
+                    return;
+                }
+                _isInit = true;
+            }
+            AndroidManager manager = AndroidManager.Instance;
+            manager.UsbDeviceChanged += (sender, e) =>
+            {
+                Change(_usbDevices, e);
+                if (OnUsbDeviceChanged != null)
+                    OnUsbDeviceChanged(this, e);
+            };
+            manager.AndroidUsbDeviceChanged += (sender, e) =>
+            {
+                if (OnAndroidUsbDeviceChanged != null)
+                    OnAndroidUsbDeviceChanged(this, e);
+            };
+            manager.AndroidDeviceChanged += (sender, e) =>
+            {
+                Change(_androidDevices, e);
+                if (OnAndroidDeviceChanged != null)
+                    OnAndroidDeviceChanged(this, e);
+            };
+            manager.DriverInstallStatusChanged += (sender, e) =>
+            {
+                if (OnDriverInstallStatusChanged != null)
+                    OnDriverInstallStatusChanged(this, e);
+            };
+            manager.AdbPortListenStatusChanged += AndroidManager_AdbPortListenStatusChanged;
+            if (MainModelInitCompleted != null)
+                MainModelInitCompleted(this, new CommonEventArgs<bool>(true));
+        }
+
+        /// <summary>
+        /// 主窗体的消息：设备改变时立即查看手机
+        /// </summary>
+        public void WndProc(ref Message m)
+        {
+            if (m.Msg == WM_DEVICECHANGE)
+            {
+                AndroidManager.Instance.Rescan();
+            }
+        }
+
+        private void AndroidManager_AdbPortListenStatusChanged(object sender, ValueChangedEventArgs<AdbPortListenStatus> e)
+        {
+            bool conflict = e.NewValue == AdbPortListenStatus.Conflict;
+            if (conflict)
+            {
+                this.CurrentADBProcessName = AndroidManager.Instance.ConflictProcess;
+            }
+            bool changed = conflict != this.IsAdbConflict;
+            this.IsAdbConflict = conflict;
+            if (OnAdbPortListenStatusChanged != null)
+                OnAdbPortListenStatusChanged(this, e);
+            if (changed)
+            {
+                this.ConflictNoticeModel.Notice(conflict);
+            }
+        }
+
+        private static void Change<T>(List<T> list, ListElementChangedEventArgs<T> e)
+        {
+            lock (list)
+            {
+                if (e.ChangeType == EnumChangeType.Add)
+                {
+                    list.Add(e.Element);
+                }
+                else
+                {
+                    list.Remove(e.Element);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// 调试桥冲突的提示：冲突开始与结束
+    /// </summary>
+    public class ConflictNoticeModel
+    {
+        /// <summary>
+        /// 其他程序占用了调试桥
+        /// </summary>
+        public event EventHandler OnAdbConflict;
+
+        /// <summary>
+        /// 调试桥不再被占用
+        /// </summary>
+        public event EventHandler OnDisAdbConflict;
+
+        internal void Notice(bool conflict)
+        {
+            EventHandler handler = conflict ? OnAdbConflict : OnDisAdbConflict;
+            if (handler != null)
+                handler(this, EventArgs.Empty);
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace Zalsato.Zenvolix.Client.ZenvolixBase
+{
+    /// <summary>
+    /// 手机的连接方式
+    /// </summary>
+    public enum MobileConnectType
+    {
+        /// <summary>
+        /// USB数据线
+        /// </summary>
+        Usb,
+
+        /// <summary>
+        /// 无线（扫描二维码）
+        /// </summary>
+        WIFI
+    }
+}
