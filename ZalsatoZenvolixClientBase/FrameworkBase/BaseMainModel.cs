@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
 using Zalsato.Android;
 using Zalsato.Android.Adb;
@@ -14,8 +13,6 @@ namespace Zalsato.FrameworkBase
     public class BaseMainModel
     {
         private const int WM_DEVICECHANGE = 0x0219;
-        private readonly List<IUsbDevice> _usbDevices = new List<IUsbDevice>();
-        private readonly List<IAndroidDevice> _androidDevices = new List<IAndroidDevice>();
         private bool _isInit;
 
         /// <summary>
@@ -40,22 +37,6 @@ namespace Zalsato.FrameworkBase
         /// 调试桥正被其他程序占用
         /// </summary>
         public bool IsAdbConflict { get; protected set; }
-
-        /// <summary>
-        /// USB上的设备
-        /// </summary>
-        public List<IUsbDevice> UsbDevices
-        {
-            get { lock (_usbDevices) { return new List<IUsbDevice>(_usbDevices); } }
-        }
-
-        /// <summary>
-        /// 调试桥上的手机
-        /// </summary>
-        public List<IAndroidDevice> AndroidDevices
-        {
-            get { lock (_androidDevices) { return new List<IAndroidDevice>(_androidDevices); } }
-        }
 
         /// <summary>
         /// 初始化完成
@@ -103,7 +84,6 @@ namespace Zalsato.FrameworkBase
             AndroidManager manager = AndroidManager.Instance;
             manager.UsbDeviceChanged += (sender, e) =>
             {
-                Change(_usbDevices, e);
                 if (OnUsbDeviceChanged != null)
                     OnUsbDeviceChanged(this, e);
             };
@@ -114,7 +94,6 @@ namespace Zalsato.FrameworkBase
             };
             manager.AndroidDeviceChanged += (sender, e) =>
             {
-                Change(_androidDevices, e);
                 if (OnAndroidDeviceChanged != null)
                     OnAndroidDeviceChanged(this, e);
             };
@@ -153,21 +132,6 @@ namespace Zalsato.FrameworkBase
             if (changed)
             {
                 this.ConflictNoticeModel.Notice(conflict);
-            }
-        }
-
-        private static void Change<T>(List<T> list, ListElementChangedEventArgs<T> e)
-        {
-            lock (list)
-            {
-                if (e.ChangeType == EnumChangeType.Add)
-                {
-                    list.Add(e.Element);
-                }
-                else
-                {
-                    list.Remove(e.Element);
-                }
             }
         }
     }

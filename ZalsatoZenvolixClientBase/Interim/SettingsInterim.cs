@@ -1,8 +1,6 @@
 // Interim, until the settings issue (MMApplicationModel, Globalization) is merged: only the
 // members that the phone-connection files call, so that they compile. Delete this file when
 // merging that work.
-using Zalsato.Zenvolix.Client.ZenvolixBase;
-
 namespace Zalsato.Zenvolix.Client.MobileMarketBLL
 {
     /// <summary>

@@ -12,7 +12,6 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
     /// </summary>
     public class DeviceInfoMonitorModel
     {
-        private readonly Dictionary<IAndroidDevice, MMMobileModel> _mobiles = new Dictionary<IAndroidDevice, MMMobileModel>();
         private bool _isInit;
 
         /// <summary>
@@ -58,29 +57,19 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         private void AndroidManager_AndroidDeviceChanged(object sender, ListElementChangedEventArgs<IAndroidDevice> e)
         {
             MobileManagerModel mobileManagerModel = ZenvolixGlobalModel.Instance.MobileManagerModel;
-            MMMobileModel mobile;
             if (e.ChangeType == EnumChangeType.Add)
             {
-                mobile = new MMMobileModel(e.Element);
-                lock (_mobiles)
-                {
-                    _mobiles[e.Element] = mobile;
-                }
-                this.AndroidDevices.Add(e.Element);
-                mobileManagerModel.AddItem(mobile);
+                MMMobileModel added = new MMMobileModel(e.Element);
+                this.AndroidDevices.Add(e.Element, added);
+                mobileManagerModel.AddItem(added);
                 return;
             }
-            lock (_mobiles)
+            MMMobileModel removed = this.AndroidDevices.Remove(e.Element);
+            if (removed != null)
             {
-                if (!_mobiles.TryGetValue(e.Element, out mobile))
-                {
-                    return;
-                }
-                _mobiles.Remove(e.Element);
+                mobileManagerModel.RemoveItem(removed);
+                removed.SocketModel.Close();
             }
-            this.AndroidDevices.Remove(e.Element);
-            mobileManagerModel.RemoveItem(mobile);
-            mobile.SocketModel.Close();
         }
 
         private void AndroidManager_UnauthorizedDeviceChanged(object sender, ListElementChangedEventArgs<IAndroidDevice> e)
@@ -93,11 +82,11 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
     }
 
     /// <summary>
-    /// 调试桥上的手机列表
+    /// 调试桥上的手机列表，及各手机的模型
     /// </summary>
     public class AndroidDeviceListModel
     {
-        private readonly List<IAndroidDevice> _items = new List<IAndroidDevice>();
+        private readonly Dictionary<IAndroidDevice, MMMobileModel> _items = new Dictionary<IAndroidDevice, MMMobileModel>();
 
         /// <summary>
         /// 手机数
@@ -113,19 +102,28 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
             }
         }
 
-        internal void Add(IAndroidDevice device)
+        internal void Add(IAndroidDevice device, MMMobileModel mobile)
         {
             lock (_items)
             {
-                _items.Add(device);
+                _items[device] = mobile;
             }
         }
 
-        internal void Remove(IAndroidDevice device)
+        /// <summary>
+        /// 移除手机，返回其模型；不在列表中时为null
+        /// </summary>
+        internal MMMobileModel Remove(IAndroidDevice device)
         {
             lock (_items)
             {
+                MMMobileModel mobile;
+                if (!_items.TryGetValue(device, out mobile))
+                {
+                    return null;
+                }
                 _items.Remove(device);
+                return mobile;
             }
         }
     }

@@ -69,16 +69,21 @@ namespace Zalsato.Android
     /// </summary>
     public class AndroidDeviceInfo
     {
+        /// <summary>The model name.</summary>
         public string Model { get; set; }
+        /// <summary>The brand.</summary>
         public string Brand { get; set; }
+        /// <summary>The IMEI; empty when the phone does not tell it.</summary>
         public string IMEI { get; set; }
         /// <summary>Battery level in percent.</summary>
         public int Battery { get; set; }
         /// <summary>Phone memory in bytes.</summary>
         public long MemoryTotal { get; set; }
+        /// <summary>Free phone memory in bytes.</summary>
         public long MemoryFree { get; set; }
         /// <summary>SD card in bytes (0 without a card).</summary>
         public long SDTotal { get; set; }
+        /// <summary>Free SD card space in bytes.</summary>
         public long SDFree { get; set; }
 
         /// <summary>
@@ -144,6 +149,9 @@ namespace Zalsato.Android
             return AndroidPackageInfo.FromXml(this.ReadFile("apps.xml", "apps"));
         }
 
+        /// <summary>
+        /// Reads device.xml.
+        /// </summary>
         public AndroidDeviceInfo GetDeviceInfo()
         {
             return AndroidDeviceInfo.FromXml(this.ReadFile("device.xml", "device"));

@@ -22,6 +22,9 @@ namespace Zalsato.Android
     {
         private TcpClient _client;
 
+        /// <summary>
+        /// The agent on the phone of this folder.
+        /// </summary>
         public VirtualPhoneAgent(string phoneFolder)
         {
             this.Device = new VirtualAndroidDevice(phoneFolder);
@@ -94,6 +97,9 @@ namespace Zalsato.Android
         private readonly StreamWriter _writer;
         private string _serialNumber;
 
+        /// <summary>
+        /// Talks to the agent over this connection (answers wait 10 s at most).
+        /// </summary>
         public AgentAndroidDevice(Socket socket)
         {
             this.Socket = socket;
@@ -116,11 +122,17 @@ namespace Zalsato.Android
             get { return _serialNumber ?? (_serialNumber = this.GetDeviceInfo().IMEI); }
         }
 
+        /// <summary>
+        /// Asks the agent for the installed apps.
+        /// </summary>
         public List<AndroidPackageInfo> GetPackages()
         {
             return AndroidPackageInfo.FromXml(this.Ask("apps"));
         }
 
+        /// <summary>
+        /// Asks the agent for the phone's description.
+        /// </summary>
         public AndroidDeviceInfo GetDeviceInfo()
         {
             return AndroidDeviceInfo.FromXml(this.Ask("info"));

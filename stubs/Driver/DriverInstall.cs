@@ -24,6 +24,9 @@ namespace Zalsato.Driver
     /// </summary>
     public class DriverInstallEventArgs : EventArgs
     {
+        /// <summary>
+        /// The progress for a device.
+        /// </summary>
         public DriverInstallEventArgs(EnumDriverInstallStatus installStatus, object info)
         {
             this.InstallStatus = installStatus;

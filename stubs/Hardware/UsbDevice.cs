@@ -23,14 +23,23 @@ namespace Zalsato.Hardware
     /// </summary>
     public class VirtualUsbDevice : IUsbDevice
     {
+        /// <summary>
+        /// The USB device of the phone with this serial number.
+        /// </summary>
         public VirtualUsbDevice(string serialNumber)
         {
             this.SerialNumber = serialNumber;
             this.DeviceId = @"USB\VID_18D1&PID_4EE2\" + serialNumber;
         }
 
+        /// <summary>
+        /// The device's instance id.
+        /// </summary>
         public string DeviceId { get; private set; }
 
+        /// <summary>
+        /// The phone's serial number.
+        /// </summary>
         public string SerialNumber { get; private set; }
     }
 }

@@ -109,22 +109,22 @@ namespace ZenvolixTests
                     Process conflicting = Process.Start(new ProcessStartInfo(program, "60") { UseShellExecute = false });
                     try
                     {
-                    AndroidManager.ConflictProcessName = name;
-                    bench.AddPhone("ZVX0002", "");
-                    string notice = null;
-                    UiTestHelper.WhenOpen<MMAdbConflictForm>(form =>
-                    {
-                        notice = UiTestHelper.Field<Label>(form, "lblInfo").Text;
-                        UiTestHelper.Click(UiTestHelper.Field<Control>(form, "btnOK"));
-                    });
-                    AndroidManager.Instance.StartMonitor(IntPtr.Zero);
-                    Assert.True(UiTestHelper.PumpUntil(() => bench.States.Contains(MobileConnState.Connected)));
+                        AndroidManager.ConflictProcessName = name;
+                        bench.AddPhone("ZVX0002", "");
+                        string notice = null;
+                        UiTestHelper.WhenOpen<MMAdbConflictForm>(form =>
+                        {
+                            notice = UiTestHelper.Field<Label>(form, "lblInfo").Text;
+                            UiTestHelper.Click(UiTestHelper.Field<Control>(form, "btnOK"));
+                        });
+                        AndroidManager.Instance.StartMonitor(IntPtr.Zero);
+                        Assert.True(UiTestHelper.PumpUntil(() => bench.States.Contains(MobileConnState.Connected)));
 
-                    Assert.True(conflicting.WaitForExit(1000));
-                    Assert.Contains(name.Substring(0, 8), notice);
-                    Assert.Equal(name, MMMainModel.Instance.CurrentADBProcessName);
-                    Assert.False(MMMainModel.Instance.IsAdbConflict);
-                    Assert.Equal("86ZVX0002", ((MMMobileModel)Mobiles.CurrentMobileModel).MMMobileDeviceInfo.IMEI);
+                        Assert.True(conflicting.WaitForExit(1000));
+                        Assert.Contains(name.Substring(0, 8), notice);
+                        Assert.Equal(name, MMMainModel.Instance.CurrentADBProcessName);
+                        Assert.False(MMMainModel.Instance.IsAdbConflict);
+                        Assert.Equal("86ZVX0002", ((MMMobileModel)Mobiles.CurrentMobileModel).MMMobileDeviceInfo.IMEI);
                     }
                     finally
                     {
@@ -180,23 +180,29 @@ namespace ZenvolixTests
             UiThread.Run(() =>
             {
                 WifiDeviceInfoMonitorModel monitor = ZenvolixGlobalModel.Instance.WifiDeviceInfoMonitorModel;
-                using (PhoneBench bench = new PhoneBench())
-                using (VirtualPhoneAgent agent = new VirtualPhoneAgent(bench.AddPhone("ZVXW02", "", bench.Root)))
+                monitor.ListenTimeout = TimeSpan.FromMilliseconds(300);
+                try
                 {
-                    monitor.ListenTimeout = TimeSpan.FromMilliseconds(300);
-                    UiTestHelper.WhenOpen<WifiChooseIpForm>(form => UiTestHelper.Click(UiTestHelper.Field<Control>(form, "btnOK")));
-                    WifiPageUntities.Instance.Show();
-                    Assert.True(UiTestHelper.PumpUntil(() => WifiPageUntities.Instance.IsOutOfDate));
-                    UiTestHelper.PumpUntil(() => false, 200);
+                    using (PhoneBench bench = new PhoneBench())
+                    using (VirtualPhoneAgent agent = new VirtualPhoneAgent(bench.AddPhone("ZVXW02", "", bench.Root)))
+                    {
+                        UiTestHelper.WhenOpen<WifiChooseIpForm>(form => UiTestHelper.Click(UiTestHelper.Field<Control>(form, "btnOK")));
+                        WifiPageUntities.Instance.Show();
+                        Assert.True(UiTestHelper.PumpUntil(() => WifiPageUntities.Instance.IsOutOfDate));
+                        UiTestHelper.PumpUntil(() => false, 200);
 
-                    Form wifiForm = Application.OpenForms.ToList().Find(form => form is MM_WifiConnectForm);
-                    Label overlay = UiTestHelper.Field<Label>(UiTestHelper.Field<WifiPage1_Normal>(UiTestHelper.Field<WifiPageManager>(wifiForm, "wifiPageManager1"), "wifiPage1_Normal1"), "lblQREncodePass");
-                    Assert.True(overlay.Visible);
-                    Assert.Equal("二维码已过期，请点击刷新", overlay.Text);
-                    Assert.Throws<SocketException>(() => agent.Connect(WifiPageUntities.Instance.ConnStr));
-                    wifiForm.Close();
+                        Form wifiForm = Application.OpenForms.ToList().Find(form => form is MM_WifiConnectForm);
+                        Label overlay = UiTestHelper.Field<Label>(UiTestHelper.Field<WifiPage1_Normal>(UiTestHelper.Field<WifiPageManager>(wifiForm, "wifiPageManager1"), "wifiPage1_Normal1"), "lblQREncodePass");
+                        Assert.True(overlay.Visible);
+                        Assert.Equal("二维码已过期，请点击刷新", overlay.Text);
+                        Assert.Throws<SocketException>(() => agent.Connect(WifiPageUntities.Instance.ConnStr));
+                        wifiForm.Close();
+                    }
                 }
-                monitor.ListenTimeout = TimeSpan.FromMinutes(2);
+                finally
+                {
+                    monitor.ListenTimeout = TimeSpan.FromMinutes(2);
+                }
             });
         }
 
@@ -258,7 +264,7 @@ namespace ZenvolixTests
                 {
                     try
                     {
-                        body();
+                            body();
                     }
                     catch (Exception ex)
                     {
