@@ -9,7 +9,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
     /// <summary>
     /// 市场客户端的应用模型：设置、代理、登录
     /// </summary>
-    public class MMApplicationModel
+    public class MMApplicationModel : ApplicationModel<MMConfigData, ServerConfigData>
     {
         private static readonly MMApplicationModel _instance = new MMApplicationModel();
 
@@ -24,14 +24,6 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         public static MMApplicationModel Instance
         {
             get { return _instance; }
-        }
-
-        /// <summary>
-        /// 客户端的全局模型
-        /// </summary>
-        public ZenvolixGlobalModel ZenvolixGlobalModel
-        {
-            get { return ZenvolixGlobalModel.Instance; }
         }
 
         /// <summary>

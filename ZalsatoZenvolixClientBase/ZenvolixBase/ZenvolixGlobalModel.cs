@@ -1,4 +1,5 @@
 using Zalsato.FrameworkBase;
+using Zalsato.Zenvolix.Client.MobileMarketBLL;
 
 namespace Zalsato.Zenvolix.Client.ZenvolixBase
 {
@@ -12,6 +13,8 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
         private ZenvolixGlobalModel()
         {
             this.MobileManagerModel = new MobileManagerModel();
+            this.DeviceInfoMonitorModel = new DeviceInfoMonitorModel();
+            this.WifiDeviceInfoMonitorModel = new WifiDeviceInfoMonitorModel();
         }
 
         /// <summary>
@@ -62,5 +65,20 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
         {
             get { return "V" + this.CurrentVersion; }
         }
+
+        /// <summary>
+        /// 数据线连接的手机的监视
+        /// </summary>
+        public DeviceInfoMonitorModel DeviceInfoMonitorModel { get; private set; }
+
+        /// <summary>
+        /// 无线连接的手机的监视
+        /// </summary>
+        public WifiDeviceInfoMonitorModel WifiDeviceInfoMonitorModel { get; private set; }
+
+        /// <summary>
+        /// 可能是安卓手机的USB设备
+        /// </summary>
+        public PossibleAndroidDeviceModel PossibleAndroidDeviceModel { get; set; }
     }
 }
