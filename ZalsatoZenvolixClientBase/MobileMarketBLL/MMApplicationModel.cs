@@ -1,5 +1,6 @@
 using System;
-using System.Text;
+using System.IO;
+using Zalsato.Android;
 using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
@@ -51,11 +52,16 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         public MMZebraWSFactory MMZebraWSFactory { get; private set; }
 
         /// <summary>
-        /// 读取程序数据目录中的设置、字符串表、代理设置和用户缓存，创建登录模型
+        /// 读取程序数据目录中的设置（含手机替身的设置）、字符串表、代理设置和用户缓存，创建登录模型
         /// </summary>
         public void Init()
         {
             ZenvolixGlobalModel.Instance.ConfigData = ConfigData.Load();
+            if (!string.IsNullOrEmpty(ZenvolixGlobalModel.Instance.ConfigData.PhonesFolder))
+            {
+                AndroidManager.PhonesFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ZenvolixGlobalModel.Instance.ConfigData.PhonesFolder);
+            }
+            AndroidManager.ConflictProcessName = string.IsNullOrEmpty(ZenvolixGlobalModel.Instance.ConfigData.AdbConflictProcessName) ? null : ZenvolixGlobalModel.Instance.ConfigData.AdbConflictProcessName;
             ZenvolixGlobalModel.Instance.Globalization = Globalization.Load();
             this.WebProxyModel = WebProxyModel.Load();
             UserCacheModel.Instance.Load();

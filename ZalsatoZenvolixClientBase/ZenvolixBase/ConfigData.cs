@@ -25,6 +25,16 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
         public string WsUrl { get; set; }
 
         /// <summary>
+        /// 手机替身：虚拟手机所在的目录（空为默认的 stubs\phones）
+        /// </summary>
+        public string PhonesFolder { get; set; }
+
+        /// <summary>
+        /// 手机替身：占用调试桥的程序的进程名（空为没有）
+        /// </summary>
+        public string AdbConflictProcessName { get; set; }
+
+        /// <summary>
         /// 登录信息，读写 Config\UserLoginInfo.xml
         /// </summary>
         [XmlIgnore]

@@ -150,6 +150,22 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model
             }
         }
 
+        /// <summary>
+        /// Keeps an exception report (the user's description and the program's log) in
+        /// StandIn\Zebra\Exceptions.
+        /// </summary>
+        public bool MMUploadException(string userName, string description, string log, string authInfo)
+        {
+            lock (DataLock)
+            {
+                this.CheckCall(authInfo);
+                string folder = Path.Combine(DataFolder, "Exceptions");
+                Directory.CreateDirectory(folder);
+                File.WriteAllText(Path.Combine(folder, DateTime.Now.Ticks + ".txt"), "User: " + userName + Environment.NewLine + "Description: " + description + Environment.NewLine + log);
+                return true;
+            }
+        }
+
         private void SetPassword(XElement user, string password)
         {
             user.SetAttributeValue("password", password);

@@ -112,7 +112,7 @@ namespace ZenvolixTests
                 Assert.Equal("zhangsan", view.CurrentUser.UserName);
             }
             _data.Restart();
-            Assert.Equal(1, UserCacheModel.Instance.UserCacheEntities.Count);
+            Assert.Single(UserCacheModel.Instance.UserCacheEntities);
         }
 
         [Fact]
@@ -206,6 +206,42 @@ namespace ZenvolixTests
 
                 Assert.Equal(LoginResultType.Success, view.Login("lisi", "changed7"));
             }
+        }
+    }
+}
+
+namespace ZenvolixTests
+{
+    /// <summary>
+    /// The exception report opened from the connect window.
+    /// </summary>
+    public class ExceptionReportTests : IDisposable
+    {
+        private readonly ProgramDataFolder _data = new ProgramDataFolder();
+
+        public void Dispose()
+        {
+            _data.Dispose();
+        }
+
+        [Fact]
+        public void ReportGoesToTheServiceWithTheLog()
+        {
+            Zalsato.FrameworkBase.ZalsatoGlobalModel.Instance.Logger.WriteDebugLog("before the report");
+            using (MM_ConnectForm connectForm = new MM_ConnectForm())
+            {
+                UiTestHelper.Click(UiTestHelper.Field<Control>(connectForm, "btnExceptionUpload"));
+                MM_ExceptionForm report = UiTestHelper.Field<MM_ExceptionForm>(connectForm, "form");
+                Assert.True(report.Visible);
+                UiTestHelper.Field<TextBox>(report, "tbxDescription").Text = "连接后闪退";
+                UiTestHelper.WhenOpen<MMMsgBox>(box => UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnOK")));
+                UiTestHelper.Field<Button>(report, "btnSend").PerformClick();
+                Assert.True(UiTestHelper.PumpUntil(() => !report.Visible));
+            }
+            string[] reports = System.IO.Directory.GetFiles(System.IO.Path.Combine(MMZebraWS.DataFolder, "Exceptions"));
+            string text = System.IO.File.ReadAllText(reports[0]);
+            Assert.Contains("连接后闪退", text);
+            Assert.Contains("before the report", text);
         }
     }
 }
