@@ -1,8 +1,6 @@
 using System;
 using System.ComponentModel;
-using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
-using Zalsato.Zenvolix.Client.Window.Properties;
 using Zalsato.FrameworkBase;
 
 namespace Zalsato.Zenvolix.Client.Window.Controls

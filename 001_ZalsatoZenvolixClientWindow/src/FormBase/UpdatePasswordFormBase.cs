@@ -2,7 +2,6 @@ using System.Drawing;
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Zalsato.Zenvolix.Client.Window.ControlBase;
 
 namespace Zalsato.Zenvolix.Client.Window.FormBase
 {

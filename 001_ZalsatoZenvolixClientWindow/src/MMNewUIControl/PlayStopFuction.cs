@@ -1,4 +1,3 @@
-using System.Drawing;
 using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.FrameworkBase;

@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.Drawing;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.DrawFolder;

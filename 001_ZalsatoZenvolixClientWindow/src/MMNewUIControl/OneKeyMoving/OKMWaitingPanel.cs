@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Zalsato.Zenvolix.Client.Window.ControlBase;
 
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.OneKeyMoving
 {

@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
