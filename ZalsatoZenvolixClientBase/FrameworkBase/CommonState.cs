@@ -41,8 +41,6 @@ namespace Zalsato.FrameworkBase
         FinishDownload,
         /// <summary>未下载</summary>
         Undownload,
-        /// <summary>已连接</summary>
-        Connected,
         /// <summary>需要</summary>
         Required,
         /// <summary>回调</summary>
@@ -59,6 +57,8 @@ namespace Zalsato.FrameworkBase
         Compled = Completed,
         /// <summary>完成</summary>
         完成 = Completed,
+        /// <summary>已连接：连接模型完成即已连接</summary>
+        Connected = Completed,
         /// <summary>加载完成</summary>
         LoadCompleted,
         /// <summary>结束</summary>

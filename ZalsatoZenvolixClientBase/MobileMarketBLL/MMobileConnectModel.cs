@@ -41,6 +41,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
                 throw error;
             }
             _mobileModel.MobileAppInfoModel.ZalsatoExecuteAsyn();
+            _mobileModel.LoadPhoneData();
             return true;
         }
     }

@@ -7,7 +7,7 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
     /// 程序设置，读自 Config\ConfigData.xml
     /// </summary>
     [XmlRoot("ConfigData")]
-    public class ConfigData
+    public partial class ConfigData
     {
         /// <summary>
         /// 程序版本

@@ -54,6 +54,7 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
                     isInstalledSD = package.InstalledOnSD
                 });
             }
+            _mobileModel.MobileDeviceInfo.MyAppInfo.SetItems(apps);
             return apps;
         }
     }

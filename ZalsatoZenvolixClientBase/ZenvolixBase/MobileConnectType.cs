@@ -13,6 +13,11 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
         /// <summary>
         /// 无线（扫描二维码）
         /// </summary>
-        WIFI
+        WIFI,
+
+        /// <summary>
+        /// 苹果手机（不支持双机搬家）
+        /// </summary>
+        Iphone
     }
 }

@@ -63,6 +63,7 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
             {
                 _items.Add(mobile);
             }
+            this.OnChangeAddItem(new CommonEventArgs<List<IMobileModel>>(new List<IMobileModel> { mobile }));
             if (this.CurrentMobileModel == null)
             {
                 this.CurrentMobileModel = mobile;
@@ -88,6 +89,16 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
             {
                 this.CurrentMobileModel = next;
             }
+        }
+
+        /// <summary>
+        /// 加入了手机（在它成为当前手机之前引发）
+        /// </summary>
+        public event EventHandler<CommonEventArgs<List<IMobileModel>>> ChangeAddItem;
+        protected virtual void OnChangeAddItem(CommonEventArgs<List<IMobileModel>> e)
+        {
+            if (ChangeAddItem != null)
+                ChangeAddItem(this, e);
         }
 
         /// <summary>

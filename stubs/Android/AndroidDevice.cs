@@ -111,7 +111,7 @@ namespace Zalsato.Android
     /// debugging authorisation, driver="fail" makes its driver install fail); apps.xml lists the
     /// installed apps.
     /// </summary>
-    public class VirtualAndroidDevice : IAndroidDevice
+    public partial class VirtualAndroidDevice : IAndroidDevice
     {
         public VirtualAndroidDevice(string folder)
         {

@@ -1,20 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls.Common;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls.CaiyunControlBase;
-using Zalsato.Zenvolix.Client.Window.UserControlForms.CaiyunBackupUserControls;
-using Zalsato.Android.CaiyunObj;
-using Zalsato.Android.Weixin;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Caiyun;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.FormBase;
-using Zalsato.Zenvolix.Client.Window.MMForms.CaiyunForms.DBListener;
-using Zalsato.FrameworkBase.DELEGATE;
 using Zalsato.Zenvolix.Client.Window.Properties;
 using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
-using XmlBackup;
 
 
 

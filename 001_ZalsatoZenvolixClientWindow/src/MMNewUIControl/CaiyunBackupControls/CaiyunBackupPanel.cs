@@ -9,11 +9,10 @@ using Zalsato.Zenvolix.Client.Window.MMNewUIControl.OneKeyMoving;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
-using Zalsato.Zenvolix.Client.MobileMarketBLL.Model.BackupModel;
+using Zalsato.Zenvolix.Client.MobileMarketBLL.Model.Backup;
 using Zalsato.Zenvolix.Client.Window.MMForms;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Caiyun;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls.CaiyunControlBase;
-using Zalsato.Zenvolix.Client.Window.MMNewUIControl.DataWeb;
 
 
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
-using Zalsato.Zenvolix.Client.ZenvolixBase.CommonInterface;
 using Zalsato.Zenvolix.Client.ZenvolixBase.Model.Backup;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.Window.ControlBase;

@@ -6,16 +6,11 @@ using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
 using Zalsato.Zenvolix.Client.ZenvolixBase.Model;
 using Zalsato.Zenvolix.Client.ZenvolixBase.Model.Backup;
-using Zalsato.Zenvolix.Client.ZenvolixBase.Model.Restore;
-using Zalsato.Zenvolix.Client.ZenvolixBase.WebService.Zebra;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
-using Zalsato.Zenvolix.Client.Window.Ico;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.OneKeyMoving;
-using Zalsato.Zenvolix.Client.Window.TaskProgressWindow;
 using Zalsato.FrameworkBase;
-using Zalsato.FrameworkBase.Extentions;
 using ZenvolixAddrBookModel = Zalsato.Zenvolix.Client.ZenvolixBase.Model.ZenvolixAddrBookModel;
 
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems

@@ -1,17 +1,11 @@
-using FrameworkWindow_Zalsato.Window.ControlExtention.Data;
 using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
-using Zalsato.Zenvolix.Client.ZenvolixBase.CommonInterface;
 using Zalsato.Zenvolix.Client.ZenvolixBase.Model;
 using Zalsato.Zenvolix.Client.ZenvolixBase.Model.Backup;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model.Backup;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
-using Zalsato.Zenvolix.Client.Window.LocalResourceLib;
-using Zalsato.Zenvolix.Client.Window.MMNewUIControl.MobileItems;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.OneKeyMoving;
-using Zalsato.Zenvolix.Client.Window.Utlis;
-using Zalsato.Zenvolix.Client.Window.WindowLib.Data;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -30,7 +24,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
                 return;
             }
 
-            if (this.OneKeyMovingMode == Mode.SingleMode)
+            if (this.OneKeyMovingMode == Mode.OneMobile)
             {
                 if (this.btnBackup.BtnText == "开始备份" ||
                     this.btnBackup.BtnText == "备份/还原")

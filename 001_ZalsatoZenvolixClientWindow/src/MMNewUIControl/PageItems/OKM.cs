@@ -10,7 +10,6 @@ using Zalsato.Zenvolix.Client.ZenvolixBase.Model.Backup;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model.Backup;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
-using Zalsato.Zenvolix.Client.Window.ControlBase.Ext;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.OneKeyMoving;
 using Zalsato.Zenvolix.Client.Window.Properties;
 using Zalsato.FrameworkBase;

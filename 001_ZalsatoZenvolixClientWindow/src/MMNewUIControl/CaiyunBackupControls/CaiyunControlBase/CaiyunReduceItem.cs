@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Caiyun;
-using Zalsato.Zenvolix.Client.MobileMarketBLL.Model.BackupModel;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.Controls;
 using Zalsato.Zenvolix.Client.Window.DrawFolder;
