@@ -74,7 +74,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         }
 
         /// <summary>
-        /// 读到设备信息后：报告手机名称，读取短信数、联系人数和文件
+        /// 读到设备信息后：报告手机名称，读取短信数、联系人数和文件（书籍另由 ScanFileModelOld 读取）
         /// </summary>
         internal void LoadPhoneData()
         {
@@ -86,6 +86,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
             this.SMSInitModel.ZalsatoExecute();
             this.ContactInitModel.ZalsatoExecute();
             this.ScanFileModel.ZalsatoExecute();
+            this.ScanFileModel.ScanFileModelOld.ZalsatoExecute();
         }
 
         private T Part<T>(ref T field, Func<T> create) where T : class

@@ -209,7 +209,7 @@ namespace ZenvolixTests
         /// <summary>
         /// Raises LinkClicked on a link label, as a click on its link does.
         /// </summary>
-        private static void ClickLink(LinkLabel link)
+        internal static void ClickLink(LinkLabel link)
         {
             typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
         }

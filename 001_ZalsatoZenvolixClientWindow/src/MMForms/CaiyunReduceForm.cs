@@ -41,12 +41,12 @@ namespace Zalsato.Zenvolix.Client.Window.MMForms
                 return;
             }
 
-            // Set the result before raising the event, so subscribers see OK while the form is
-            // still open and the dialog closes once the click returns.
-            DialogResult = DialogResult.OK;
-
+            // Raise the event before setting the result: Mono closes a modal form as soon as
+            // DialogResult is set, and FormClosed drops the subscribers.
             OnAddReduceModel(new CommonEventArgs<List<ContentInfoEntity>>(
                 caiyunReducePanel1.CatalogInfoEntities, null));
+
+            DialogResult = DialogResult.OK;
 
         }
 

@@ -1,0 +1,462 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Xunit;
+using Zalsato.Android;
+using Zalsato.FrameworkBase;
+using Zalsato.Zenvolix.Client.MobileMarketBLL;
+using Zalsato.Zenvolix.Client.MobileMarketBLL.Caiyun;
+using Zalsato.Zenvolix.Client.MobileMarketBLL.Model.Backup;
+using Zalsato.Zenvolix.Client.MobileMarketNewUI.MMLoginFormNew;
+using Zalsato.Zenvolix.Client.Window;
+using Zalsato.Zenvolix.Client.Window.ControlBase;
+using Zalsato.Zenvolix.Client.Window.Controls;
+using Zalsato.Zenvolix.Client.Window.MMForms;
+using Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls;
+using Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls.CaiyunControlBase;
+using Zalsato.Zenvolix.Client.Window.MMNewUIControl.OneKeyMoving;
+using Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems;
+using Zalsato.Zenvolix.Client.ZenvolixBase;
+using Zalsato.Zenvolix.Client.ZenvolixBase.Model.Backup;
+using ButtonBase = Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase;
+
+namespace ZenvolixTests
+{
+    /// <summary>
+    /// Cloud backup and restore (Caiyun) and one-key moving, on virtual phones holding contacts,
+    /// SMS and pictures, with the Caiyun cloud stand-in.
+    /// </summary>
+    public class BackupTests
+    {
+        private const string Account = "13800138000";
+
+        private static MMMobileModel Current
+        {
+            get { return MMMainModel.Instance.CurrentMobileModel; }
+        }
+
+        [Fact]
+        public void CaiyunLoginWithTheSmsPasswordThenBackupPutsThePhoneInTheCloud()
+        {
+            UiThread.Run(() =>
+            {
+                using (ProgramDataFolder data = new ProgramDataFolder())
+                using (Form host = new Form())
+                {
+                    CaiyunBackupPanel panel = new CaiyunBackupPanel();
+                    host.Controls.Add(panel);
+                    host.Show();
+                    using (PhoneBench bench = new PhoneBench())
+                    {
+                        Plug(bench, DataPhone(bench, "ZVXC01", true));
+                        AndroidManager.Instance.StartMonitor(IntPtr.Zero);
+                        OKMPanel items = UiTestHelper.Field<OKMPanel>(panel, "okmPanel1");
+                        Assert.True(UiTestHelper.PumpUntil(() => items.CaiyunPanelItems.Count == 7));
+
+                        UiTestHelper.WhenOpen<CaiyunLoginForm>(login =>
+                        {
+                            UiTestHelper.Field<TextBoxMask>(login, "tbxPhoneNum").Tbx.Text = Account;
+                            UiTestHelper.WhenOpen<MMMsgBox>(box =>
+                            {
+                                UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnOK"));
+                                login.BeginInvoke((MethodInvoker)delegate
+                                {
+                                    UiTestHelper.Field<TextBoxMask>(login, "tbxVerify").Tbx.Text = LastCaiyunCode();
+                                    UiTestHelper.Click(UiTestHelper.Field<Control>(login, "btnLogin"));
+                                });
+                            });
+                            PhoneConnectionTests.ClickLink(UiTestHelper.Field<LinkLabel>(login, "btnGetVerify"));
+                        });
+                        PhoneConnectionTests.ClickLink(UiTestHelper.Field<LinkLabel>(panel, "btnLoginCaiyun2"));
+                        // The login dialog hides itself; Mono leaves the other windows disabled then.
+                        host.Enabled = true;
+                        MobileCaiyunModel caiyun = Current.MobileCaiyunModel;
+                        Assert.True(UiTestHelper.PumpUntil(() => panel.HasLogin && caiyun.CaiyunScanFileModel.ModelState == CommonState.Completed));
+                        Assert.Equal(Account, caiyun.GetThirdResultModel.ResultEntity.msisdn);
+
+                        foreach (OKMType type in new[] { OKMType.SMS, OKMType.Contact, OKMType.Picture })
+                        {
+                            items.CaiyunPanelItems[type].Checked = true;
+                        }
+                        string notice = null;
+                        UiTestHelper.WhenOpen<MMMsgBox>(box =>
+                        {
+                            notice = UiTestHelper.Field<Label>(box, "lblInfo").Text;
+                            UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnCancel"));
+                        });
+                        UiTestHelper.Click(UiTestHelper.Field<Control>(panel, "btnBackup"));
+                        Assert.True(UiTestHelper.PumpUntil(() => notice != null && caiyun.CaiyunScanFileModel.ModelState == CommonState.Completed));
+
+                        Assert.Equal("备份成功！您是否安装彩云客户端？", notice);
+                        MMDiskResEntity cloud = caiyun.CaiyunScanFileModel.MMDiskResEntity;
+                        Assert.True(cloud.IsHaveSms && cloud.IsHaveContact);
+                        CatalogInfoEntity backup = Assert.Single(cloud.catalogList);
+                        Assert.Contains("Virtual ZVXC01", backup.catalogName);
+                        string zip = Path.Combine(data.Folder, "Picture.zip");
+                        caiyun.Download(caiyun.FindContent(backup.catalogID, "Picture").contentID, zip);
+                        using (ZipArchive pictures = ZipFile.OpenRead(zip))
+                        {
+                            Assert.Equal(new[] { "sdcard/DCIM/ZVXC01_1.jpg", "sdcard/DCIM/ZVXC01_2.jpg" }, pictures.Entries.Select(e => e.FullName).OrderBy(n => n).ToArray());
+                        }
+                    }
+                }
+            });
+        }
+
+        [Fact]
+        public void CaiyunRestoreWritesTheChosenBackupToAnotherPhone()
+        {
+            UiThread.Run(() =>
+            {
+                using (ProgramDataFolder data = new ProgramDataFolder())
+                using (Form host = new Form())
+                {
+                    CaiyunBackupPanel panel = new CaiyunBackupPanel();
+                    host.Controls.Add(panel);
+                    host.Show();
+                    using (PhoneBench bench = new PhoneBench())
+                    {
+                        string first = Plug(bench, DataPhone(bench, "ZVXC02", true));
+                        AndroidManager.Instance.StartMonitor(IntPtr.Zero);
+                        Assert.True(UiTestHelper.PumpUntil(() => Current != null && Current.ScanFileModel.ModelState == CommonState.Completed));
+                        CaiyunLogin(Current);
+                        BackupToCaiyun(Current, new SMSModel(), new PictureModel());
+
+                        Directory.Delete(first, true);
+                        Assert.True(UiTestHelper.PumpUntil(() => Current == null));
+                        string second = Plug(bench, DataPhone(bench, "ZVXC03", true));
+                        Assert.True(UiTestHelper.PumpUntil(() => Current != null && Current.ScanFileModel.ModelState == CommonState.Completed));
+                        CaiyunLogin(Current);
+
+                        string notice = null;
+                        UiTestHelper.WhenOpen<CaiyunReduceForm>(form =>
+                        {
+                            CaiyunReducePanel list = UiTestHelper.Field<CaiyunReducePanel>(form, "caiyunReducePanel1");
+                            list.Controls.OfType<CheckBoxEx>().Single(c => c.CheckText == "短信").Checked = true;
+                            CaiyunReduceItem backup = UiTestHelper.Field<PanelBasePanel>(list, "panelItems").Controls.OfType<CaiyunReduceItem>().Single();
+                            backup.Expansion = true;
+                            Assert.True(UiTestHelper.PumpUntil(() => backup.Controls.OfType<CheckBoxEx>().Any()));
+                            backup.Controls.OfType<CheckBoxEx>().Single(c => c.CheckText == "Picture").Checked = true;
+                            UiTestHelper.WhenOpen<MMMsgBox>(box =>
+                            {
+                                notice = UiTestHelper.Field<Label>(box, "lblInfo").Text;
+                                UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnCancel"));
+                            });
+                            UiTestHelper.Click(UiTestHelper.Field<Control>(form, "btnOK"));
+                        });
+                        UiTestHelper.Click(UiTestHelper.Field<Control>(panel, "btnReduce"));
+                        Assert.True(UiTestHelper.PumpUntil(() => notice != null));
+
+                        Assert.Equal("还原成功！您是否安装彩云客户端？", notice);
+                        Assert.True(File.Exists(Path.Combine(second, "sdcard", "DCIM", "ZVXC02_1.jpg")));
+                        Assert.Equal(4, XDocument.Load(Path.Combine(second, "sms.xml")).Root.Elements("sms").Count());
+                        Assert.Equal(2, XDocument.Load(Path.Combine(second, "contacts.xml")).Root.Elements("contact").Count());
+                    }
+                }
+            });
+        }
+
+        [Fact]
+        public void OneKeyMovingCopiesTheCheckedContentsToTheOtherPhone()
+        {
+            UiThread.Run(() =>
+            {
+                using (ProgramDataFolder data = new ProgramDataFolder())
+                using (Form host = new Form())
+                {
+                    LogInToTheMarket();
+                    OKM page = new OKM();
+                    host.Controls.Add(page);
+                    host.Show();
+                    using (PhoneBench bench = new PhoneBench())
+                    {
+                        Plug(bench, DataPhone(bench, "ZVXM01", true));
+                        AndroidManager.Instance.StartMonitor(IntPtr.Zero);
+                        Assert.True(UiTestHelper.PumpUntil(() => Current != null));
+                        string target = Plug(bench, DataPhone(bench, "ZVXM02", true));
+                        OKMPanel source = UiTestHelper.Field<OKMPanel>(page, "okmPanel1");
+                        Control move = UiTestHelper.Field<Control>(page, "btnOKM");
+                        Assert.True(UiTestHelper.PumpUntil(() => source.Items.Count == 7 && move.Enabled));
+                        Assert.Equal("Virtual ZVXM02", UiTestHelper.Field<Label>(page, "lblReduceMobileName").Text);
+
+                        foreach (OKMType type in new[] { OKMType.SMS, OKMType.Contact, OKMType.Picture })
+                        {
+                            source.Items[type].Checked = true;
+                        }
+                        string notice = null;
+                        UiTestHelper.WhenOpen<MMMsgBox>(box =>
+                        {
+                            notice = UiTestHelper.Field<Label>(box, "lblInfo").Text;
+                            UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnOK"));
+                        });
+                        UiTestHelper.Click(move);
+                        Assert.True(UiTestHelper.PumpUntil(() => notice != null));
+
+                        Assert.Equal("恭喜,您已经搬家成功！", notice);
+                        Assert.Equal(4, XDocument.Load(Path.Combine(target, "contacts.xml")).Root.Elements("contact").Count());
+                        Assert.Equal(4, XDocument.Load(Path.Combine(target, "sms.xml")).Root.Elements("sms").Count());
+                        Assert.True(File.Exists(Path.Combine(target, "sdcard", "DCIM", "ZVXM01_2.jpg")));
+                        XElement record = XDocument.Load(Directory.GetFiles(Path.Combine(data.Folder, "ClientDB", "Sync")).Single()).Root;
+                        Assert.Equal("2", (string)record.Element("AKeyToMoveEntity").Element("type"));
+                        Assert.Equal("86ZVXM01", (string)record.Element("AKeyToMoveEntity").Element("backupIMEI"));
+                        Assert.Equal("-1", (string)record.Element("AKeyToMoveEntity").Element("appStatus"));
+                    }
+                }
+            });
+        }
+
+        [Fact]
+        public void OnePhoneBackupIsRestoredToTheNextPhonePluggedIn()
+        {
+            UiThread.Run(() =>
+            {
+                using (ProgramDataFolder data = new ProgramDataFolder())
+                using (Form host = new Form())
+                {
+                    LogInToTheMarket();
+                    OKM page = new OKM();
+                    host.Controls.Add(page);
+                    host.Show();
+                    using (PhoneBench bench = new PhoneBench())
+                    {
+                        string first = Plug(bench, DataPhone(bench, "ZVXS01", true));
+                        AndroidManager.Instance.StartMonitor(IntPtr.Zero);
+                        OKMPanel backupPanel = UiTestHelper.Field<OKMPanel>(page, "backupPanel");
+                        ButtonBase start = UiTestHelper.Field<ButtonBase>(page, "btnBackup");
+                        Assert.True(UiTestHelper.PumpUntil(() => backupPanel.Items.Count == 7 && start.Enabled));
+                        backupPanel.Items[OKMType.SMS].Checked = true;
+                        backupPanel.Items[OKMType.Contact].Checked = true;
+                        UiTestHelper.Click(start);
+                        Assert.True(UiTestHelper.PumpUntil(() => UiTestHelper.Field<OKMWaitingPanel>(page, "WaitingPanel").Parent == page));
+                        Assert.True(File.Exists(Path.Combine(data.Folder, "Backuptemp", "Sms.xml")));
+
+                        Directory.Delete(first, true);
+                        string second = Plug(bench, DataPhone(bench, "ZVXS02", false));
+                        Assert.True(UiTestHelper.PumpUntil(() => start.BtnText == "开始还原"));
+                        string notice = null;
+                        UiTestHelper.WhenOpen<MMMsgBox>(box =>
+                        {
+                            notice = UiTestHelper.Field<Label>(box, "lblInfo").Text;
+                            UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnOK"));
+                        });
+                        UiTestHelper.Click(start);
+                        Assert.True(UiTestHelper.PumpUntil(() => notice != null));
+
+                        Assert.Equal("还原成功！", notice);
+                        Assert.Equal(4, XDocument.Load(Path.Combine(second, "contacts.xml")).Root.Elements("contact").Count());
+                        Assert.Equal(4, XDocument.Load(Path.Combine(second, "sms.xml")).Root.Elements("sms").Count());
+                        XElement record = XDocument.Load(Directory.GetFiles(Path.Combine(data.Folder, "ClientDB", "Sync")).Single()).Root.Element("AKeyToMoveEntity");
+                        Assert.Equal("1", (string)record.Element("type"));
+                        Assert.Equal("86ZVXS02", (string)record.Element("restoreIMEI"));
+                        Assert.Equal("86ZVXS01", (string)record.Element("backupIMEI"));
+                    }
+                }
+            });
+        }
+
+        [Fact]
+        public void MovingRefusesFilesWhenTheReceivingPhoneHasNoSdCard()
+        {
+            UiThread.Run(() =>
+            {
+                using (ProgramDataFolder data = new ProgramDataFolder())
+                using (Form host = new Form())
+                {
+                    OKM page = new OKM();
+                    host.Controls.Add(page);
+                    host.Show();
+                    using (PhoneBench bench = new PhoneBench())
+                    {
+                        Plug(bench, DataPhone(bench, "ZVXN01", true));
+                        AndroidManager.Instance.StartMonitor(IntPtr.Zero);
+                        Assert.True(UiTestHelper.PumpUntil(() => Current != null));
+                        string target = Plug(bench, DataPhone(bench, "ZVXN02", false));
+                        OKMPanel source = UiTestHelper.Field<OKMPanel>(page, "okmPanel1");
+                        Control move = UiTestHelper.Field<Control>(page, "btnOKM");
+                        Assert.True(UiTestHelper.PumpUntil(() => source.Items.Count == 7 && move.Enabled));
+                        source.Items[OKMType.SMS].Checked = true;
+                        source.Items[OKMType.Picture].Checked = true;
+
+                        string notice = null;
+                        UiTestHelper.WhenOpen<MMMsgBox>(box =>
+                        {
+                            notice = UiTestHelper.Field<Label>(box, "lblInfo").Text;
+                            UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnOK"));
+                        });
+                        UiTestHelper.Click(move);
+                        Assert.True(UiTestHelper.PumpUntil(() => notice != null));
+
+                        Assert.StartsWith("您的导入手机没有SD卡", notice);
+                        Assert.False(source.Items[OKMType.Picture].Checked);
+                        Assert.True(source.Items[OKMType.SMS].Checked);
+                        Assert.Equal(2, XDocument.Load(Path.Combine(target, "sms.xml")).Root.Elements("sms").Count());
+                    }
+                }
+            });
+        }
+
+        [Fact]
+        public void RestoredFilesFailOnAPhoneWithoutSdCardWhileMessagesArrive()
+        {
+            UiThread.Run(() =>
+            {
+                using (ProgramDataFolder data = new ProgramDataFolder())
+                using (PhoneBench bench = new PhoneBench())
+                {
+                    string first = Plug(bench, DataPhone(bench, "ZVXD01", true));
+                    AndroidManager.Instance.StartMonitor(IntPtr.Zero);
+                    Assert.True(UiTestHelper.PumpUntil(() => Current != null && Current.ScanFileModel.ModelState == CommonState.Completed));
+                    SMSModel sms = new SMSModel();
+                    PictureModel pictures = new PictureModel();
+                    Current.BackupType = BackupType.Local;
+                    Run(new BackupModel(Current), sms, pictures);
+                    Assert.Equal(2, pictures.SuccessCount);
+
+                    Directory.Delete(first, true);
+                    Assert.True(UiTestHelper.PumpUntil(() => Current == null));
+                    string second = Plug(bench, DataPhone(bench, "ZVXD02", false));
+                    Assert.True(UiTestHelper.PumpUntil(() => Current != null && Current.ScanFileModel.ModelState == CommonState.Completed));
+                    Current.BackupType = BackupType.Local;
+                    Run(new ReduceModel(Current), sms, pictures);
+
+                    Assert.All(pictures.GetReduceModel(), file => Assert.Equal(CommonState.Error, file.ModelState));
+                    Assert.Equal(2, pictures.FailureCount);
+                    Assert.False(File.Exists(Path.Combine(second, "sdcard", "DCIM", "ZVXD01_1.jpg")));
+                    Assert.Equal(4, XDocument.Load(Path.Combine(second, "sms.xml")).Root.Elements("sms").Count());
+                }
+            });
+        }
+
+        [Fact]
+        public void CaiyunLoginNeedsTheLastPasswordSentToAKnownNumber()
+        {
+            UiThread.Run(() =>
+            {
+                using (ProgramDataFolder data = new ProgramDataFolder())
+                using (PhoneBench bench = new PhoneBench())
+                {
+                    Plug(bench, DataPhone(bench, "ZVXL01", true));
+                    AndroidManager.Instance.StartMonitor(IntPtr.Zero);
+                    Assert.True(UiTestHelper.PumpUntil(() => Current != null));
+                    MobileCaiyunModel caiyun = Current.MobileCaiyunModel;
+
+                    caiyun.GetDyncPasswdResultModel.Account = "13700000000";
+                    caiyun.GetDyncPasswdResultModel.ZalsatoExecute();
+                    Assert.Equal(CommonState.Fail, caiyun.GetDyncPasswdResultModel.ModelState);
+                    Assert.Null(caiyun.GetDyncPasswdResultModel.Result);
+
+                    caiyun.GetDyncPasswdResultModel.Account = Account;
+                    caiyun.GetDyncPasswdResultModel.ZalsatoExecute();
+                    string code = LastCaiyunCode();
+                    CommonException refused = null;
+                    caiyun.GetThirdResultModel.ZalsatoExecuteAsynCompleted += (sender, e) => refused = e.Exception;
+                    caiyun.GetThirdResultModel.msisdn = Account;
+                    caiyun.GetThirdResultModel.dycpwd = code == "123456" ? "654321" : "123456";
+                    caiyun.GetThirdResultModel.ZalsatoExecute();
+                    Assert.Equal("Caiyun_LoginFailure", refused.ExceptionCode);
+                    Assert.Null(caiyun.GetThirdResultModel.ResultEntity);
+                    Assert.Throws<CommonException>(() => caiyun.FindBackCatalogID());
+
+                    caiyun.GetThirdResultModel.dycpwd = code;
+                    caiyun.GetThirdResultModel.ZalsatoExecute();
+                    Assert.NotNull(caiyun.GetThirdResultModel.ResultEntity);
+                    caiyun.GetThirdResultModel.ZalsatoExecute();
+                    Assert.Equal(CommonState.Fail, caiyun.GetThirdResultModel.ModelState);
+                }
+            });
+        }
+
+        [Fact]
+        public void BackupFileNamesMapToTheirKinds()
+        {
+            Assert.Equal(CaiyunFileType.SMS, CaiyunCommonMethod.GetTypeByString("Sms"));
+            Assert.Equal(CaiyunFileType.Picture, CaiyunCommonMethod.GetTypeByString("picture"));
+            Assert.Null(CaiyunCommonMethod.GetTypeByString("IMG_0001.jpg"));
+            Assert.Null(CaiyunCommonMethod.GetTypeByString("3"));
+            Assert.Equal("Sms", CaiyunCommonMethod.GetContentName(CaiyunFileType.SMS));
+        }
+
+        /// <summary>
+        /// Writes a phone outside the plugged-in folder: device.xml (with an SD card or none), two
+        /// apps, two contacts and two messages named after the serial, and two pictures.
+        /// </summary>
+        private static string DataPhone(PhoneBench bench, string serial, bool sdCard)
+        {
+            string folder = bench.AddPhone(serial, sdCard ? " sdTotal=\"1073741824\" sdFree=\"536870912\"" : " sdTotal=\"0\" sdFree=\"0\"", bench.Root);
+            File.WriteAllText(Path.Combine(folder, "contacts.xml"), "<contacts><contact name=\"" + serial + " A\" phone=\"13800000001\" email=\"\" /><contact name=\"" + serial + " B\" phone=\"13800000002\" email=\"\" /></contacts>");
+            File.WriteAllText(Path.Combine(folder, "sms.xml"), "<smses><sms address=\"10086\" date=\"2024-01-01 10:00:00\" type=\"inbox\">" + serial + " 1</sms><sms address=\"10086\" date=\"2024-01-01 10:01:00\" type=\"sent\">" + serial + " 2</sms></smses>");
+            string dcim = Path.Combine(folder, "sdcard", "DCIM");
+            Directory.CreateDirectory(dcim);
+            File.WriteAllText(Path.Combine(dcim, serial + "_1.jpg"), "picture 1 of " + serial);
+            File.WriteAllText(Path.Combine(dcim, serial + "_2.jpg"), "picture 2 of " + serial);
+            return folder;
+        }
+
+        /// <summary>
+        /// Plugs a written phone in.
+        /// </summary>
+        private static string Plug(PhoneBench bench, string folder)
+        {
+            string plugged = Path.Combine(bench.Work, Path.GetFileName(folder));
+            Directory.Move(folder, plugged);
+            return plugged;
+        }
+
+        private static string LastCaiyunCode()
+        {
+            string[] lines = File.ReadAllLines(Path.Combine(CaiyunWS.DataFolder, "sms.txt"));
+            return lines[lines.Length - 1].Split(' ').Last();
+        }
+
+        private static void LogInToTheMarket()
+        {
+            RecordingLoginView view = new RecordingLoginView();
+            using (new LoginViewPresenter(view))
+            {
+                Assert.Equal(LoginResultType.Success, view.Login("zhangsan", "abc123"));
+            }
+        }
+
+        private static void CaiyunLogin(MMMobileModel phone)
+        {
+            MobileCaiyunModel caiyun = phone.MobileCaiyunModel;
+            caiyun.GetDyncPasswdResultModel.Account = Account;
+            caiyun.GetDyncPasswdResultModel.ZalsatoExecute();
+            caiyun.GetThirdResultModel.msisdn = Account;
+            caiyun.GetThirdResultModel.dycpwd = LastCaiyunCode();
+            caiyun.GetThirdResultModel.ZalsatoExecute();
+            caiyun.CaiyunScanFileModel.ZalsatoExecute();
+        }
+
+        private static void BackupToCaiyun(MMMobileModel phone, params BackupReduceItemModel[] models)
+        {
+            phone.MobileCaiyunModel.CreateBackFileModel.BackCatalogID = phone.MobileCaiyunModel.CaiyunScanFileModel.BackCatalogID;
+            phone.MobileCaiyunModel.CreateBackFileModel.ZalsatoExecute();
+            foreach (BackupReduceItemModel model in models)
+            {
+                model.CatalogID = phone.MobileCaiyunModel.CreateBackFileModel.Result.catalogID;
+            }
+            phone.BackupType = BackupType.Normal;
+            Run(new BackupModel(phone), models);
+            phone.MobileCaiyunModel.CaiyunScanFileModel.ZalsatoExecute();
+        }
+
+        /// <summary>
+        /// Runs a backup or restore of the models and waits for it.
+        /// </summary>
+        private static void Run<TState>(BackupReduceRunModel<TState> run, params BackupReduceItemModel[] models)
+        {
+            bool done = false;
+            foreach (BackupReduceItemModel model in models)
+            {
+                run.AddBackupReduceModel(model);
+            }
+            run.ZalsatoExecuteAsynCompleted += (sender, e) => done = true;
+            run.ZalsatoExecuteAsyn();
+            Assert.True(UiTestHelper.PumpUntil(() => done));
+        }
+    }
+}
