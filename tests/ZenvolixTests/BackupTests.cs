@@ -19,7 +19,6 @@ using Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls.CaiyunControlBase;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.OneKeyMoving;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems;
-using Zalsato.Zenvolix.Client.ZenvolixBase;
 using Zalsato.Zenvolix.Client.ZenvolixBase.Model.Backup;
 using ButtonBase = Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase;
 

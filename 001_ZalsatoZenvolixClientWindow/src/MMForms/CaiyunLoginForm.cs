@@ -1,6 +1,5 @@
 using System;
 using Zalsato.FrameworkBase;
-using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.FormBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Caiyun;
 using Zalsato.Zenvolix.Client.Window.FormMethod;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
-using Zalsato.Zenvolix.Client.ZenvolixBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.FrameworkBase;
 

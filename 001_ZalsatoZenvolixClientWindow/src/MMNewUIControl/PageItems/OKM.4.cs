@@ -4,7 +4,6 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
-using Zalsato.Zenvolix.Client.ZenvolixBase.Model;
 using Zalsato.Zenvolix.Client.ZenvolixBase.Model.Backup;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
