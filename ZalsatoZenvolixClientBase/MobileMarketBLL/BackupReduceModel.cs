@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
 using Zalsato.Zenvolix.Client.ZenvolixBase.Model.Backup;
@@ -9,10 +10,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
     /// 单机的一键搬家：把当前手机备份到本机，拔下后接入新手机（或取消等待留在这部手机），再还原。
     /// 跟随当前手机与备份、还原模型，把流程报告为 BackupReduceModelState。
     /// </summary>
-    public class BackupReduceModel
+    public class BackupReduceModel : BackupReduceFlowModel
     {
-        private BackupModel _backupModel;
-        private ReduceModel _reduceModel;
         private BackupReduceModelState _modelState = BackupReduceModelState.Clear;
 
         /// <summary>
@@ -26,7 +25,10 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         /// <summary>
         /// 流程中的手机，没有时为null
         /// </summary>
-        public MMMobileModel MobileModel { get; private set; }
+        public MMMobileModel MobileModel
+        {
+            get { return this.FlowBackupMobile; }
+        }
 
         /// <summary>
         /// 流程状态
@@ -40,48 +42,6 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         /// 流程状态改变
         /// </summary>
         public event EventHandler<CommonEventArgs<BackupReduceModelState>> ChangeModelState;
-
-        /// <summary>
-        /// 备份模型：执行中为 Backuping，完成为 BackupFinish，失败为 BackupFailure
-        /// </summary>
-        public BackupModel BackupModel
-        {
-            get { return _backupModel; }
-            set
-            {
-                if (_backupModel != null)
-                {
-                    _backupModel.ChangeModelState -= BackupModel_ChangeModelState;
-                }
-                _backupModel = value;
-                if (value != null)
-                {
-                    value.MobileModel = this.MobileModel;
-                    value.ChangeModelState += BackupModel_ChangeModelState;
-                }
-            }
-        }
-
-        /// <summary>
-        /// 还原模型：执行中为 Reducing，完成为 ReduceFinish
-        /// </summary>
-        public ReduceModel ReduceModel
-        {
-            get { return _reduceModel; }
-            set
-            {
-                if (_reduceModel != null)
-                {
-                    _reduceModel.ChangeModelState -= ReduceModel_ChangeModelState;
-                }
-                _reduceModel = value;
-                if (value != null)
-                {
-                    value.MobileModel = this.MobileModel;
-                    value.ChangeModelState += ReduceModel_ChangeModelState;
-                }
-            }
-        }
 
         /// <summary>
         /// 进入某个状态
@@ -118,8 +78,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         public void Dispose()
         {
             ZenvolixGlobalModel.Instance.MobileManagerModel.ChangeCurrentMobileModel -= MobileManagerModel_ChangeCurrentMobileModel;
-            this.BackupModel = null;
-            this.ReduceModel = null;
+            this.ReleaseModels();
             this.ChangeModelState = null;
         }
 
@@ -140,15 +99,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         {
             bool waiting = this.IsBackupWaiting;
             MMMobileModel mobile = e.Result as MMMobileModel;
-            this.MobileModel = mobile;
-            if (_backupModel != null)
-            {
-                _backupModel.MobileModel = mobile;
-            }
-            if (_reduceModel != null)
-            {
-                _reduceModel.MobileModel = mobile;
-            }
+            this.SetMobiles(mobile, mobile);
             if (mobile == null)
             {
                 this.SetModelState(waiting ? BackupReduceModelState.NewMobileConnecting : BackupReduceModelState.Clear);
@@ -161,35 +112,32 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
                 return;
             }
             this.SetModelState(BackupReduceModelState.MobileConnecting);
+            int reached = 0;
             EventHandler<CommonEventArgs<bool>> onConnected = null;
             onConnected = (o, args) =>
             {
                 mobile.MMobileConnectModel.ZalsatoExecuteAsynCompleted -= onConnected;
-                if (args.Exception == null && this.MobileModel == mobile)
+                if (mobile.MMobileConnectModel.ModelState == CommonState.Connected && this.MobileModel == mobile && Interlocked.Exchange(ref reached, 1) == 0)
                 {
                     this.SetModelState(connected);
                 }
             };
             mobile.MMobileConnectModel.ZalsatoExecuteAsynCompleted += onConnected;
-        }
-
-        /// <summary>
-        /// 一键搬家备份到本机：在备份、还原开始时设置手机的备份方式
-        /// </summary>
-        internal static void UseLocal(MMMobileModel mobileModel)
-        {
-            if (mobileModel != null)
+            // The connection may have ended before the handler was attached.
+            if (mobile.MMobileConnectModel.ModelState == CommonState.Connected)
             {
-                mobileModel.BackupType = BackupType.Local;
+                onConnected(this, null);
             }
         }
 
-        private void BackupModel_ChangeModelState(object sender, CommonEventArgs<BackupModelState> e)
+        /// <summary>
+        /// 备份执行中为 Backuping，完成为 BackupFinish，失败为 BackupFailure
+        /// </summary>
+        protected override void OnBackupModelState(BackupModelState state)
         {
-            switch (e.Result)
+            switch (state)
             {
                 case BackupModelState.Doing:
-                    UseLocal(_backupModel.MobileModel);
                     this.SetModelState(BackupReduceModelState.Backuping);
                     break;
                 case BackupModelState.Success:
@@ -201,12 +149,14 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
             }
         }
 
-        private void ReduceModel_ChangeModelState(object sender, CommonEventArgs<ReduceModelState> e)
+        /// <summary>
+        /// 还原执行中为 Reducing，完成为 ReduceFinish
+        /// </summary>
+        protected override void OnReduceModelState(ReduceModelState state)
         {
-            switch (e.Result)
+            switch (state)
             {
                 case ReduceModelState.Doing:
-                    UseLocal(_reduceModel.MobileModel);
                     this.SetModelState(BackupReduceModelState.Reducing);
                     break;
                 case ReduceModelState.Success:

@@ -10,11 +10,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
     /// 双机搬家：两部手机接入时，一部为备份（导出）手机，另一部为还原（导入）手机，
     /// 备份经本机还原到另一部。还未连接的手机由它连接。
     /// </summary>
-    public class BackupReduceTwoModel
+    public class BackupReduceTwoModel : BackupReduceFlowModel
     {
-        private BackupModel _backupModel;
-        private ReduceModel _reduceModel;
-
         /// <summary>
         /// 跟随接入的手机；最近创建的一个为 Instance
         /// </summary>
@@ -33,12 +30,18 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         /// <summary>
         /// 备份（导出）手机，不足两部手机时为null
         /// </summary>
-        public MMMobileModel BackupMobile { get; private set; }
+        public MMMobileModel BackupMobile
+        {
+            get { return this.FlowBackupMobile; }
+        }
 
         /// <summary>
         /// 还原（导入）手机，不足两部手机时为null
         /// </summary>
-        public MMMobileModel ReduceMobile { get; private set; }
+        public MMMobileModel ReduceMobile
+        {
+            get { return this.FlowReduceMobile; }
+        }
 
         /// <summary>
         /// 两部手机都已连接
@@ -60,58 +63,13 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         public event EventHandler<CommonEventArgs<bool>> ChangeMobileModels;
 
         /// <summary>
-        /// 备份备份手机的模型
-        /// </summary>
-        public BackupModel BackupModel
-        {
-            get { return _backupModel; }
-            set
-            {
-                if (_backupModel != null)
-                {
-                    _backupModel.ChangeModelState -= BackupModel_ChangeModelState;
-                }
-                _backupModel = value;
-                if (value != null)
-                {
-                    value.MobileModel = this.BackupMobile;
-                    value.ChangeModelState += BackupModel_ChangeModelState;
-                }
-            }
-        }
-
-        /// <summary>
-        /// 还原到还原手机的模型
-        /// </summary>
-        public ReduceModel ReduceModel
-        {
-            get { return _reduceModel; }
-            set
-            {
-                if (_reduceModel != null)
-                {
-                    _reduceModel.ChangeModelState -= ReduceModel_ChangeModelState;
-                }
-                _reduceModel = value;
-                if (value != null)
-                {
-                    value.MobileModel = this.ReduceMobile;
-                    value.ChangeModelState += ReduceModel_ChangeModelState;
-                }
-            }
-        }
-
-        /// <summary>
         /// 交换备份手机与还原手机
         /// </summary>
         public void ChangeMobile()
         {
             lock (this)
             {
-                MMMobileModel backup = this.BackupMobile;
-                this.BackupMobile = this.ReduceMobile;
-                this.ReduceMobile = backup;
-                this.Apply();
+                this.SetMobiles(this.ReduceMobile, this.BackupMobile);
             }
             this.OnChangeMobileModels();
         }
@@ -123,8 +81,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         {
             ZenvolixGlobalModel.Instance.MobileManagerModel.ChangeAddItem -= MobileManagerModel_ChangeItems;
             ZenvolixGlobalModel.Instance.MobileManagerModel.ChangeRemoveItem -= MobileManagerModel_ChangeItems;
-            this.BackupModel = null;
-            this.ReduceModel = null;
+            this.ReleaseModels();
             this.ChangeMobileModels = null;
         }
 
@@ -137,17 +94,15 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
                 List<MMMobileModel> phones = mobiles.GetAllItem().OfType<MMMobileModel>().ToList();
                 if (phones.Count < 2)
                 {
-                    this.BackupMobile = null;
-                    this.ReduceMobile = null;
+                    this.SetMobiles(null, null);
                 }
                 else if (!phones.Contains(this.BackupMobile) || !phones.Contains(this.ReduceMobile))
                 {
                     MMMobileModel current = mobiles.CurrentMobileModel as MMMobileModel;
-                    this.BackupMobile = phones.Contains(current) ? current : phones[0];
-                    this.ReduceMobile = phones.First(p => p != this.BackupMobile);
+                    MMMobileModel backup = phones.Contains(current) ? current : phones[0];
+                    this.SetMobiles(backup, phones.First(p => p != backup));
                     connecting.AddRange(new[] { this.BackupMobile, this.ReduceMobile }.Where(p => p.MMobileConnectModel.ModelState != CommonState.Connected));
                 }
-                this.Apply();
             }
             foreach (MMMobileModel phone in connecting)
             {
@@ -166,40 +121,12 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
             this.OnChangeMobileModels();
         }
 
-        private void Apply()
-        {
-            if (_backupModel != null)
-            {
-                _backupModel.MobileModel = this.BackupMobile;
-            }
-            if (_reduceModel != null)
-            {
-                _reduceModel.MobileModel = this.ReduceMobile;
-            }
-        }
-
         private void OnChangeMobileModels()
         {
             EventHandler<CommonEventArgs<bool>> handler = this.ChangeMobileModels;
             if (handler != null)
             {
                 handler(this, new CommonEventArgs<bool>(this.IsReady));
-            }
-        }
-
-        private void BackupModel_ChangeModelState(object sender, CommonEventArgs<BackupModelState> e)
-        {
-            if (e.Result == BackupModelState.Doing)
-            {
-                BackupReduceModel.UseLocal(_backupModel.MobileModel);
-            }
-        }
-
-        private void ReduceModel_ChangeModelState(object sender, CommonEventArgs<ReduceModelState> e)
-        {
-            if (e.Result == ReduceModelState.Doing)
-            {
-                BackupReduceModel.UseLocal(_reduceModel.MobileModel);
             }
         }
     }

@@ -126,18 +126,36 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
     }
 
     /// <summary>
+    /// 向一部手机的彩云发出的请求
+    /// </summary>
+    /// <typeparam name="TResult">结果类型</typeparam>
+    public abstract class CaiyunRequestModel<TResult> : ZalsatoExecuteAsynModel<TResult>
+    {
+        /// <summary>
+        /// 这部手机的彩云的请求
+        /// </summary>
+        protected CaiyunRequestModel(MobileCaiyunModel caiyun)
+        {
+            this.Caiyun = caiyun;
+        }
+
+        /// <summary>
+        /// 手机的彩云
+        /// </summary>
+        protected MobileCaiyunModel Caiyun { get; private set; }
+    }
+
+    /// <summary>
     /// 获取短信动态密码：发到 Account；失败时结果为null
     /// </summary>
-    public class GetDyncPasswdResultModel : ZalsatoExecuteAsynModel<GetDyncPasswdResEntity>
+    public class GetDyncPasswdResultModel : CaiyunRequestModel<GetDyncPasswdResEntity>
     {
-        private readonly MobileCaiyunModel _caiyun;
-
         /// <summary>
         /// 这部手机的彩云的动态密码
         /// </summary>
         public GetDyncPasswdResultModel(MobileCaiyunModel caiyun)
+            : base(caiyun)
         {
-            _caiyun = caiyun;
         }
 
         /// <summary>
@@ -147,7 +165,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
 
         protected override GetDyncPasswdResEntity Execute()
         {
-            GetDyncPasswdResEntity result = _caiyun.CreateService().GetDyncPasswd(this.Account);
+            GetDyncPasswdResEntity result = this.Caiyun.CreateService().GetDyncPasswd(this.Account);
             if (result.resultCode != "0")
             {
                 throw new CommonException("Caiyun_GetDyncPasswdFailure");
@@ -159,16 +177,14 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
     /// <summary>
     /// 以帐号 msisdn 和动态密码 dycpwd 登录彩云；成功后 ResultEntity 为登录结果
     /// </summary>
-    public class GetThirdResultModel : ZalsatoExecuteAsynModel<GetThirdResEntity>
+    public class GetThirdResultModel : CaiyunRequestModel<GetThirdResEntity>
     {
-        private readonly MobileCaiyunModel _caiyun;
-
         /// <summary>
         /// 这部手机的彩云的登录
         /// </summary>
         public GetThirdResultModel(MobileCaiyunModel caiyun)
+            : base(caiyun)
         {
-            _caiyun = caiyun;
         }
 
         /// <summary>
@@ -188,7 +204,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
 
         protected override GetThirdResEntity Execute()
         {
-            GetThirdResEntity result = _caiyun.CreateService().GetThird(this.msisdn, this.dycpwd);
+            GetThirdResEntity result = this.Caiyun.CreateService().GetThird(this.msisdn, this.dycpwd);
             if (result.resultCode != "0")
             {
                 throw new CommonException("Caiyun_LoginFailure");
@@ -202,16 +218,14 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
     /// 读取手机备份目录（没有时创建）：BackCatalogID 为它的编号，MMDiskResEntity 为其中的各次备份
     /// 及是否备份过短信、联系人
     /// </summary>
-    public class CaiyunScanFileModel : ZalsatoExecuteAsynModel<GetDiskResEntity>
+    public class CaiyunScanFileModel : CaiyunRequestModel<GetDiskResEntity>
     {
-        private readonly MobileCaiyunModel _caiyun;
-
         /// <summary>
         /// 这部手机的彩云的备份目录
         /// </summary>
         public CaiyunScanFileModel(MobileCaiyunModel caiyun)
+            : base(caiyun)
         {
-            _caiyun = caiyun;
         }
 
         /// <summary>
@@ -226,8 +240,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
 
         protected override GetDiskResEntity Execute()
         {
-            this.BackCatalogID = _caiyun.FindBackCatalogID();
-            GetDiskResEntity disk = MobileCaiyunModel.CheckDisk(_caiyun.CreateService().GetDisk(_caiyun.Token, this.BackCatalogID, -1, -1));
+            this.BackCatalogID = this.Caiyun.FindBackCatalogID();
+            GetDiskResEntity disk = MobileCaiyunModel.CheckDisk(this.Caiyun.CreateService().GetDisk(this.Caiyun.Token, this.BackCatalogID, -1, -1));
             this.MMDiskResEntity = new MMDiskResEntity
             {
                 resultCode = disk.resultCode,
@@ -245,17 +259,16 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
     /// <summary>
     /// 在手机备份目录（BackCatalogID）中为这次备份创建目录，以时间和手机型号命名
     /// </summary>
-    public class CreateBackFileModel : ZalsatoExecuteAsynModel<CatalogInfoEntity>
+    public class CreateBackFileModel : CaiyunRequestModel<CatalogInfoEntity>
     {
-        private readonly MobileCaiyunModel _caiyun;
         private readonly MMMobileModel _mobileModel;
 
         /// <summary>
         /// 为这部手机的备份创建目录
         /// </summary>
         public CreateBackFileModel(MobileCaiyunModel caiyun, MMMobileModel mobileModel)
+            : base(caiyun)
         {
-            _caiyun = caiyun;
             _mobileModel = mobileModel;
         }
 
@@ -268,26 +281,24 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         {
             if (string.IsNullOrEmpty(this.BackCatalogID))
             {
-                this.BackCatalogID = _caiyun.FindBackCatalogID();
+                this.BackCatalogID = this.Caiyun.FindBackCatalogID();
             }
             string name = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + _mobileModel.MobileName;
-            return _caiyun.CreateService().CreateCatalog(_caiyun.Token, this.BackCatalogID, name);
+            return this.Caiyun.CreateService().CreateCatalog(this.Caiyun.Token, this.BackCatalogID, name);
         }
     }
 
     /// <summary>
     /// 读取目录 CatalogID 中的文件，从第 StartNumber 个起（-1 为从头起）
     /// </summary>
-    public class GetDiskResultModel : ZalsatoExecuteAsynModel<GetDiskResEntity>
+    public class GetDiskResultModel : CaiyunRequestModel<GetDiskResEntity>
     {
-        private readonly MobileCaiyunModel _caiyun;
-
         /// <summary>
         /// 这部手机的彩云的目录
         /// </summary>
         public GetDiskResultModel(MobileCaiyunModel caiyun)
+            : base(caiyun)
         {
-            _caiyun = caiyun;
         }
 
         /// <summary>
@@ -302,7 +313,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
 
         protected override GetDiskResEntity Execute()
         {
-            return MobileCaiyunModel.CheckDisk(_caiyun.CreateService().GetDisk(_caiyun.Token, this.CatalogID, this.StartNumber, -1));
+            return MobileCaiyunModel.CheckDisk(this.Caiyun.CreateService().GetDisk(this.Caiyun.Token, this.CatalogID, this.StartNumber, -1));
         }
     }
 }

@@ -40,67 +40,52 @@ namespace ZenvolixTests
         [Fact]
         public void CaiyunLoginWithTheSmsPasswordThenBackupPutsThePhoneInTheCloud()
         {
-            UiThread.Run(() =>
+            OnPage(() => new CaiyunBackupPanel(), (data, panel, bench) =>
             {
-                using (ProgramDataFolder data = new ProgramDataFolder())
-                using (Form host = new Form())
+                Plug(bench, DataPhone(bench, "ZVXC01", true));
+                AndroidManager.Instance.StartMonitor(IntPtr.Zero);
+                OKMPanel items = UiTestHelper.Field<OKMPanel>(panel, "okmPanel1");
+                Assert.True(UiTestHelper.PumpUntil(() => items.CaiyunPanelItems.Count == 7));
+
+                UiTestHelper.WhenOpen<CaiyunLoginForm>(login =>
                 {
-                    CaiyunBackupPanel panel = new CaiyunBackupPanel();
-                    host.Controls.Add(panel);
-                    host.Show();
-                    using (PhoneBench bench = new PhoneBench())
+                    UiTestHelper.Field<TextBoxMask>(login, "tbxPhoneNum").Tbx.Text = Account;
+                    UiTestHelper.WhenOpen<MMMsgBox>(box =>
                     {
-                        Plug(bench, DataPhone(bench, "ZVXC01", true));
-                        AndroidManager.Instance.StartMonitor(IntPtr.Zero);
-                        OKMPanel items = UiTestHelper.Field<OKMPanel>(panel, "okmPanel1");
-                        Assert.True(UiTestHelper.PumpUntil(() => items.CaiyunPanelItems.Count == 7));
-
-                        UiTestHelper.WhenOpen<CaiyunLoginForm>(login =>
+                        UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnOK"));
+                        login.BeginInvoke((MethodInvoker)delegate
                         {
-                            UiTestHelper.Field<TextBoxMask>(login, "tbxPhoneNum").Tbx.Text = Account;
-                            UiTestHelper.WhenOpen<MMMsgBox>(box =>
-                            {
-                                UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnOK"));
-                                login.BeginInvoke((MethodInvoker)delegate
-                                {
-                                    UiTestHelper.Field<TextBoxMask>(login, "tbxVerify").Tbx.Text = LastCaiyunCode();
-                                    UiTestHelper.Click(UiTestHelper.Field<Control>(login, "btnLogin"));
-                                });
-                            });
-                            PhoneConnectionTests.ClickLink(UiTestHelper.Field<LinkLabel>(login, "btnGetVerify"));
+                            UiTestHelper.Field<TextBoxMask>(login, "tbxVerify").Tbx.Text = LastCaiyunCode();
+                            UiTestHelper.Click(UiTestHelper.Field<Control>(login, "btnLogin"));
                         });
-                        PhoneConnectionTests.ClickLink(UiTestHelper.Field<LinkLabel>(panel, "btnLoginCaiyun2"));
-                        // The login dialog hides itself; Mono leaves the other windows disabled then.
-                        host.Enabled = true;
-                        MobileCaiyunModel caiyun = Current.MobileCaiyunModel;
-                        Assert.True(UiTestHelper.PumpUntil(() => panel.HasLogin && caiyun.CaiyunScanFileModel.ModelState == CommonState.Completed));
-                        Assert.Equal(Account, caiyun.GetThirdResultModel.ResultEntity.msisdn);
+                    });
+                    PhoneConnectionTests.ClickLink(UiTestHelper.Field<LinkLabel>(login, "btnGetVerify"));
+                });
+                PhoneConnectionTests.ClickLink(UiTestHelper.Field<LinkLabel>(panel, "btnLoginCaiyun2"));
+                // The login dialog hides itself; Mono leaves the other windows disabled then.
+                panel.FindForm().Enabled = true;
+                MobileCaiyunModel caiyun = Current.MobileCaiyunModel;
+                Assert.True(UiTestHelper.PumpUntil(() => panel.HasLogin && caiyun.CaiyunScanFileModel.ModelState == CommonState.Completed));
+                Assert.Equal(Account, caiyun.GetThirdResultModel.ResultEntity.msisdn);
 
-                        foreach (OKMType type in new[] { OKMType.SMS, OKMType.Contact, OKMType.Picture })
-                        {
-                            items.CaiyunPanelItems[type].Checked = true;
-                        }
-                        string notice = null;
-                        UiTestHelper.WhenOpen<MMMsgBox>(box =>
-                        {
-                            notice = UiTestHelper.Field<Label>(box, "lblInfo").Text;
-                            UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnCancel"));
-                        });
-                        UiTestHelper.Click(UiTestHelper.Field<Control>(panel, "btnBackup"));
-                        Assert.True(UiTestHelper.PumpUntil(() => notice != null && caiyun.CaiyunScanFileModel.ModelState == CommonState.Completed));
+                foreach (OKMType type in new[] { OKMType.SMS, OKMType.Contact, OKMType.Picture })
+                {
+                    items.CaiyunPanelItems[type].Checked = true;
+                }
+                Func<string> notice = Answer("btnCancel");
+                UiTestHelper.Click(UiTestHelper.Field<Control>(panel, "btnBackup"));
+                Assert.True(UiTestHelper.PumpUntil(() => notice() != null && caiyun.CaiyunScanFileModel.ModelState == CommonState.Completed));
 
-                        Assert.Equal("备份成功！您是否安装彩云客户端？", notice);
-                        MMDiskResEntity cloud = caiyun.CaiyunScanFileModel.MMDiskResEntity;
-                        Assert.True(cloud.IsHaveSms && cloud.IsHaveContact);
-                        CatalogInfoEntity backup = Assert.Single(cloud.catalogList);
-                        Assert.Contains("Virtual ZVXC01", backup.catalogName);
-                        string zip = Path.Combine(data.Folder, "Picture.zip");
-                        caiyun.Download(caiyun.FindContent(backup.catalogID, "Picture").contentID, zip);
-                        using (ZipArchive pictures = ZipFile.OpenRead(zip))
-                        {
-                            Assert.Equal(new[] { "sdcard/DCIM/ZVXC01_1.jpg", "sdcard/DCIM/ZVXC01_2.jpg" }, pictures.Entries.Select(e => e.FullName).OrderBy(n => n).ToArray());
-                        }
-                    }
+                Assert.Equal("备份成功！您是否安装彩云客户端？", notice());
+                MMDiskResEntity cloud = caiyun.CaiyunScanFileModel.MMDiskResEntity;
+                Assert.True(cloud.IsHaveSms && cloud.IsHaveContact);
+                CatalogInfoEntity backup = Assert.Single(cloud.catalogList);
+                Assert.Contains("Virtual ZVXC01", backup.catalogName);
+                string zip = Path.Combine(data.Folder, "Picture.zip");
+                caiyun.Download(caiyun.FindContent(backup.catalogID, "Picture").contentID, zip);
+                using (ZipArchive pictures = ZipFile.OpenRead(zip))
+                {
+                    Assert.Equal(new[] { "sdcard/DCIM/ZVXC01_1.jpg", "sdcard/DCIM/ZVXC01_2.jpg" }, pictures.Entries.Select(e => e.FullName).OrderBy(n => n).ToArray());
                 }
             });
         }
@@ -108,263 +93,168 @@ namespace ZenvolixTests
         [Fact]
         public void CaiyunRestoreWritesTheChosenBackupToAnotherPhone()
         {
-            UiThread.Run(() =>
+            OnPage(() => new CaiyunBackupPanel(), (data, panel, bench) =>
             {
-                using (ProgramDataFolder data = new ProgramDataFolder())
-                using (Form host = new Form())
+                string first = PlugAndLoad(bench, "ZVXC02", true);
+                CaiyunLogin(Current);
+                BackupToCaiyun(Current, new SMSModel(), new PictureModel());
+                string second = SwapPhone(bench, first, "ZVXC03", true);
+                CaiyunLogin(Current);
+
+                Func<string> notice = null;
+                UiTestHelper.WhenOpen<CaiyunReduceForm>(form =>
                 {
-                    CaiyunBackupPanel panel = new CaiyunBackupPanel();
-                    host.Controls.Add(panel);
-                    host.Show();
-                    using (PhoneBench bench = new PhoneBench())
-                    {
-                        string first = Plug(bench, DataPhone(bench, "ZVXC02", true));
-                        AndroidManager.Instance.StartMonitor(IntPtr.Zero);
-                        Assert.True(UiTestHelper.PumpUntil(() => Current != null && Current.ScanFileModel.ModelState == CommonState.Completed));
-                        CaiyunLogin(Current);
-                        BackupToCaiyun(Current, new SMSModel(), new PictureModel());
+                    CaiyunReducePanel list = UiTestHelper.Field<CaiyunReducePanel>(form, "caiyunReducePanel1");
+                    list.Controls.OfType<CheckBoxEx>().Single(c => c.CheckText == "短信").Checked = true;
+                    CaiyunReduceItem backup = UiTestHelper.Field<PanelBasePanel>(list, "panelItems").Controls.OfType<CaiyunReduceItem>().Single();
+                    backup.Expansion = true;
+                    Assert.True(UiTestHelper.PumpUntil(() => backup.Controls.OfType<CheckBoxEx>().Any()));
+                    backup.Controls.OfType<CheckBoxEx>().Single(c => c.CheckText == "Picture").Checked = true;
+                    notice = Answer("btnCancel");
+                    UiTestHelper.Click(UiTestHelper.Field<Control>(form, "btnOK"));
+                });
+                UiTestHelper.Click(UiTestHelper.Field<Control>(panel, "btnReduce"));
+                Assert.True(UiTestHelper.PumpUntil(() => notice != null && notice() != null));
 
-                        Directory.Delete(first, true);
-                        Assert.True(UiTestHelper.PumpUntil(() => Current == null));
-                        string second = Plug(bench, DataPhone(bench, "ZVXC03", true));
-                        Assert.True(UiTestHelper.PumpUntil(() => Current != null && Current.ScanFileModel.ModelState == CommonState.Completed));
-                        CaiyunLogin(Current);
-
-                        string notice = null;
-                        UiTestHelper.WhenOpen<CaiyunReduceForm>(form =>
-                        {
-                            CaiyunReducePanel list = UiTestHelper.Field<CaiyunReducePanel>(form, "caiyunReducePanel1");
-                            list.Controls.OfType<CheckBoxEx>().Single(c => c.CheckText == "短信").Checked = true;
-                            CaiyunReduceItem backup = UiTestHelper.Field<PanelBasePanel>(list, "panelItems").Controls.OfType<CaiyunReduceItem>().Single();
-                            backup.Expansion = true;
-                            Assert.True(UiTestHelper.PumpUntil(() => backup.Controls.OfType<CheckBoxEx>().Any()));
-                            backup.Controls.OfType<CheckBoxEx>().Single(c => c.CheckText == "Picture").Checked = true;
-                            UiTestHelper.WhenOpen<MMMsgBox>(box =>
-                            {
-                                notice = UiTestHelper.Field<Label>(box, "lblInfo").Text;
-                                UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnCancel"));
-                            });
-                            UiTestHelper.Click(UiTestHelper.Field<Control>(form, "btnOK"));
-                        });
-                        UiTestHelper.Click(UiTestHelper.Field<Control>(panel, "btnReduce"));
-                        Assert.True(UiTestHelper.PumpUntil(() => notice != null));
-
-                        Assert.Equal("还原成功！您是否安装彩云客户端？", notice);
-                        Assert.True(File.Exists(Path.Combine(second, "sdcard", "DCIM", "ZVXC02_1.jpg")));
-                        Assert.Equal(4, XDocument.Load(Path.Combine(second, "sms.xml")).Root.Elements("sms").Count());
-                        Assert.Equal(2, XDocument.Load(Path.Combine(second, "contacts.xml")).Root.Elements("contact").Count());
-                    }
-                }
+                Assert.Equal("还原成功！您是否安装彩云客户端？", notice());
+                Assert.True(File.Exists(Path.Combine(second, "sdcard", "DCIM", "ZVXC02_1.jpg")));
+                Assert.Equal(4, Count(second, "sms.xml"));
+                Assert.Equal(2, Count(second, "contacts.xml"));
             });
         }
 
         [Fact]
         public void OneKeyMovingCopiesTheCheckedContentsToTheOtherPhone()
         {
-            UiThread.Run(() =>
+            OnPage(() => LoggedInPage(), (data, page, bench) =>
             {
-                using (ProgramDataFolder data = new ProgramDataFolder())
-                using (Form host = new Form())
+                string target = PlugTwo(bench, page, "ZVXM01", "ZVXM02", true);
+                Assert.Equal("Virtual ZVXM02", UiTestHelper.Field<Label>(page, "lblReduceMobileName").Text);
+                OKMPanel source = UiTestHelper.Field<OKMPanel>(page, "okmPanel1");
+                foreach (OKMType type in new[] { OKMType.SMS, OKMType.Contact, OKMType.Picture })
                 {
-                    LogInToTheMarket();
-                    OKM page = new OKM();
-                    host.Controls.Add(page);
-                    host.Show();
-                    using (PhoneBench bench = new PhoneBench())
-                    {
-                        Plug(bench, DataPhone(bench, "ZVXM01", true));
-                        AndroidManager.Instance.StartMonitor(IntPtr.Zero);
-                        Assert.True(UiTestHelper.PumpUntil(() => Current != null));
-                        string target = Plug(bench, DataPhone(bench, "ZVXM02", true));
-                        OKMPanel source = UiTestHelper.Field<OKMPanel>(page, "okmPanel1");
-                        Control move = UiTestHelper.Field<Control>(page, "btnOKM");
-                        Assert.True(UiTestHelper.PumpUntil(() => source.Items.Count == 7 && move.Enabled));
-                        Assert.Equal("Virtual ZVXM02", UiTestHelper.Field<Label>(page, "lblReduceMobileName").Text);
-
-                        foreach (OKMType type in new[] { OKMType.SMS, OKMType.Contact, OKMType.Picture })
-                        {
-                            source.Items[type].Checked = true;
-                        }
-                        string notice = null;
-                        UiTestHelper.WhenOpen<MMMsgBox>(box =>
-                        {
-                            notice = UiTestHelper.Field<Label>(box, "lblInfo").Text;
-                            UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnOK"));
-                        });
-                        UiTestHelper.Click(move);
-                        Assert.True(UiTestHelper.PumpUntil(() => notice != null));
-
-                        Assert.Equal("恭喜,您已经搬家成功！", notice);
-                        Assert.Equal(4, XDocument.Load(Path.Combine(target, "contacts.xml")).Root.Elements("contact").Count());
-                        Assert.Equal(4, XDocument.Load(Path.Combine(target, "sms.xml")).Root.Elements("sms").Count());
-                        Assert.True(File.Exists(Path.Combine(target, "sdcard", "DCIM", "ZVXM01_2.jpg")));
-                        XElement record = XDocument.Load(Directory.GetFiles(Path.Combine(data.Folder, "ClientDB", "Sync")).Single()).Root;
-                        Assert.Equal("2", (string)record.Element("AKeyToMoveEntity").Element("type"));
-                        Assert.Equal("86ZVXM01", (string)record.Element("AKeyToMoveEntity").Element("backupIMEI"));
-                        Assert.Equal("-1", (string)record.Element("AKeyToMoveEntity").Element("appStatus"));
-                    }
+                    source.Items[type].Checked = true;
                 }
+                Func<string> notice = Answer("btnOK");
+                UiTestHelper.Click(UiTestHelper.Field<Control>(page, "btnOKM"));
+                Assert.True(UiTestHelper.PumpUntil(() => notice() != null));
+
+                Assert.Equal("恭喜,您已经搬家成功！", notice());
+                Assert.Equal(4, Count(target, "contacts.xml"));
+                Assert.Equal(4, Count(target, "sms.xml"));
+                Assert.True(File.Exists(Path.Combine(target, "sdcard", "DCIM", "ZVXM01_2.jpg")));
+                XElement record = UsageRecord(data);
+                Assert.Equal("2", (string)record.Element("type"));
+                Assert.Equal("86ZVXM01", (string)record.Element("backupIMEI"));
+                Assert.Equal("-1", (string)record.Element("appStatus"));
             });
         }
 
         [Fact]
         public void OnePhoneBackupIsRestoredToTheNextPhonePluggedIn()
         {
-            UiThread.Run(() =>
+            OnPage(() => LoggedInPage(), (data, page, bench) =>
             {
-                using (ProgramDataFolder data = new ProgramDataFolder())
-                using (Form host = new Form())
-                {
-                    LogInToTheMarket();
-                    OKM page = new OKM();
-                    host.Controls.Add(page);
-                    host.Show();
-                    using (PhoneBench bench = new PhoneBench())
-                    {
-                        string first = Plug(bench, DataPhone(bench, "ZVXS01", true));
-                        AndroidManager.Instance.StartMonitor(IntPtr.Zero);
-                        OKMPanel backupPanel = UiTestHelper.Field<OKMPanel>(page, "backupPanel");
-                        ButtonBase start = UiTestHelper.Field<ButtonBase>(page, "btnBackup");
-                        Assert.True(UiTestHelper.PumpUntil(() => backupPanel.Items.Count == 7 && start.Enabled));
-                        backupPanel.Items[OKMType.SMS].Checked = true;
-                        backupPanel.Items[OKMType.Contact].Checked = true;
-                        UiTestHelper.Click(start);
-                        Assert.True(UiTestHelper.PumpUntil(() => UiTestHelper.Field<OKMWaitingPanel>(page, "WaitingPanel").Parent == page));
-                        Assert.True(File.Exists(Path.Combine(data.Folder, "Backuptemp", "Sms.xml")));
+                string first = Plug(bench, DataPhone(bench, "ZVXS01", true));
+                AndroidManager.Instance.StartMonitor(IntPtr.Zero);
+                OKMPanel backupPanel = UiTestHelper.Field<OKMPanel>(page, "backupPanel");
+                ButtonBase start = UiTestHelper.Field<ButtonBase>(page, "btnBackup");
+                Assert.True(UiTestHelper.PumpUntil(() => backupPanel.Items.Count == 7 && start.Enabled));
+                backupPanel.Items[OKMType.SMS].Checked = true;
+                backupPanel.Items[OKMType.Contact].Checked = true;
+                UiTestHelper.Click(start);
+                Assert.True(UiTestHelper.PumpUntil(() => UiTestHelper.Field<OKMWaitingPanel>(page, "WaitingPanel").Parent == page));
+                Assert.True(File.Exists(Path.Combine(data.Folder, "Backuptemp", "Sms.xml")));
 
-                        Directory.Delete(first, true);
-                        string second = Plug(bench, DataPhone(bench, "ZVXS02", false));
-                        Assert.True(UiTestHelper.PumpUntil(() => start.BtnText == "开始还原"));
-                        string notice = null;
-                        UiTestHelper.WhenOpen<MMMsgBox>(box =>
-                        {
-                            notice = UiTestHelper.Field<Label>(box, "lblInfo").Text;
-                            UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnOK"));
-                        });
-                        UiTestHelper.Click(start);
-                        Assert.True(UiTestHelper.PumpUntil(() => notice != null));
+                string second = SwapPhone(bench, first, "ZVXS02", false);
+                Assert.True(UiTestHelper.PumpUntil(() => start.BtnText == "开始还原"));
+                Func<string> notice = Answer("btnOK");
+                UiTestHelper.Click(start);
+                Assert.True(UiTestHelper.PumpUntil(() => notice() != null));
 
-                        Assert.Equal("还原成功！", notice);
-                        Assert.Equal(4, XDocument.Load(Path.Combine(second, "contacts.xml")).Root.Elements("contact").Count());
-                        Assert.Equal(4, XDocument.Load(Path.Combine(second, "sms.xml")).Root.Elements("sms").Count());
-                        XElement record = XDocument.Load(Directory.GetFiles(Path.Combine(data.Folder, "ClientDB", "Sync")).Single()).Root.Element("AKeyToMoveEntity");
-                        Assert.Equal("1", (string)record.Element("type"));
-                        Assert.Equal("86ZVXS02", (string)record.Element("restoreIMEI"));
-                        Assert.Equal("86ZVXS01", (string)record.Element("backupIMEI"));
-                    }
-                }
+                Assert.Equal("还原成功！", notice());
+                Assert.Equal(4, Count(second, "contacts.xml"));
+                Assert.Equal(4, Count(second, "sms.xml"));
+                XElement record = UsageRecord(data);
+                Assert.Equal("1", (string)record.Element("type"));
+                Assert.Equal("86ZVXS02", (string)record.Element("restoreIMEI"));
+                Assert.Equal("86ZVXS01", (string)record.Element("backupIMEI"));
             });
         }
 
         [Fact]
         public void MovingRefusesFilesWhenTheReceivingPhoneHasNoSdCard()
         {
-            UiThread.Run(() =>
+            OnPage(() => new OKM(), (data, page, bench) =>
             {
-                using (ProgramDataFolder data = new ProgramDataFolder())
-                using (Form host = new Form())
-                {
-                    OKM page = new OKM();
-                    host.Controls.Add(page);
-                    host.Show();
-                    using (PhoneBench bench = new PhoneBench())
-                    {
-                        Plug(bench, DataPhone(bench, "ZVXN01", true));
-                        AndroidManager.Instance.StartMonitor(IntPtr.Zero);
-                        Assert.True(UiTestHelper.PumpUntil(() => Current != null));
-                        string target = Plug(bench, DataPhone(bench, "ZVXN02", false));
-                        OKMPanel source = UiTestHelper.Field<OKMPanel>(page, "okmPanel1");
-                        Control move = UiTestHelper.Field<Control>(page, "btnOKM");
-                        Assert.True(UiTestHelper.PumpUntil(() => source.Items.Count == 7 && move.Enabled));
-                        source.Items[OKMType.SMS].Checked = true;
-                        source.Items[OKMType.Picture].Checked = true;
+                string target = PlugTwo(bench, page, "ZVXN01", "ZVXN02", false);
+                OKMPanel source = UiTestHelper.Field<OKMPanel>(page, "okmPanel1");
+                source.Items[OKMType.SMS].Checked = true;
+                source.Items[OKMType.Picture].Checked = true;
+                Func<string> notice = Answer("btnOK");
+                UiTestHelper.Click(UiTestHelper.Field<Control>(page, "btnOKM"));
+                Assert.True(UiTestHelper.PumpUntil(() => notice() != null));
 
-                        string notice = null;
-                        UiTestHelper.WhenOpen<MMMsgBox>(box =>
-                        {
-                            notice = UiTestHelper.Field<Label>(box, "lblInfo").Text;
-                            UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnOK"));
-                        });
-                        UiTestHelper.Click(move);
-                        Assert.True(UiTestHelper.PumpUntil(() => notice != null));
-
-                        Assert.StartsWith("您的导入手机没有SD卡", notice);
-                        Assert.False(source.Items[OKMType.Picture].Checked);
-                        Assert.True(source.Items[OKMType.SMS].Checked);
-                        Assert.Equal(2, XDocument.Load(Path.Combine(target, "sms.xml")).Root.Elements("sms").Count());
-                    }
-                }
+                Assert.StartsWith("您的导入手机没有SD卡", notice());
+                Assert.False(source.Items[OKMType.Picture].Checked);
+                Assert.True(source.Items[OKMType.SMS].Checked);
+                Assert.Equal(2, Count(target, "sms.xml"));
             });
         }
 
         [Fact]
         public void RestoredFilesFailOnAPhoneWithoutSdCardWhileMessagesArrive()
         {
-            UiThread.Run(() =>
+            OnPage(() => new Panel(), (data, page, bench) =>
             {
-                using (ProgramDataFolder data = new ProgramDataFolder())
-                using (PhoneBench bench = new PhoneBench())
-                {
-                    string first = Plug(bench, DataPhone(bench, "ZVXD01", true));
-                    AndroidManager.Instance.StartMonitor(IntPtr.Zero);
-                    Assert.True(UiTestHelper.PumpUntil(() => Current != null && Current.ScanFileModel.ModelState == CommonState.Completed));
-                    SMSModel sms = new SMSModel();
-                    PictureModel pictures = new PictureModel();
-                    Current.BackupType = BackupType.Local;
-                    Run(new BackupModel(Current), sms, pictures);
-                    Assert.Equal(2, pictures.SuccessCount);
+                string first = PlugAndLoad(bench, "ZVXD01", true);
+                SMSModel sms = new SMSModel();
+                PictureModel pictures = new PictureModel();
+                Current.BackupType = BackupType.Local;
+                Run(new BackupModel(Current), sms, pictures);
+                Assert.Equal(2, pictures.SuccessCount);
 
-                    Directory.Delete(first, true);
-                    Assert.True(UiTestHelper.PumpUntil(() => Current == null));
-                    string second = Plug(bench, DataPhone(bench, "ZVXD02", false));
-                    Assert.True(UiTestHelper.PumpUntil(() => Current != null && Current.ScanFileModel.ModelState == CommonState.Completed));
-                    Current.BackupType = BackupType.Local;
-                    Run(new ReduceModel(Current), sms, pictures);
+                string second = SwapPhone(bench, first, "ZVXD02", false);
+                Current.BackupType = BackupType.Local;
+                Run(new ReduceModel(Current), sms, pictures);
 
-                    Assert.All(pictures.GetReduceModel(), file => Assert.Equal(CommonState.Error, file.ModelState));
-                    Assert.Equal(2, pictures.FailureCount);
-                    Assert.False(File.Exists(Path.Combine(second, "sdcard", "DCIM", "ZVXD01_1.jpg")));
-                    Assert.Equal(4, XDocument.Load(Path.Combine(second, "sms.xml")).Root.Elements("sms").Count());
-                }
+                Assert.All(pictures.GetReduceModel(), file => Assert.Equal(CommonState.Error, file.ModelState));
+                Assert.Equal(2, pictures.FailureCount);
+                Assert.False(File.Exists(Path.Combine(second, "sdcard", "DCIM", "ZVXD01_1.jpg")));
+                Assert.Equal(4, Count(second, "sms.xml"));
             });
         }
 
         [Fact]
         public void CaiyunLoginNeedsTheLastPasswordSentToAKnownNumber()
         {
-            UiThread.Run(() =>
+            OnPage(() => new Panel(), (data, page, bench) =>
             {
-                using (ProgramDataFolder data = new ProgramDataFolder())
-                using (PhoneBench bench = new PhoneBench())
-                {
-                    Plug(bench, DataPhone(bench, "ZVXL01", true));
-                    AndroidManager.Instance.StartMonitor(IntPtr.Zero);
-                    Assert.True(UiTestHelper.PumpUntil(() => Current != null));
-                    MobileCaiyunModel caiyun = Current.MobileCaiyunModel;
+                PlugAndLoad(bench, "ZVXL01", true);
+                MobileCaiyunModel caiyun = Current.MobileCaiyunModel;
 
-                    caiyun.GetDyncPasswdResultModel.Account = "13700000000";
-                    caiyun.GetDyncPasswdResultModel.ZalsatoExecute();
-                    Assert.Equal(CommonState.Fail, caiyun.GetDyncPasswdResultModel.ModelState);
-                    Assert.Null(caiyun.GetDyncPasswdResultModel.Result);
+                caiyun.GetDyncPasswdResultModel.Account = "13700000000";
+                caiyun.GetDyncPasswdResultModel.ZalsatoExecute();
+                Assert.Equal(CommonState.Fail, caiyun.GetDyncPasswdResultModel.ModelState);
+                Assert.Null(caiyun.GetDyncPasswdResultModel.Result);
 
-                    caiyun.GetDyncPasswdResultModel.Account = Account;
-                    caiyun.GetDyncPasswdResultModel.ZalsatoExecute();
-                    string code = LastCaiyunCode();
-                    CommonException refused = null;
-                    caiyun.GetThirdResultModel.ZalsatoExecuteAsynCompleted += (sender, e) => refused = e.Exception;
-                    caiyun.GetThirdResultModel.msisdn = Account;
-                    caiyun.GetThirdResultModel.dycpwd = code == "123456" ? "654321" : "123456";
-                    caiyun.GetThirdResultModel.ZalsatoExecute();
-                    Assert.Equal("Caiyun_LoginFailure", refused.ExceptionCode);
-                    Assert.Null(caiyun.GetThirdResultModel.ResultEntity);
-                    Assert.Throws<CommonException>(() => caiyun.FindBackCatalogID());
+                caiyun.GetDyncPasswdResultModel.Account = Account;
+                caiyun.GetDyncPasswdResultModel.ZalsatoExecute();
+                string code = LastCaiyunCode();
+                CommonException refused = null;
+                caiyun.GetThirdResultModel.ZalsatoExecuteAsynCompleted += (sender, e) => refused = e.Exception;
+                caiyun.GetThirdResultModel.msisdn = Account;
+                caiyun.GetThirdResultModel.dycpwd = code == "123456" ? "654321" : "123456";
+                caiyun.GetThirdResultModel.ZalsatoExecute();
+                Assert.Equal("Caiyun_LoginFailure", refused.ExceptionCode);
+                Assert.Null(caiyun.GetThirdResultModel.ResultEntity);
+                Assert.Throws<CommonException>(() => caiyun.FindBackCatalogID());
 
-                    caiyun.GetThirdResultModel.dycpwd = code;
-                    caiyun.GetThirdResultModel.ZalsatoExecute();
-                    Assert.NotNull(caiyun.GetThirdResultModel.ResultEntity);
-                    caiyun.GetThirdResultModel.ZalsatoExecute();
-                    Assert.Equal(CommonState.Fail, caiyun.GetThirdResultModel.ModelState);
-                }
+                caiyun.GetThirdResultModel.dycpwd = code;
+                caiyun.GetThirdResultModel.ZalsatoExecute();
+                Assert.NotNull(caiyun.GetThirdResultModel.ResultEntity);
+                caiyun.GetThirdResultModel.ZalsatoExecute();
+                Assert.Equal(CommonState.Fail, caiyun.GetThirdResultModel.ModelState);
             });
         }
 
@@ -376,6 +266,104 @@ namespace ZenvolixTests
             Assert.Null(CaiyunCommonMethod.GetTypeByString("IMG_0001.jpg"));
             Assert.Null(CaiyunCommonMethod.GetTypeByString("3"));
             Assert.Equal("Sms", CaiyunCommonMethod.GetContentName(CaiyunFileType.SMS));
+        }
+
+        /// <summary>
+        /// On the UI thread, with a fresh data folder: puts the page on a shown window, then runs
+        /// the body with virtual phones.
+        /// </summary>
+        private static void OnPage<TPage>(Func<TPage> create, Action<ProgramDataFolder, TPage, PhoneBench> body) where TPage : Control
+        {
+            UiThread.Run(() =>
+            {
+                using (ProgramDataFolder data = new ProgramDataFolder())
+                using (Form host = new Form())
+                {
+                    TPage page = create();
+                    host.Controls.Add(page);
+                    host.Show();
+                    using (PhoneBench bench = new PhoneBench())
+                    {
+                        body(data, page, bench);
+                    }
+                }
+            });
+        }
+
+        /// <summary>
+        /// Answers the next message box with the button; the function gives its text once shown.
+        /// </summary>
+        private static Func<string> Answer(string button)
+        {
+            string text = null;
+            UiTestHelper.WhenOpen<MMMsgBox>(box =>
+            {
+                text = UiTestHelper.Field<Label>(box, "lblInfo").Text;
+                UiTestHelper.Click(UiTestHelper.Field<Control>(box, button));
+            });
+            return () => text;
+        }
+
+        /// <summary>
+        /// The one-key moving page after logging in to the market (its usage records carry the user).
+        /// </summary>
+        private static OKM LoggedInPage()
+        {
+            RecordingLoginView view = new RecordingLoginView();
+            using (new LoginViewPresenter(view))
+            {
+                Assert.Equal(LoginResultType.Success, view.Login("zhangsan", "abc123"));
+            }
+            return new OKM();
+        }
+
+        /// <summary>
+        /// Plugs the first phone in, then the second, and waits until the page offers the move;
+        /// returns the second phone's folder.
+        /// </summary>
+        private static string PlugTwo(PhoneBench bench, OKM page, string source, string target, bool targetSdCard)
+        {
+            Plug(bench, DataPhone(bench, source, true));
+            AndroidManager.Instance.StartMonitor(IntPtr.Zero);
+            Assert.True(UiTestHelper.PumpUntil(() => Current != null));
+            string folder = Plug(bench, DataPhone(bench, target, targetSdCard));
+            OKMPanel items = UiTestHelper.Field<OKMPanel>(page, "okmPanel1");
+            Control move = UiTestHelper.Field<Control>(page, "btnOKM");
+            Assert.True(UiTestHelper.PumpUntil(() => items.Items.Count == 7 && move.Enabled));
+            return folder;
+        }
+
+        /// <summary>
+        /// Plugs the first phone in and waits until its contents are read.
+        /// </summary>
+        private static string PlugAndLoad(PhoneBench bench, string serial, bool sdCard)
+        {
+            string folder = Plug(bench, DataPhone(bench, serial, sdCard));
+            AndroidManager.Instance.StartMonitor(IntPtr.Zero);
+            Assert.True(UiTestHelper.PumpUntil(() => Current != null && Current.ScanFileModel.ModelState == CommonState.Completed));
+            return folder;
+        }
+
+        /// <summary>
+        /// Unplugs a phone, plugs another in and waits until its contents are read.
+        /// </summary>
+        private static string SwapPhone(PhoneBench bench, string unplug, string serial, bool sdCard)
+        {
+            Directory.Delete(unplug, true);
+            Assert.True(UiTestHelper.PumpUntil(() => Current == null));
+            string folder = Plug(bench, DataPhone(bench, serial, sdCard));
+            Assert.True(UiTestHelper.PumpUntil(() => Current != null && Current.ScanFileModel.ModelState == CommonState.Completed));
+            return folder;
+        }
+
+        private static int Count(string phone, string file)
+        {
+            return XDocument.Load(Path.Combine(phone, file)).Root.Elements().Count();
+        }
+
+        private static XElement UsageRecord(ProgramDataFolder data)
+        {
+            return XDocument.Load(Directory.GetFiles(Path.Combine(data.Folder, "ClientDB", "Sync")).Single()).Root.Element("AKeyToMoveEntity");
         }
 
         /// <summary>
@@ -408,15 +396,6 @@ namespace ZenvolixTests
         {
             string[] lines = File.ReadAllLines(Path.Combine(CaiyunWS.DataFolder, "sms.txt"));
             return lines[lines.Length - 1].Split(' ').Last();
-        }
-
-        private static void LogInToTheMarket()
-        {
-            RecordingLoginView view = new RecordingLoginView();
-            using (new LoginViewPresenter(view))
-            {
-                Assert.Equal(LoginResultType.Success, view.Login("zhangsan", "abc123"));
-            }
         }
 
         private static void CaiyunLogin(MMMobileModel phone)

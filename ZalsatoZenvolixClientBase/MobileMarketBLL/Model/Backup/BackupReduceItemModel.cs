@@ -54,11 +54,11 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model.Backup
         public int FailureCount { get; protected set; }
 
         /// <summary>
-        /// 是否总保存在手机备份目录中（而不是这次备份的目录）
+        /// 是否总保存在手机备份目录中（而不是这次备份的目录）：短信和联系人
         /// </summary>
-        public virtual bool KeptInBackCatalog
+        public bool KeptInBackCatalog
         {
-            get { return false; }
+            get { return this.FileType == CaiyunFileType.SMS || this.FileType == CaiyunFileType.Contact; }
         }
 
         /// <summary>

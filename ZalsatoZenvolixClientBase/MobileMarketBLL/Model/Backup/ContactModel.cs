@@ -24,11 +24,6 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model.Backup
             get { return this.SuccessCount; }
         }
 
-        public override bool KeptInBackCatalog
-        {
-            get { return true; }
-        }
-
         protected override void WriteBackup(MMMobileModel mobileModel, string file, Action<int> progress)
         {
             this.SuccessCount = new ZenvolixAddrBookModel(mobileModel).SaveToFile(file).Count;

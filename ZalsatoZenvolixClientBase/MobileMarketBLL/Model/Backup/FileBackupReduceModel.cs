@@ -13,15 +13,17 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model.Backup
     /// </summary>
     public abstract class FileBackupReduceModel : BackupReduceItemModel
     {
+        private readonly Func<MobileFileSuffixs, List<MobileFileData>> _selectFiles;
         private List<ReduceFileModel> _backupItems = new List<ReduceFileModel>();
         private List<ReduceFileModel> _reduceItems = new List<ReduceFileModel>();
 
         /// <summary>
-        /// 这一类文件
+        /// 这一类文件：selectFiles 从扫描结果中选出它们
         /// </summary>
-        protected FileBackupReduceModel(CaiyunFileType fileType)
+        protected FileBackupReduceModel(CaiyunFileType fileType, Func<MobileFileSuffixs, List<MobileFileData>> selectFiles)
             : base(fileType)
         {
+            _selectFiles = selectFiles;
         }
 
         protected override string Extension
@@ -51,14 +53,9 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model.Backup
             this.FailureCount = items.Count - this.SuccessCount;
         }
 
-        /// <summary>
-        /// 扫描结果中属于这一类的文件
-        /// </summary>
-        protected abstract List<MobileFileData> SelectFiles(MobileFileSuffixs files);
-
         protected override void WriteBackup(MMMobileModel mobileModel, string file, Action<int> progress)
         {
-            List<MobileFileData> files = this.SelectFiles(MobileFileSuffixs.Scan(mobileModel.PhoneData));
+            List<MobileFileData> files = _selectFiles(MobileFileSuffixs.Scan(mobileModel.PhoneData));
             List<ReduceFileModel> items = new List<ReduceFileModel>();
             string part = file + ".part";
             using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Create))
@@ -118,13 +115,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model.Backup
     {
         /// <summary>图片</summary>
         public PictureModel()
-            : base(CaiyunFileType.Picture)
+            : base(CaiyunFileType.Picture, files => files.ImageSuffixs)
         {
-        }
-
-        protected override List<MobileFileData> SelectFiles(MobileFileSuffixs files)
-        {
-            return files.ImageSuffixs;
         }
     }
 
@@ -135,13 +127,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model.Backup
     {
         /// <summary>音乐</summary>
         public MusicModel()
-            : base(CaiyunFileType.Music)
+            : base(CaiyunFileType.Music, files => files.MusicSuffixs)
         {
-        }
-
-        protected override List<MobileFileData> SelectFiles(MobileFileSuffixs files)
-        {
-            return files.MusicSuffixs;
         }
     }
 
@@ -152,13 +139,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model.Backup
     {
         /// <summary>视频</summary>
         public MovieModel()
-            : base(CaiyunFileType.Video)
+            : base(CaiyunFileType.Video, files => files.VideoSuffixs)
         {
-        }
-
-        protected override List<MobileFileData> SelectFiles(MobileFileSuffixs files)
-        {
-            return files.VideoSuffixs;
         }
     }
 
@@ -169,13 +151,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model.Backup
     {
         /// <summary>书籍</summary>
         public BookModel()
-            : base(CaiyunFileType.Book)
+            : base(CaiyunFileType.Book, files => files.BookSuffixs)
         {
-        }
-
-        protected override List<MobileFileData> SelectFiles(MobileFileSuffixs files)
-        {
-            return files.BookSuffixs;
         }
     }
 }
