@@ -40,8 +40,9 @@ namespace ZenvolixTests
         [Fact]
         public void CaiyunLoginWithTheSmsPasswordThenBackupPutsThePhoneInTheCloud()
         {
-            OnPage(() => new CaiyunBackupPanel(), (data, panel, bench) =>
+            OnPage(() => new CaiyunBackupReduce(), (data, page, bench) =>
             {
+                CaiyunBackupPanel panel = UiTestHelper.Field<CaiyunBackupPanel>(page, "_caiyunBackupPanel1");
                 Plug(bench, DataPhone(bench, "ZVXC01", true));
                 AndroidManager.Instance.StartMonitor(IntPtr.Zero);
                 OKMPanel items = UiTestHelper.Field<OKMPanel>(panel, "okmPanel1");
@@ -61,9 +62,10 @@ namespace ZenvolixTests
                     });
                     PhoneConnectionTests.ClickLink(UiTestHelper.Field<LinkLabel>(login, "btnGetVerify"));
                 });
-                PhoneConnectionTests.ClickLink(UiTestHelper.Field<LinkLabel>(panel, "btnLoginCaiyun2"));
+                UiTestHelper.Click(UiTestHelper.Field<Control>(UiTestHelper.Field<CaiyunBackupMain>(page, "_caiyunBackupMain1"), "btnLogin"));
                 // The login dialog hides itself; Mono leaves the other windows disabled then.
-                panel.FindForm().Enabled = true;
+                page.FindForm().Enabled = true;
+                Assert.True(panel.Visible);
                 MobileCaiyunModel caiyun = Current.MobileCaiyunModel;
                 Assert.True(UiTestHelper.PumpUntil(() => panel.HasLogin && caiyun.CaiyunScanFileModel.ModelState == CommonState.Completed));
                 Assert.Equal(Account, caiyun.GetThirdResultModel.ResultEntity.msisdn);
