@@ -1,4 +1,3 @@
-using Zalsato.Zenvolix.Client.Window.Controls;
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.OneKeyMoving
 {
     partial class OKMPanelItem
