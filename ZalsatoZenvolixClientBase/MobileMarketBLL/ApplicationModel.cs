@@ -16,12 +16,17 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         {
             get { return ZenvolixGlobalModel.Instance; }
         }
+
+        /// <summary>
+        /// 本地设置，程序启动时读自设置文件
+        /// </summary>
+        public TConfigData ConfigData { get; protected set; }
     }
 
     /// <summary>
     /// 市场客户端的本地设置
     /// </summary>
-    public class MMConfigData
+    public partial class MMConfigData
     {
     }
 

@@ -10,7 +10,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
     /// <summary>
     /// 市场客户端的应用模型：设置、代理、登录
     /// </summary>
-    public class MMApplicationModel : ApplicationModel<MMConfigData, ServerConfigData>
+    public partial class MMApplicationModel : ApplicationModel<MMConfigData, ServerConfigData>
     {
         private static readonly MMApplicationModel _instance = new MMApplicationModel();
 
@@ -52,11 +52,12 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         public MMZebraWSFactory MMZebraWSFactory { get; private set; }
 
         /// <summary>
-        /// 读取程序数据目录中的设置（含手机替身的设置）、字符串表、代理设置和用户缓存，创建登录模型
+        /// 读取程序数据目录中的设置（含手机替身的设置）、字符串表、代理设置、用户缓存和本地资源，创建登录模型
         /// </summary>
         public void Init()
         {
-            ZenvolixGlobalModel.Instance.ConfigData = ConfigData.Load();
+            ZenvolixGlobalModel.Instance.ConfigData = ZenvolixBase.ConfigData.Load();
+            this.ConfigData = MMConfigData.Load();
             if (!string.IsNullOrEmpty(ZenvolixGlobalModel.Instance.ConfigData.PhonesFolder))
             {
                 AndroidManager.PhonesFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ZenvolixGlobalModel.Instance.ConfigData.PhonesFolder);
@@ -67,6 +68,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
             UserCacheModel.Instance.Load();
             ZenvolixGlobalModel.Instance.LoginModel = new MMLoginModel();
             this.AutoLoginModel = new AutoLoginModel();
+            this.InitStore();
         }
 
         /// <summary>

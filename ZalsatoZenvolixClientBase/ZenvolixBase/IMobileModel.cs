@@ -3,7 +3,7 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
     /// <summary>
     /// 一部已连接的手机
     /// </summary>
-    public interface IMobileModel
+    public partial interface IMobileModel
     {
     }
 }

@@ -6,12 +6,15 @@ using Zalsato.Zenvolix.Client.MobileMarketBLL;
 namespace Zalsato.Zenvolix.Client.ZenvolixBase
 {
     /// <summary>
-    /// 读取手机的应用信息
+    /// 读取手机的应用信息，读到后更新设备信息中的已安装应用
     /// </summary>
     public class MobileAppInfoModel : ZalsatoExecuteAsynModel<bool>
     {
+        private readonly MobileModel _mobileModel;
+
         public MobileAppInfoModel(MobileModel mobileModel)
         {
+            _mobileModel = mobileModel;
             this.MyAppInfoModel = new MyAppInfoModel(mobileModel);
         }
 
@@ -23,7 +26,12 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
         protected override bool Execute()
         {
             this.MyAppInfoModel.ZalsatoExecute();
-            return this.MyAppInfoModel.ModelState == CommonState.Completed;
+            if (this.MyAppInfoModel.ModelState != CommonState.Completed)
+            {
+                return false;
+            }
+            _mobileModel.MobileDeviceInfo.MyAppInfo.Reset(this.MyAppInfoModel.Result);
+            return true;
         }
     }
 
@@ -44,15 +52,7 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
             List<AppInfo> apps = new List<AppInfo>();
             foreach (AndroidPackageInfo package in _mobileModel.AndroidDevice.GetPackages())
             {
-                apps.Add(new AppInfo
-                {
-                    packageName = package.PackageName,
-                    appName = package.AppName,
-                    versionName = package.VersionName,
-                    versionCode = package.VersionCode,
-                    size = (package.Size / 1024.0 / 1024.0).ToString("0.00"),
-                    isInstalledSD = package.InstalledOnSD
-                });
+                apps.Add(MyAppInfoList.ToAppInfo(package));
             }
             return apps;
         }

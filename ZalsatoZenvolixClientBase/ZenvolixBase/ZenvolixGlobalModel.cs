@@ -6,7 +6,7 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
     /// <summary>
     /// 客户端的全局模型
     /// </summary>
-    public class ZenvolixGlobalModel
+    public partial class ZenvolixGlobalModel
     {
         private static readonly ZenvolixGlobalModel _instance = new ZenvolixGlobalModel();
 

@@ -1,6 +1,6 @@
 using Zalsato.Zenvolix.Client.ZenvolixBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
-using Zalsato.Zenvolix.Client.MobileMarketBLL.Model.BackupModel;
+using Zalsato.Zenvolix.Client.MobileMarketBLL.Model.Backup;
 using Zalsato.FrameworkBase;
 using System;
 using System.Diagnostics;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.Window.FormMethod;
-using Zalsato.Zenvolix.Client.MobileMarketBLL.Domain;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Entity;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
@@ -11,7 +10,6 @@ using Zalsato.Zenvolix.Client.Window.Controls;
 using Zalsato.Zenvolix.Client.Window.FormBase;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.LabelFolder;
 using Zalsato.Zenvolix.Client.Window.Properties;
-using Zalsato.Zenvolix.Client.Window.UserControls;
 using Zalsato.FrameworkBase;
 
 namespace Zalsato.Zenvolix.Client.Window.MMForms

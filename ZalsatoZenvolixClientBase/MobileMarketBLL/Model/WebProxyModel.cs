@@ -21,7 +21,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model
     /// 代理设置，保存在 Config\WebProxy.xml，密码加密保存
     /// </summary>
     [XmlRoot("WebProxy")]
-    public class WebProxyModel
+    public partial class WebProxyModel
     {
         public WebProxyModel()
         {

@@ -9,7 +9,6 @@ using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
 using Zalsato.Zenvolix.Client.Window.Controls;
-using Zalsato.Zenvolix.Client.Window.AndroidControl;
 using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model.DigitalContent;

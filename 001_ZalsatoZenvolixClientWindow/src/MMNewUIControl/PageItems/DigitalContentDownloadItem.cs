@@ -10,7 +10,6 @@ using Zalsato.Zenvolix.Client.MobileMarketBLL.Model.DigitalContent;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.Controls;
-using Zalsato.Zenvolix.Client.Window.MMNewUIControl.AppUnitItems;
 using Zalsato.Zenvolix.Client.Window.MMUserControlBase;
 using Zalsato.Zenvolix.Client.Window.Properties;
 using Zalsato.FrameworkBase;

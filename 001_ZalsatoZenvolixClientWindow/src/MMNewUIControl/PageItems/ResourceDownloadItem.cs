@@ -16,7 +16,6 @@ using Zalsato.Zenvolix.Client.Window.Controls;
 using System.Reflection;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Entity;
-using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraManagerWebservice;
 
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
 {
