@@ -25,7 +25,6 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.DigitalWebservice
     {
         private static readonly object DataLock = new object();
         private static readonly string[] ContentTypes = { null, "music", "read", "anime" };
-        private static readonly Dictionary<string, KeyValuePair<string, DateTime>> SentCodes = new Dictionary<string, KeyValuePair<string, DateTime>>();
 
         /// <summary>The service address; it must be on this machine.</summary>
         public string Url { get; set; }
@@ -52,15 +51,13 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.DigitalWebservice
                 {
                     return new DigitalServiceResult { Code = 2, Text = "图形验证码错误，请重新输入" };
                 }
-                KeyValuePair<string, DateTime> sent;
-                if (SentCodes.TryGetValue(phoneNumber, out sent) && DateTime.Now - sent.Value < TimeSpan.FromMinutes(1))
+                string[] sent = LastSent(phoneNumber);
+                if (sent != null && DateTime.Now - DateTime.Parse(sent[0] + " " + sent[1]) < TimeSpan.FromMinutes(1))
                 {
                     return new DigitalServiceResult { Code = 1, Text = "获取太频繁,稍后再试" };
                 }
                 string code = new Random().Next(100000, 1000000).ToString();
-                SentCodes[phoneNumber] = new KeyValuePair<string, DateTime>(code, DateTime.Now);
-                Directory.CreateDirectory(DataFolder);
-                File.AppendAllText(Path.Combine(DataFolder, "sms.txt"), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + phoneNumber + " " + code + Environment.NewLine);
+                File.AppendAllText(SmsFile, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + phoneNumber + " " + code + Environment.NewLine);
                 return new DigitalServiceResult { Code = 0, Text = "验证码已发送到您的手机" };
             }
         }
@@ -156,10 +153,26 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.DigitalWebservice
             return Members().Root.Elements("member").Any(member => (string)member.Attribute("user") == userId && (bool)member.Attribute("paid"));
         }
 
+        /// <summary>
+        /// The SMS code last sent to the phone matches.
+        /// </summary>
         private static bool CodeMatches(string phoneNumber, string code)
         {
-            KeyValuePair<string, DateTime> sent;
-            return phoneNumber != null && SentCodes.TryGetValue(phoneNumber, out sent) && sent.Key == code;
+            string[] sent = LastSent(phoneNumber);
+            return sent != null && sent[3] == code;
+        }
+
+        /// <summary>
+        /// The last line of sms.txt for the phone (date, time, phone, code); null when none.
+        /// </summary>
+        private static string[] LastSent(string phoneNumber)
+        {
+            return (File.Exists(SmsFile) ? File.ReadAllLines(SmsFile) : new string[0]).Select(line => line.Split(' ')).LastOrDefault(parts => parts.Length == 4 && parts[2] == phoneNumber);
+        }
+
+        private static string SmsFile
+        {
+            get { return Path.Combine(DataFolder, "sms.txt"); }
         }
 
         private static XElement Content(string contentId, string type)
