@@ -1,3 +1,5 @@
+using System.IO;
+using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model.DigitalContent;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
@@ -11,10 +13,11 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
     public partial class MMApplicationModel
     {
         /// <summary>
-        /// 创建下载管理，读取本地资源并让它们跟随下载管理，清空查询过的状态与收藏
+        /// 创建本机应用的目录与下载管理，读取本地资源并让它们跟随下载管理，清空查询过的状态与收藏
         /// </summary>
         private void InitStore()
         {
+            Directory.CreateDirectory(Path.Combine(ZalsatoGlobalModel.Instance.CurrentDirectory, "APKFile"));
             DownloadManagerModel downloads = new DownloadManagerModel();
             ZenvolixGlobalModel.Instance.DownloadManagerModel = downloads;
             LocalResourceManagerModel.Instance.Load();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -37,9 +38,7 @@ namespace ZenvolixTests
                     TaskDoingPanel doing = bench.Show(new TaskDoingPanel());
                     TaskCompletedPanel completed = bench.Show(new TaskCompletedPanel());
                     bench.ConnectPhone();
-                    IDownloadModel download = ZenvolixGlobalModel.Instance.DownloadManagerModel.CreateDownloadModelByPriorityType(bench.Resource("20001"), PriorityType.Fash);
-                    download.ZalsatoExecuteAsyn();
-                    Assert.True(UiTestHelper.PumpUntil(() => download.ModelState == CommonState.Completed));
+                    bench.Download("20001");
                     Assert.True(File.Exists(ZenvolixGlobalModel.Instance.APKDir + "20001.apk"));
 
                     ResourceDownloadItem item = bench.Show(new ResourceDownloadItem());
@@ -51,6 +50,133 @@ namespace ZenvolixTests
                     Assert.Equal(0, bench.Phone.DoingManagerModel.ItemCount);
                     Assert.Equal("进行中(0)", UiTestHelper.Field<Label>(doing, "btnDoing").Text);
                     Assert.True(UiTestHelper.PumpUntil(() => UiTestHelper.Field<ButtonBase>(item, "btnInstall").BtnText == "已安装"));
+                }
+            });
+        }
+
+        [Fact]
+        public void ImportedPcFilesArePushedOrInstalledOnThePhone()
+        {
+            UiThread.Run(() =>
+            {
+                using (StoreBench bench = new StoreBench())
+                {
+                    bench.ConnectPhone();
+                    string song = Path.Combine(bench.Folder, "song.mp3");
+                    File.WriteAllText(song, "a song");
+                    LocalFileEntity music = LocalFileManagerModel.Instance.AddFile(song);
+                    LocalFileEntity app = LocalFileManagerModel.Instance.AddFile(bench.WriteApk("工具.apk", "com.example.tool", "3.1", 31));
+                    Assert.Equal((int)FileResourceType.音乐, music.FileResourceType);
+                    Assert.Equal("com.example.tool", app.PackageName);
+
+                    foreach (LocalFileEntity file in new[] { music, app })
+                    {
+                        ResourceComputerItem row = bench.Show(new ResourceComputerItem());
+                        row.setResourceItem(file);
+                        UiTestHelper.Click(UiTestHelper.Field<ButtonBase>(row, "btnInstall"));
+                    }
+
+                    Assert.True(UiTestHelper.PumpUntil(() => bench.Phone.CompletedManagerModel.ItemCount == 2));
+                    Assert.Equal("a song", File.ReadAllText(Path.Combine(bench.PhoneFolder, "sdcard", "Music", "song.mp3")));
+                    Assert.Equal("3.1", bench.PhoneApp("com.example.tool").Attribute("versionName").Value);
+                    Assert.True(File.Exists(Path.Combine(bench.Folder, "APKFile", "localfile" + app.ID + ".apk")));
+                }
+            });
+        }
+
+        [Fact]
+        public void DownloadedThemeInstallsOnThePhone()
+        {
+            UiThread.Run(() =>
+            {
+                using (StoreBench bench = new StoreBench())
+                {
+                    bench.ConnectPhone();
+                    bench.Download("30001");
+                    Assert.Null(LocalResourceManagerModel.Instance.Find(resource => resource.Id == "30001"));
+
+                    ThemeItem row = bench.Show(new ThemeItem());
+                    row.setThemeItem(LocalThemeManagerModel.Instance.Find(resource => resource.Id == "30001"));
+                    UiTestHelper.Click(UiTestHelper.Field<ButtonBase>(row, "btnInstall"));
+
+                    Assert.True(UiTestHelper.PumpUntil(() => bench.PhoneApp("com.zalsato.theme.starry") != null && row.CanSelected));
+                }
+            });
+        }
+
+        [Fact]
+        public void PulledResourceCannotBeInstalled()
+        {
+            UiThread.Run(() =>
+            {
+                using (StoreBench bench = new StoreBench())
+                {
+                    bench.Download("20002");
+                    string catalogue = Path.Combine(MMZebraWS.DataFolder, "catalogue.xml");
+                    XDocument document = XDocument.Load(catalogue);
+                    document.Root.Elements("resource").Single(item => (string)item.Attribute("id") == "20002").SetAttributeValue("pulled", true);
+                    document.Save(catalogue);
+
+                    ResourceDownloadItem row = bench.Show(new ResourceDownloadItem());
+                    row.SetResourceItem(LocalResourceManagerModel.Instance.Find(resource => resource.Id == "20002"));
+
+                    Assert.True(UiTestHelper.PumpUntil(() => !UiTestHelper.Field<ButtonBase>(row, "btnInstall").Enabled));
+                    Assert.False(row.CanSelected);
+                    Assert.Equal("1", ExamineResourceManageModel.Instance.Find(resource => resource.Id == "20002").Status);
+                    Assert.Null(bench.Resource("20002"));
+                }
+            });
+        }
+
+        [Fact]
+        public void FailedDownloadShowsInTheDoingPanelUntilDeleted()
+        {
+            UiThread.Run(() =>
+            {
+                using (StoreBench bench = new StoreBench())
+                {
+                    TaskDoingPanel doing = bench.Show(new TaskDoingPanel());
+                    bench.ConnectPhone();
+                    ResourceEntity entity = bench.Resource("20002");
+                    entity.DownloadURL = entity.DownloadURL.Replace("weather", "missing");
+                    IResourceModel model = bench.Phone.ResourceManagerModel.CreateModel(entity);
+                    model.ZalsatoExecuteAsyn();
+
+                    Assert.True(UiTestHelper.PumpUntil(() => model.ModelState == CommonState.Fail));
+                    Assert.Equal("Download_Fail", model.CommonException.ExceptionCode);
+                    Assert.Equal(0, bench.Phone.DoingManagerModel.ItemCount);
+                    FlowLayoutPanel rows = UiTestHelper.Field<FlowLayoutPanel>(doing, "doingPanel");
+                    Assert.True(UiTestHelper.PumpUntil(() => rows.Controls.Count == 1 && UiTestHelper.Field<Label>(rows.Controls[0], "lblErro").Text == "下载失败"));
+
+                    UiTestHelper.Click(UiTestHelper.Field<ButtonBase>(rows.Controls[0], "btnDelete"));
+                    Assert.True(UiTestHelper.PumpUntil(() => rows.Controls.Count == 0));
+                    Assert.Equal(0, ZenvolixGlobalModel.Instance.DownloadManagerModel.DoingManagerModel.ItemCount);
+                }
+            });
+        }
+
+        [Fact]
+        public void CompletedTaskIsDeletedFromTheCompletedPanel()
+        {
+            UiThread.Run(() =>
+            {
+                using (StoreBench bench = new StoreBench())
+                {
+                    TaskCompletedPanel completed = bench.Show(new TaskCompletedPanel());
+                    bench.ConnectPhone();
+                    string book = Path.Combine(bench.Folder, "book.txt");
+                    File.WriteAllText(book, "a book");
+                    bench.Phone.LocalFilePushManagerModel.CreateModel(LocalFileManagerModel.Instance.AddFile(book)).ZalsatoExecuteAsyn();
+                    Label count = UiTestHelper.Field<Label>(completed, "btnCompleted");
+                    Assert.True(UiTestHelper.PumpUntil(() => count.Text == "已完成(1)"));
+
+                    TaskCompleteItem row = (TaskCompleteItem)UiTestHelper.Field<FlowLayoutPanel>(completed, "completePanel").Controls[0];
+                    Assert.Equal("阅读", UiTestHelper.Field<Label>(row, "lblType").Text);
+                    row.IsSelect = true;
+                    UiTestHelper.Click(UiTestHelper.Field<Control>(completed, "btnDelete"));
+
+                    Assert.True(UiTestHelper.PumpUntil(() => count.Text == "已完成(0)"));
+                    Assert.True(File.Exists(Path.Combine(bench.PhoneFolder, "sdcard", "Books", "book.txt")));
                 }
             });
         }
@@ -122,6 +248,30 @@ namespace ZenvolixTests
         {
             MMLoginModel login = ZenvolixGlobalModel.Instance.LoginModel;
             return MMApplicationModel.Instance.MMZebraWSFactory.CreateInstance().GetSingleResourceSpeed(login.UserInfoChannelEntity.ProvinceCode, login.UserInfoChannelEntity.CityCode, id, login.UserEntity.Id, login.SpeedFlag, MMApplicationModel.Instance.GetAuthInfo());
+        }
+
+        /// <summary>
+        /// Downloads a resource of the catalogue to the PC, as a page's download does.
+        /// </summary>
+        public void Download(string id)
+        {
+            IDownloadModel download = ZenvolixGlobalModel.Instance.DownloadManagerModel.CreateDownloadModelByPriorityType(this.Resource(id), PriorityType.Fash);
+            download.ZalsatoExecuteAsyn();
+            Assert.True(UiTestHelper.PumpUntil(() => download.ModelState == CommonState.Completed));
+        }
+
+        /// <summary>
+        /// Writes an APK of the stand-in's kind in the data folder.
+        /// </summary>
+        public string WriteApk(string name, string package, string version, int versionCode)
+        {
+            string path = Path.Combine(this.Folder, name);
+            using (ZipArchive zip = ZipFile.Open(path, ZipArchiveMode.Create))
+            using (StreamWriter writer = new StreamWriter(zip.CreateEntry("AndroidManifest.xml").Open()))
+            {
+                writer.Write("<manifest package=\"" + package + "\" versionCode=\"" + versionCode + "\" versionName=\"" + version + "\" label=\"" + name + "\" />");
+            }
+            return path;
         }
 
         /// <summary>
