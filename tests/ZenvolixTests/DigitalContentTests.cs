@@ -265,7 +265,18 @@ namespace ZenvolixTests
         private static XElement Favourites()
         {
             string file = Path.Combine(MMZebraWS.DataFolder, "favourites.xml");
-            return (File.Exists(file) ? XDocument.Load(file).Root.Elements("user").SingleOrDefault() : null) ?? new XElement("user");
+            try
+            {
+                using (FileStream stream = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete))
+                {
+                    return XDocument.Load(stream).Root.Elements("user").SingleOrDefault() ?? new XElement("user");
+                }
+            }
+            catch (Exception ex) when (ex is IOException || ex is System.Xml.XmlException)
+            {
+                // Not written yet, or being written.
+                return new XElement("user");
+            }
         }
 
         private static void ClickLink(LinkLabel link)

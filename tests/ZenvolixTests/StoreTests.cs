@@ -4,7 +4,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Xunit;
@@ -183,6 +183,31 @@ namespace ZenvolixTests
     }
 
     /// <summary>
+    /// Posts the completions of the forms' asynchronous web requests to the test's UI thread: Mono's
+    /// WinForms context sends them to the thread that made the process's first control, which in
+    /// a test run may be another test's thread.
+    /// </summary>
+    internal sealed class HostContext : SynchronizationContext
+    {
+        private readonly Control _host;
+
+        public HostContext(Control host)
+        {
+            _host = host;
+        }
+
+        public override void Post(SendOrPostCallback d, object state)
+        {
+            _host.BeginInvoke(d, state);
+        }
+
+        public override void Send(SendOrPostCallback d, object state)
+        {
+            _host.Invoke(d, state);
+        }
+    }
+
+    /// <summary>
     /// A logged-in program on a fresh data folder, the stand-in server on a free port, a shown
     /// window to host the controls, and a virtual phone plugged in on demand.
     /// </summary>
@@ -209,6 +234,8 @@ namespace ZenvolixTests
                 Assert.Equal(LoginResultType.Success, view.Login("zhangsan", "abc123"));
             }
             _host.Show();
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(new HostContext(_host));
         }
 
         public string Folder
@@ -284,6 +311,8 @@ namespace ZenvolixTests
 
         public void Dispose()
         {
+            SynchronizationContext.SetSynchronizationContext(null);
+            WindowsFormsSynchronizationContext.AutoInstall = true;
             _host.Close();
             _host.Dispose();
             if (_phones != null)
