@@ -59,15 +59,10 @@ namespace ZenvolixTests
                     Assert.Equal("常用", (string)tag.Attribute("name"));
                     Assert.Equal((string)tag.Attribute("id"), (string)Favourites().Element("app").Attribute("tag"));
 
-                    string notice = null;
-                    UiTestHelper.WhenOpen<MMMsgBox>(box =>
-                    {
-                        notice = UiTestHelper.Field<Label>(box, "lblInfo").Text;
-                        UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnOK"));
-                    });
+                    Func<string> notice = AnswerMessage();
                     UiTestHelper.Click(UiTestHelper.Field<Control>(row, "btnCollect"));
-                    Assert.True(UiTestHelper.PumpUntil(() => notice != null));
-                    Assert.Equal("该应用已收藏", notice);
+                    Assert.True(UiTestHelper.PumpUntil(() => notice() != null));
+                    Assert.Equal("该应用已收藏", notice());
 
                     UiTestHelper.WhenOpen<LabelClassifyForm>(classify =>
                     {
@@ -147,24 +142,14 @@ namespace ZenvolixTests
 
                     UiTestHelper.Field<TextBoxMask>(dredge, "tbxPhoneNum").Tbx.Text = PhoneNumber;
                     UiTestHelper.Field<TextBoxMask>(dredge, "tbxVerify").Tbx.Text = Captcha(dredge, 1);
-                    string notice = null;
-                    UiTestHelper.WhenOpen<MMMsgBox>(box =>
-                    {
-                        notice = UiTestHelper.Field<Label>(box, "lblInfo").Text;
-                        UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnOK"));
-                    });
+                    Func<string> notice = AnswerMessage();
                     ClickLink(UiTestHelper.Field<LinkLabel>(dredge, "btnGetVerifyNum"));
-                    Assert.True(UiTestHelper.PumpUntil(() => notice == "成功获取短信验证码"));
+                    Assert.True(UiTestHelper.PumpUntil(() => notice() == "成功获取短信验证码"));
                     UiTestHelper.Field<TextBoxMask>(dredge, "tbxVerifyNum").Tbx.Text = SmsCode();
-                    notice = null;
-                    UiTestHelper.WhenOpen<MMMsgBox>(box =>
-                    {
-                        notice = UiTestHelper.Field<Label>(box, "lblInfo").Text;
-                        UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnOK"));
-                    });
+                    notice = AnswerMessage();
                     UiTestHelper.Click(UiTestHelper.Field<Control>(dredge, "btnGo"));
-                    Assert.True(UiTestHelper.PumpUntil(() => notice != null));
-                    Assert.Equal("订购已受理，请按短信提示完成支付后开通会员", notice);
+                    Assert.True(UiTestHelper.PumpUntil(() => notice() != null));
+                    Assert.Equal("订购已受理，请按短信提示完成支付后开通会员", notice());
 
                     UiTestHelper.Click(UiTestHelper.Field<Control>(dredge, "btnClose"));
                     UiTestHelper.Click(install);
@@ -277,6 +262,20 @@ namespace ZenvolixTests
                 // Not written yet, or being written.
                 return new XElement("user");
             }
+        }
+
+        /// <summary>
+        /// Answers the next message box with OK; the function gives its text once it was shown.
+        /// </summary>
+        private static Func<string> AnswerMessage()
+        {
+            string text = null;
+            UiTestHelper.WhenOpen<MMMsgBox>(box =>
+            {
+                text = UiTestHelper.Field<Label>(box, "lblInfo").Text;
+                UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnOK"));
+            });
+            return () => text;
         }
 
         private static void ClickLink(LinkLabel link)

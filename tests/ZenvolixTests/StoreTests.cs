@@ -14,8 +14,10 @@ using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Entity;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
+using Zalsato.Zenvolix.Client;
 using Zalsato.Zenvolix.Client.MobileMarketNewUI.MMLoginFormNew;
 using ButtonBase = Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase;
+using Zalsato.Zenvolix.Client.Window.Controls;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.TaskPanel;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
@@ -80,6 +82,40 @@ namespace ZenvolixTests
                     Assert.Equal("a song", File.ReadAllText(Path.Combine(bench.PhoneFolder, "sdcard", "Music", "song.mp3")));
                     Assert.Equal("3.1", bench.PhoneApp("com.example.tool").Attribute("versionName").Value);
                     Assert.True(File.Exists(Path.Combine(bench.Folder, "APKFile", "localfile" + app.ID + ".apk")));
+                }
+            });
+        }
+
+        [Fact]
+        public void PhoneNumberAskedBeforeAnInstallIsKeptForThePhone()
+        {
+            UiThread.Run(() =>
+            {
+                using (StoreBench bench = new StoreBench())
+                {
+                    bench.ConnectPhone();
+                    MMApplicationModel.Instance.ConfigData.IsHintInputPhoneNumer = true;
+                    MMApplicationModel.Instance.ConfigData.IsInputPhoneNumber = true;
+                    string video = Path.Combine(bench.Folder, "clip.mp4");
+                    File.WriteAllText(video, "a clip");
+                    ResourceComputerItem row = bench.Show(new ResourceComputerItem());
+                    row.setResourceItem(LocalFileManagerModel.Instance.AddFile(video));
+                    bool refused = false;
+                    UiTestHelper.WhenOpen<PhoneNumForm>(form =>
+                    {
+                        TextBox number = UiTestHelper.Field<TextBoxMask>(form, "txtPhoneNum").Tbx;
+                        number.Text = "2380000000";
+                        UiTestHelper.Click(UiTestHelper.Field<Control>(form, "btnOk"));
+                        refused = UiTestHelper.Field<Label>(form, "lblError").Visible && form.Visible;
+                        number.Text = "13800000009";
+                        UiTestHelper.Click(UiTestHelper.Field<Control>(form, "btnOk"));
+                    });
+                    UiTestHelper.Click(UiTestHelper.Field<ButtonBase>(row, "btnInstall"));
+
+                    Assert.True(refused);
+                    Assert.Equal("13800000009", bench.Phone.MobileDeviceInfo.PhoneNumber);
+                    Assert.True(UiTestHelper.PumpUntil(() => bench.Phone.CompletedManagerModel.ItemCount == 1));
+                    Assert.True(File.Exists(Path.Combine(bench.PhoneFolder, "sdcard", "Video", "clip.mp4")));
                 }
             });
         }

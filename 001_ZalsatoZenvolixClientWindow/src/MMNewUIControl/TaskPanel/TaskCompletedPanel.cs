@@ -10,7 +10,6 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.TaskPanel
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
-    using System.Runtime.CompilerServices;
     using System.Windows.Forms;
 
     public class TaskCompletedPanel : TableControlBase
