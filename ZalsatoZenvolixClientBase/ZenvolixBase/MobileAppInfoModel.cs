@@ -28,7 +28,7 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
     }
 
     /// <summary>
-    /// 读取手机上已安装的应用
+    /// 读取手机上已安装的应用，读到后更新设备信息中的已安装应用
     /// </summary>
     public class MyAppInfoModel : ZalsatoExecuteAsynModel<List<AppInfo>>
     {
@@ -44,17 +44,9 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
             List<AppInfo> apps = new List<AppInfo>();
             foreach (AndroidPackageInfo package in _mobileModel.AndroidDevice.GetPackages())
             {
-                apps.Add(new AppInfo
-                {
-                    packageName = package.PackageName,
-                    appName = package.AppName,
-                    versionName = package.VersionName,
-                    versionCode = package.VersionCode,
-                    size = (package.Size / 1024.0 / 1024.0).ToString("0.00"),
-                    isInstalledSD = package.InstalledOnSD
-                });
+                apps.Add(MyAppInfoList.ToAppInfo(package));
             }
-            _mobileModel.MobileDeviceInfo.MyAppInfo.SetItems(apps);
+            _mobileModel.MobileDeviceInfo.MyAppInfo.Reset(apps);
             return apps;
         }
     }

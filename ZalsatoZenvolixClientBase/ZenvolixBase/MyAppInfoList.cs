@@ -1,76 +1,42 @@
-using System;
-using System.Collections.Generic;
+using Zalsato.Android;
 using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 
 namespace Zalsato.Zenvolix.Client.ZenvolixBase
 {
     /// <summary>
-    /// 手机上已安装的应用的列表
+    /// 手机上已安装的应用，以包名区分；读取应用后整体更新，安装时加入
     /// </summary>
-    public class MyAppInfoList
+    public class MyAppInfoList : ManagerModel<AppInfo>
     {
-        private readonly List<AppInfo> _items = new List<AppInfo>();
-
         /// <summary>
-        /// 应用数
+        /// 手机报告的应用转为应用信息
         /// </summary>
-        public int ItemCount
+        public static AppInfo ToAppInfo(AndroidPackageInfo package)
         {
-            get
+            return new AppInfo
             {
-                lock (_items)
-                {
-                    return _items.Count;
-                }
-            }
+                packageName = package.PackageName,
+                appName = package.AppName,
+                versionName = package.VersionName,
+                versionCode = package.VersionCode,
+                size = (package.Size / 1024.0 / 1024.0).ToString("0.00"),
+                isInstalledSD = package.InstalledOnSD
+            };
         }
 
         /// <summary>
-        /// 第一个符合条件的应用，没有时为null
+        /// 加入安装的应用，替换同一包名的旧版本
         /// </summary>
-        public AppInfo Find(Predicate<AppInfo> match)
+        public void AddOrReplace(AppInfo app)
         {
-            lock (_items)
-            {
-                return _items.Find(match);
-            }
+            this.RemoveItem(app);
+            this.AddItem(app);
         }
 
-        /// <summary>
-        /// 所有应用
-        /// </summary>
-        public List<AppInfo> GetAllItem()
+        protected override bool IsSame(AppInfo item, AppInfo other)
         {
-            lock (_items)
-            {
-                return new List<AppInfo>(_items);
-            }
-        }
-
-        /// <summary>
-        /// 以读到的应用替换列表，然后引发 ChangeItemCount
-        /// </summary>
-        public void SetItems(IEnumerable<AppInfo> apps)
-        {
-            int count;
-            lock (_items)
-            {
-                _items.Clear();
-                _items.AddRange(apps);
-                count = _items.Count;
-            }
-            this.OnChangeItemCount(new CommonEventArgs<int>(count));
-        }
-
-        /// <summary>
-        /// 应用列表更新了
-        /// </summary>
-        public event EventHandler<CommonEventArgs<int>> ChangeItemCount;
-        protected virtual void OnChangeItemCount(CommonEventArgs<int> e)
-        {
-            if (ChangeItemCount != null)
-                ChangeItemCount(this, e);
+            return item.packageName == other.packageName;
         }
     }
 }

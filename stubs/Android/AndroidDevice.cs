@@ -11,7 +11,7 @@ namespace Zalsato.Android
     /// <summary>
     /// A phone on the debug bridge.
     /// </summary>
-    public interface IAndroidDevice
+    public partial interface IAndroidDevice
     {
         /// <summary>
         /// The phone's serial number.
