@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Zalsato.Android;
+using Zalsato.Windows;
 using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
@@ -69,6 +70,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
             ZenvolixGlobalModel.Instance.LoginModel = new MMLoginModel();
             this.AutoLoginModel = new AutoLoginModel();
             this.InitStore();
+            ShellFolders.EnsureDesktop();
         }
 
         /// <summary>

@@ -1,7 +1,8 @@
 // Stand-in for the market's SOAP web service (a server, not rebuilt here): an in-process
 // replacement that answers from the users and areas in stubs/data. It works on a copy of that
 // data kept in the program's data folder (StandIn\Zebra), so runs never change tracked files.
-// A wrong password is refused; an SMS code it "sends" is written to StandIn\Zebra\sms.txt.
+// A wrong password is refused; an SMS code it "sends" is written to StandIn\Zebra\sms.txt;
+// exception reports and uploaded usage records are kept in StandIn\Zebra\Exceptions and \Statistics.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -162,6 +163,22 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model
                 string folder = Path.Combine(DataFolder, "Exceptions");
                 Directory.CreateDirectory(folder);
                 File.WriteAllText(Path.Combine(folder, DateTime.Now.Ticks + ".txt"), "User: " + userName + Environment.NewLine + "Description: " + description + Environment.NewLine + log);
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// Keeps an uploaded usage record in StandIn\Zebra\Statistics.
+        /// </summary>
+        public bool MMUploadStatistics(string record, string authInfo)
+        {
+            lock (DataLock)
+            {
+                this.CheckCall(authInfo);
+                XElement.Parse(record);
+                string folder = Path.Combine(DataFolder, "Statistics");
+                Directory.CreateDirectory(folder);
+                File.WriteAllText(Path.Combine(folder, DateTime.Now.Ticks + "_" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".xml"), record);
                 return true;
             }
         }

@@ -9,8 +9,6 @@ using Zalsato.Zenvolix.Client.ZenvolixBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
 using System.IO;
-using Zalsato.Zenvolix.Client.MobileMarketBLL.LogicModel.Scheduling.Schedule;
-using Zalsato.Zenvolix.Client.MobileMarketBLL.LogicModel.Scheduling;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Entity;
 using System.Threading;
 using Zalsato.FrameworkBase;

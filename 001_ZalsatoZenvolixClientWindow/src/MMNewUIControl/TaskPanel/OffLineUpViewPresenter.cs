@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
-using Zalsato.Zenvolix.Client.ZenvolixBase.ClientDBAction;
-using Zalsato.Zenvolix.Client.ZenvolixBase.ClientOperationLogs;
 using System.Windows.Forms;
-using Zalsato.Zenvolix.Client.ZenvolixBase.Interface;
 using Zalsato.Zenvolix.Client.Window.Properties;
 using Zalsato.Zenvolix.Client.ZenvolixBase.OfflineUpload;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;

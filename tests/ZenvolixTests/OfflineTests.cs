@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Windows.Forms;
+using Xunit;
+using Zalsato.FrameworkBase;
+using Zalsato.Zenvolix.Client.MobileMarketBLL;
+using Zalsato.Zenvolix.Client.MobileMarketBLL.Entity;
+using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
+using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
+using Zalsato.Zenvolix.Client.Window.Controls;
+using Zalsato.Zenvolix.Client.Window.MMForms;
+using Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems;
+using Zalsato.Zenvolix.Client.Window.MMNewUIControl.TaskPanel;
+using Zalsato.Zenvolix.Client.ZenvolixBase;
+using Zalsato.Zenvolix.Client.ZenvolixBase.OfflineUpload;
+
+namespace ZenvolixTests
+{
+    /// <summary>
+    /// Offline packages (export, install in offline mode) and the upload of offline data.
+    /// </summary>
+    public class OfflineTests
+    {
+        private static ExportEntity Package(params string[] ids)
+        {
+            return new ExportEntity { PackageID = "1", PackageName = "省级专区包", MenuName_1 = "必备", MenuName_2 = "热门", ADImageUrl_1 = "a1.png", ADImageUrl_2 = "a2.png", ResourceIDs = new List<string>(ids) };
+        }
+
+        private static void Export(StoreBench bench, OffPackageForm form, string folder)
+        {
+            UiTestHelper.Field<TextBoxMask>(form, "txtMl").Tbx.Text = folder;
+            UiTestHelper.Click(UiTestHelper.Field<Control>(form, "buttonContinue"));
+        }
+
+        [Fact]
+        public void ExportedPackageHoldsItsAppsAndServesOfflineInstall()
+        {
+            UiThread.Run(() =>
+            {
+                using (StoreBench bench = new StoreBench())
+                using (OffPackageForm form = new OffPackageForm(Package("20001", "20002")))
+                {
+                    string folder = Path.Combine(bench.Folder, "Desktop", "MM");
+                    form.Show();
+                    Export(bench, form, folder);
+                    Assert.True(UiTestHelper.PumpUntil(() => UiTestHelper.Field<Panel>(form, "panelSuccess").Visible));
+                    using (ZipArchive zip = ZipFile.OpenRead(Path.Combine(folder, "省级专区包.zip")))
+                    {
+                        Assert.NotNull(zip.GetEntry("package.xml"));
+                        Assert.NotNull(zip.GetEntry("20001.apk"));
+                        Assert.NotNull(zip.GetEntry("20002.apk"));
+                    }
+                    Assert.True(ExportPackageManageModel.Instance.GetFuncExist(1));
+                    Assert.False(ExportPackageManageModel.Instance.GetFuncExist(2));
+
+                    ResourceEntity offline = OffResourceManagerModel.Instance.GetAllItem().Find(item => item.Id == "20002");
+                    Assert.True(File.Exists(offline.FilePathUrl));
+                    MMApplicationModel.Instance.IsOffline = true;
+                    bench.ConnectPhone();
+                    OffPackagePageItemChild row = bench.Show(new OffPackagePageItemChild());
+                    row.SetControl(offline, Package("20002"));
+                    UiTestHelper.Click(UiTestHelper.Field<Control>(row, "btnInstall"));
+                    Assert.True(UiTestHelper.PumpUntil(() => bench.PhoneApp("com.zalsato.weather") != null));
+                }
+            });
+        }
+
+        [Fact]
+        public void AFailedDownloadWaitsForIgnoreThenExportsTheRest()
+        {
+            UiThread.Run(() =>
+            {
+                using (StoreBench bench = new StoreBench())
+                using (OffPackageForm form = new OffPackageForm(Package("99999", "20001")))
+                {
+                    string folder = Path.Combine(bench.Folder, "Export");
+                    form.Show();
+                    Export(bench, form, folder);
+                    Assert.True(UiTestHelper.PumpUntil(() => UiTestHelper.Field<Panel>(form, "panelDownFalse").Visible));
+                    Assert.StartsWith("应用（99999）下载失败", UiTestHelper.Field<Label>(form, "labFalse").Text);
+                    UiTestHelper.Click(UiTestHelper.Field<Control>(form, "btnIgnore"));
+                    Assert.True(UiTestHelper.PumpUntil(() => UiTestHelper.Field<Panel>(form, "panelSuccess").Visible));
+                    using (ZipArchive zip = ZipFile.OpenRead(Path.Combine(folder, "省级专区包.zip")))
+                    {
+                        Assert.Equal(2, zip.Entries.Count);
+                    }
+                }
+            });
+        }
+
+        private class RecordingMessages : ITaskShowMessageView
+        {
+            public readonly List<string> Messages = new List<string>();
+
+            public void ShowMessage(string Message)
+            {
+                Messages.Add(Message);
+            }
+        }
+
+        [Fact]
+        public void OfflineRecordsAreUploadedAsATaskAndDeleted()
+        {
+            UiThread.Run(() =>
+            {
+                using (StoreBench bench = new StoreBench())
+                {
+                    ZenvolixGlobalModel.Instance.SyncServerDB.AddItem(new ExportEntity { PackageID = "1" }, true);
+                    ZenvolixGlobalModel.Instance.SyncServerDB.AddItem(new ExportEntity { PackageID = "2" }, true);
+                    TaskDoingPanel panel = bench.Show(new TaskDoingPanel());
+                    RecordingMessages messages = new RecordingMessages();
+                    int added = 0;
+                    MMApplicationModel.Instance.OfflineDataUploadModel.ChangeAddItem += (sender, e) => added++;
+                    using (OffLineUpViewPresenter presenter = new OffLineUpViewPresenter(ZenvolixGlobalModel.Instance.SyncServerDB, MMApplicationModel.Instance.OfflineDataUploadModel))
+                    {
+                        presenter.TaskDoingPanelView = panel;
+                        presenter.TaskShowMessageView = messages;
+                        Assert.Equal(2, ZenvolixGlobalModel.Instance.SyncServerDB.PackageCount);
+                        ZenvolixGlobalModel.Instance.SyncServerDB.SyncServer();
+                        Assert.True(UiTestHelper.PumpUntil(() => messages.Messages.Count == 2 && MMApplicationModel.Instance.OfflineDataUploadModel.ItemCount == 0));
+                    }
+                    Assert.Equal(new[] { "发现您有未处理的离线数据，正在为您上传…", "离线数据上传成功！" }, messages.Messages.ToArray());
+                    Assert.Equal(1, added);
+                    Assert.Equal(0, ZenvolixGlobalModel.Instance.SyncServerDB.PackageCount);
+                    Assert.Equal(2, Directory.GetFiles(Path.Combine(MMZebraWS.DataFolder, "Statistics")).Length);
+                }
+            });
+        }
+    }
+}
