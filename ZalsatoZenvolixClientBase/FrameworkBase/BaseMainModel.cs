@@ -69,6 +69,21 @@ namespace Zalsato.FrameworkBase
         public event ValueChangedEventHandler<AdbPortListenStatus> OnAdbPortListenStatusChanged;
 
         /// <summary>
+        /// 调试桥冲突开始或结束
+        /// </summary>
+        public event EventHandler<CommonEventArgs<bool>> ChangeIsAdbConflict;
+
+        /// <summary>
+        /// 可能是安卓手机的 USB 设备接入或拔出
+        /// </summary>
+        public event ListElementChangedEventHandler<IUsbDevice> OnPossibleAndroidDeviceChanged;
+
+        /// <summary>
+        /// 最近一次冲突开始的时刻（Ticks），没有过冲突时为 0
+        /// </summary>
+        public long ConflictADBTicks { get; private set; }
+
+        /// <summary>
         /// 开始接收设备事件，然后引发 MainModelInitCompleted（只第一次调用有效）
         /// </summary>
         public virtual void Init()
@@ -91,6 +106,8 @@ namespace Zalsato.FrameworkBase
             {
                 if (OnAndroidUsbDeviceChanged != null)
                     OnAndroidUsbDeviceChanged(this, e);
+                if (OnPossibleAndroidDeviceChanged != null)
+                    OnPossibleAndroidDeviceChanged(this, e);
             };
             manager.AndroidDeviceChanged += (sender, e) =>
             {
@@ -127,10 +144,16 @@ namespace Zalsato.FrameworkBase
             }
             bool changed = conflict != this.IsAdbConflict;
             this.IsAdbConflict = conflict;
+            if (conflict && changed)
+            {
+                this.ConflictADBTicks = DateTime.Now.Ticks;
+            }
             if (OnAdbPortListenStatusChanged != null)
                 OnAdbPortListenStatusChanged(this, e);
             if (changed)
             {
+                if (ChangeIsAdbConflict != null)
+                    ChangeIsAdbConflict(this, new CommonEventArgs<bool>(conflict));
                 this.ConflictNoticeModel.Notice(conflict);
             }
         }

@@ -70,6 +70,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
             ZenvolixGlobalModel.Instance.LoginModel = new MMLoginModel();
             this.AutoLoginModel = new AutoLoginModel();
             this.InitStore();
+            MMMainModel.Instance.ClientInstallInfoModel.Load();
             ShellFolders.EnsureDesktop();
         }
 

@@ -23,12 +23,16 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         }
 
         /// <summary>
-        /// 开始监视数据线连接的手机，然后同基类
+        /// 开始监视数据线连接的手机，然后同基类；在线时检查客户端升级
         /// </summary>
         public override void Init()
         {
             ZenvolixGlobalModel.Instance.DeviceInfoMonitorModel.Init();
             base.Init();
+            if (!ZenvolixGlobalModel.Instance.IsOffline)
+            {
+                UpgradeModel.Instance.ZalsatoExecuteAsyn();
+            }
         }
     }
 }

@@ -195,6 +195,19 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.DigitalWebservice
         /// Refuses a call to another machine or one whose signature does not match its parameters
         /// (given as name, value, name, value...).
         /// </summary>
+        /// <summary>
+        /// Records the result of a download (downloads.txt: "<time> <downId> <errorCode> <message>").
+        /// </summary>
+        public bool DownloadBack(string downId, string errorCode, string message, string timestamp, string key)
+        {
+            lock (DataLock)
+            {
+                this.CheckCall(timestamp, key, "DownID", downId, "ErrorCode", errorCode, "Message", message);
+                File.AppendAllText(Path.Combine(DataFolder, "downloads.txt"), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + downId + " " + errorCode + " " + message + Environment.NewLine);
+                return true;
+            }
+        }
+
         private void CheckCall(string timestamp, string key, params string[] nameValues)
         {
             this.CheckUrl();

@@ -35,6 +35,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model
         UserCacheEntity UserCache { get; set; }
         /// <summary>以该用户登录</summary>
         void ZalsatoExecuteAsyn();
+        /// <summary>保存是否允许自动登录</summary>
+        void SaveAllowAutoLoginValue(bool value);
     }
 
     /// <summary>
@@ -59,6 +61,14 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model
         /// 自动登录的用户
         /// </summary>
         public UserCacheEntity UserCache { get; set; }
+
+        /// <summary>
+        /// 保存是否允许自动登录（切换账号时关闭）
+        /// </summary>
+        public void SaveAllowAutoLoginValue(bool value)
+        {
+            this.IsAutoLogin = value;
+        }
 
         /// <summary>
         /// 以该用户登录

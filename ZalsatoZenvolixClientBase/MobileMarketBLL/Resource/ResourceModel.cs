@@ -130,6 +130,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model
             {
                 throw _installModel.CommonException ?? new CommonException("Install_Canceled");
             }
+            MMMainModel.Instance.ClientInstallInfoModel.AddInstall(this.MobileModel.MobileDeviceInfo.IMEI, new FileInfo(this.ResourceEntity.LocalFullPath).Length);
             return true;
         }
 
