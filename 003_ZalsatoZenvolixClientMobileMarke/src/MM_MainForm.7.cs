@@ -449,7 +449,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
             {
                 // Offline mode has its own page for this section, so the online URL is not checked
                 // at all.
-                OfflineSet(PageEnum.AppCenter);
+                OfflineSet(OfflinePanel.PageEnum.AppCenter);
                 return;
             }
             // With no URL configured the click does nothing. The current page and the
@@ -479,7 +479,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
         {
             if (MMApplicationModel.Instance.IsOffline)
             {
-                OfflineSet(PageEnum.Music);
+                OfflineSet(OfflinePanel.PageEnum.Music);
                 return;
             }
             if (string.IsNullOrEmpty(MMApplicationModel.Instance.ConfigData.MusicUrl))
@@ -506,7 +506,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
         {
             if (MMApplicationModel.Instance.IsOffline)
             {
-                OfflineSet(PageEnum.Read);
+                OfflineSet(OfflinePanel.PageEnum.Read);
                 return;
             }
             if (string.IsNullOrEmpty(MMApplicationModel.Instance.ConfigData.ReadUrl))

@@ -28,6 +28,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         public string ManagementUrl { get; set; }
         /// <summary>页面地址签名的密钥</summary>
         public string InnerUrlKey { get; set; }
+        /// <summary>阅读插件的包名</summary>
+        public string ReadPlugPackageName { get; set; }
 
         /// <summary>关闭主窗口时最小化到托盘</summary>
         public bool IsMinClose { get; set; }

@@ -48,6 +48,14 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl {
             Anime,
             //影视
             Movie,
+            //省级专区
+            ProvincesPrefecture = ProvinceCity,
+            //商城（省级专区）
+            MobileMarket = ProvinceCity,
+            //热门客户端
+            HotClient = Hot,
+            //音乐铃声
+            MusicRing = Music,
 
         }
 
