@@ -27,10 +27,10 @@ namespace Zalsato.FrameworkBase
         Runing = Running,
         /// <summary>处理中</summary>
         Processing = Executing,
+        /// <summary>忙（执行中）</summary>
+        IsBusy = Executing,
         /// <summary>进行中</summary>
         Doing,
-        /// <summary>忙</summary>
-        IsBusy,
         /// <summary>获取资源中</summary>
         GetResuourceing,
         /// <summary>调度下载</summary>
@@ -83,7 +83,7 @@ namespace Zalsato.FrameworkBase
         Error = Fail,
         /// <summary>结果错误</summary>
         ResultError,
-        /// <summary>异常</summary>
-        Exception
+        /// <summary>异常（失败）</summary>
+        Exception = Fail
     }
 }

@@ -29,6 +29,21 @@ namespace Zalsato.FrameworkBase
         /// 在后台线程执行
         /// </summary>
         void ZalsatoExecuteAsyn();
+
+        /// <summary>
+        /// 进度（百分比）
+        /// </summary>
+        int ProgressPercentage { get; }
+
+        /// <summary>
+        /// 进度改变
+        /// </summary>
+        event EventHandler<CommonEventArgs<int>> ChangeProgressPercentage;
+
+        /// <summary>
+        /// 出错时引发（Result 为异常）；重新执行时以 null 引发，清除上次的错误
+        /// </summary>
+        event EventHandler<CommonEventArgs<CommonException>> ChangeCommonException;
     }
 
     /// <summary>
@@ -61,6 +76,36 @@ namespace Zalsato.FrameworkBase
         /// 最近一次执行的结果
         /// </summary>
         public TResult Result { get; protected set; }
+
+        private int _progressPercentage;
+
+        /// <summary>
+        /// 进度（百分比），改变时引发 ChangeProgressPercentage
+        /// </summary>
+        public int ProgressPercentage
+        {
+            get { return _progressPercentage; }
+            protected set
+            {
+                if (_progressPercentage == value)
+                {
+                    return;
+                }
+                _progressPercentage = value;
+                if (ChangeProgressPercentage != null)
+                    ChangeProgressPercentage(this, new CommonEventArgs<int>(value));
+            }
+        }
+
+        /// <summary>
+        /// 进度改变
+        /// </summary>
+        public event EventHandler<CommonEventArgs<int>> ChangeProgressPercentage;
+
+        /// <summary>
+        /// 出错时引发（Result 为异常）；重新执行时以 null 引发，清除上次的错误
+        /// </summary>
+        public event EventHandler<CommonEventArgs<CommonException>> ChangeCommonException;
 
         /// <summary>
         /// 状态改变
@@ -122,6 +167,9 @@ namespace Zalsato.FrameworkBase
         public void ZalsatoExecute()
         {
             this.ModelState = CommonState.Executing;
+            this.ProgressPercentage = 0;
+            if (ChangeCommonException != null)
+                ChangeCommonException(this, new CommonEventArgs<CommonException>(null));
             CommonException error = null;
             TResult result = default(TResult);
             try
@@ -138,6 +186,8 @@ namespace Zalsato.FrameworkBase
                 error = new CommonException(ex.Message, ex);
             }
             this.Result = result;
+            if (error != null && ChangeCommonException != null)
+                ChangeCommonException(this, new CommonEventArgs<CommonException>(error, error));
             this.ModelState = error == null ? CommonState.Completed : CommonState.Faulted;
             this.OnZalsatoExecuteAsynCompleted(new CommonEventArgs<TResult>(result, error));
         }

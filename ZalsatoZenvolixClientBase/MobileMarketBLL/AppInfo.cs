@@ -17,5 +17,9 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         public string size { get; set; }
         /// <summary>是否安装在SD卡</summary>
         public bool isInstalledSD { get; set; }
+        /// <summary>图标文件路径（已知时）</summary>
+        public string ICOPath { get; set; }
+        /// <summary>市场上的新版本，没有新版本或已忽略时为null</summary>
+        public ZebraWebservice.UpgradeEntity UpgradeEntity { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System.Xml.Serialization;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
 
 namespace Zalsato.Zenvolix.Client.MobileMarketBLL
@@ -16,12 +17,18 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         {
             get { return ZenvolixGlobalModel.Instance; }
         }
+
+        /// <summary>
+        /// 本地设置
+        /// </summary>
+        public TConfigData ConfigData { get; protected set; }
     }
 
     /// <summary>
-    /// 市场客户端的本地设置
+    /// 市场客户端的本地设置（与客户端设置同存于 Config\ConfigData.xml）
     /// </summary>
-    public class MMConfigData
+    [XmlRoot("ConfigData")]
+    public partial class MMConfigData : ConfigData
     {
     }
 

@@ -54,6 +54,21 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
             AndroidManager.Instance.UnauthorizedDeviceChanged += AndroidManager_UnauthorizedDeviceChanged;
         }
 
+        /// <summary>
+        /// 重新连接调试桥上的手机：以新的手机模型替换各手机的模型
+        /// </summary>
+        public void ReConnect()
+        {
+            MobileManagerModel mobileManagerModel = ZenvolixGlobalModel.Instance.MobileManagerModel;
+            foreach (KeyValuePair<IAndroidDevice, MMMobileModel> item in this.AndroidDevices.GetAll())
+            {
+                MMMobileModel added = new MMMobileModel(item.Key);
+                this.AndroidDevices.Add(item.Key, added);
+                mobileManagerModel.RemoveItem(item.Value);
+                mobileManagerModel.AddItem(added);
+            }
+        }
+
         private void AndroidManager_AndroidDeviceChanged(object sender, ListElementChangedEventArgs<IAndroidDevice> e)
         {
             MobileManagerModel mobileManagerModel = ZenvolixGlobalModel.Instance.MobileManagerModel;
@@ -99,6 +114,14 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
                 {
                     return _items.Count;
                 }
+            }
+        }
+
+        internal List<KeyValuePair<IAndroidDevice, MMMobileModel>> GetAll()
+        {
+            lock (_items)
+            {
+                return new List<KeyValuePair<IAndroidDevice, MMMobileModel>>(_items);
             }
         }
 

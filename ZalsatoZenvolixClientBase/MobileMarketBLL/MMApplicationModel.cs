@@ -56,7 +56,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         /// </summary>
         public void Init()
         {
-            ZenvolixGlobalModel.Instance.ConfigData = ConfigData.Load();
+            this.ConfigData = ZenvolixBase.ConfigData.Load<MMConfigData>();
+            ZenvolixGlobalModel.Instance.ConfigData = this.ConfigData;
             if (!string.IsNullOrEmpty(ZenvolixGlobalModel.Instance.ConfigData.PhonesFolder))
             {
                 AndroidManager.PhonesFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ZenvolixGlobalModel.Instance.ConfigData.PhonesFolder);

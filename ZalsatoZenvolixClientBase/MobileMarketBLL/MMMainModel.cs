@@ -6,7 +6,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
     /// <summary>
     /// 市场客户端的主模型
     /// </summary>
-    public class MMMainModel : BaseMainModel
+    public partial class MMMainModel : BaseMainModel
     {
         private static readonly MMMainModel _instance = new MMMainModel();
 

@@ -7,7 +7,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
     /// <summary>
     /// 市场客户端的手机模型
     /// </summary>
-    public class MMMobileModel : MobileModel
+    public partial class MMMobileModel : MobileModel
     {
         /// <summary>
         /// 数据线连接的手机
@@ -29,6 +29,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
             : base(mobileDeviceInfo.AndroidDevice, mobileConnectType, socket)
         {
             this.MMMobileDeviceInfo = mobileDeviceInfo;
+            this.MobileDeviceInfo = mobileDeviceInfo;
             this.MMobileConnectModel = new MMobileConnectModel(this);
         }
 

@@ -4,7 +4,7 @@ using Zalsato.FrameworkBase;
 namespace Zalsato.Zenvolix.Client.MobileMarketBLL
 {
     /// <summary>
-    /// 连接手机：读取设备信息，成功后开始读取手机上的应用
+    /// 连接手机：读取设备信息，成功后读取基本信息、应用、短信数、联系人数和文件
     /// </summary>
     public class MMobileConnectModel : ZalsatoExecuteAsynModel<bool>
     {
@@ -40,7 +40,11 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
                 this.OnChangeCommonException(new CommonEventArgs<CommonException>(error, error));
                 throw error;
             }
-            _mobileModel.MobileAppInfoModel.ZalsatoExecuteAsyn();
+            _mobileModel.MobileBaseinfoModel.ZalsatoExecute();
+            _mobileModel.MobileAppInfoModel.ZalsatoExecute();
+            _mobileModel.SMSInitModel.ZalsatoExecute();
+            _mobileModel.ContactInitModel.ZalsatoExecute();
+            _mobileModel.ScanFileModel.ZalsatoExecute();
             return true;
         }
     }

@@ -45,7 +45,15 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
         /// </summary>
         public static ConfigData Load()
         {
-            ConfigData configData = XmlFileStore.Load<ConfigData>(XmlFileStore.ConfigPath("ConfigData.xml")) ?? new ConfigData();
+            return Load<ConfigData>();
+        }
+
+        /// <summary>
+        /// 以设置类型 T 读取设置
+        /// </summary>
+        public static T Load<T>() where T : ConfigData, new()
+        {
+            T configData = XmlFileStore.Load<T>(XmlFileStore.ConfigPath("ConfigData.xml")) ?? new T();
             configData.UserLoginInfo = XmlFileStore.Load<UserLoginInfo>(XmlFileStore.ConfigPath("UserLoginInfo.xml")) ?? new UserLoginInfo();
             return configData;
         }

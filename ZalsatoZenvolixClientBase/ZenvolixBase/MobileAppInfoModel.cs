@@ -54,6 +54,7 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
                     isInstalledSD = package.InstalledOnSD
                 });
             }
+            _mobileModel.MobileDeviceInfo.MyAppInfo.Reset(apps);
             return apps;
         }
     }

@@ -13,6 +13,21 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
         /// <summary>
         /// 无线（扫描二维码）
         /// </summary>
-        WIFI
+        WIFI,
+
+        /// <summary>
+        /// 无线（同 WIFI）
+        /// </summary>
+        Wlan = WIFI,
+
+        /// <summary>
+        /// 无线（同 WIFI）
+        /// </summary>
+        wifi = WIFI,
+
+        /// <summary>
+        /// 苹果手机
+        /// </summary>
+        Iphone = WIFI + 1
     }
 }

@@ -6,7 +6,7 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
     /// <summary>
     /// 手机的设备信息：型号、品牌、IMEI、电量
     /// </summary>
-    public class MobileDeviceInfo
+    public partial class MobileDeviceInfo
     {
         /// <summary>
         /// 读取数据线连接的手机

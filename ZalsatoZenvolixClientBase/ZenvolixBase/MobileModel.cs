@@ -6,7 +6,7 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
     /// <summary>
     /// 手机模型的基类
     /// </summary>
-    public abstract class MobileModel : IMobileModel
+    public abstract partial class MobileModel : IMobileModel
     {
         /// <summary>
         /// 以数据线连接的手机设备创建

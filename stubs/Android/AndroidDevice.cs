@@ -11,7 +11,7 @@ namespace Zalsato.Android
     /// <summary>
     /// A phone on the debug bridge.
     /// </summary>
-    public interface IAndroidDevice
+    public partial interface IAndroidDevice
     {
         /// <summary>
         /// The phone's serial number.
@@ -111,7 +111,7 @@ namespace Zalsato.Android
     /// debugging authorisation, driver="fail" makes its driver install fail); apps.xml lists the
     /// installed apps.
     /// </summary>
-    public class VirtualAndroidDevice : IAndroidDevice
+    public partial class VirtualAndroidDevice : IAndroidDevice
     {
         public VirtualAndroidDevice(string folder)
         {

@@ -18,7 +18,7 @@ namespace Zalsato.Android
     /// <summary>
     /// The agent app on a virtual phone.
     /// </summary>
-    public class VirtualPhoneAgent : IDisposable
+    public partial class VirtualPhoneAgent : IDisposable
     {
         private TcpClient _client;
 
@@ -63,7 +63,7 @@ namespace Zalsato.Android
                 {
                     XElement answer = request == "info" ? this.Device.ReadFile("device.xml", "device")
                         : request == "apps" ? this.Device.ReadFile("apps.xml", "apps")
-                        : new XElement("error");
+                        : this.Answer(request);
                     writer.WriteLine(answer.ToString(SaveOptions.DisableFormatting));
                 }
             }
@@ -91,7 +91,7 @@ namespace Zalsato.Android
     /// <summary>
     /// The PC's side of the agent protocol: a phone reached through its agent's connection.
     /// </summary>
-    public class AgentAndroidDevice : IAndroidDevice
+    public partial class AgentAndroidDevice : IAndroidDevice
     {
         private readonly StreamReader _reader;
         private readonly StreamWriter _writer;

@@ -26,7 +26,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model
     /// <summary>
     /// The market web service.
     /// </summary>
-    public class MMZebraWS
+    public partial class MMZebraWS
     {
         private static readonly object DataLock = new object();
         private static readonly Dictionary<string, string> SentCodes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);

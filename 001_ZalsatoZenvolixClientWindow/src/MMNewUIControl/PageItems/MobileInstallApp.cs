@@ -291,7 +291,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
             // The bar's index becomes a pixel offset, nudged 4 px in the scroll direction. For
             // example, index 5, SmallChange 10 and Up give 46.
             int set = pageIndex * panelItem.VerticalScroll.SmallChange;
-            if (scroll == Scroll.Up)
+            if (scroll == Zalsato.Zenvolix.Client.Window.Controls.Scroll.Up)
                 set -= 4;
             else
                 set += 4;

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.Window.Controls;
 using System.IO;
 using Zalsato.FrameworkBase;
-using Zalsato.Zenvolix.Client.ZenvolixBase.CommonImplement;
 
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
 {

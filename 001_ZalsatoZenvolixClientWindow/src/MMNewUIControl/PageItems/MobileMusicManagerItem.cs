@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
 using Zalsato.Android;
-using Zalsato.FrameworkBase.Common;
 using Zalsato.Zenvolix.Client.Window.MMUserControlBase;
 using Zalsato.Zenvolix.Client.Window.Controls;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;

@@ -1,8 +1,6 @@
 using Zalsato.Zenvolix.Client.ZenvolixBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Entity;
-using Zalsato.Zenvolix.Client.MobileMarketBLL.ServiceModel;
-using Zalsato.Zenvolix.Client.Window.Commons;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.DrawFolder;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.MobileConnectPanel;
