@@ -32,7 +32,7 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
         public event EventHandler<CommonEventArgs<StorageEntity>> ChangeStorageEntity;
 
         /// <summary>
-        /// 电量改变
+        /// 读到了电量
         /// </summary>
         public event EventHandler<CommonEventArgs<int>> ChangeBatteryinfo;
 
@@ -47,14 +47,10 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
         }
 
         /// <summary>
-        /// 设置电量，改变时引发 ChangeBatteryinfo
+        /// 设置读到的电量并引发 ChangeBatteryinfo
         /// </summary>
         public void SetBatteryinfo(int batteryinfo)
         {
-            if (this.Batteryinfo == batteryinfo)
-            {
-                return;
-            }
             this.Batteryinfo = batteryinfo;
             if (ChangeBatteryinfo != null)
                 ChangeBatteryinfo(this, new CommonEventArgs<int>(batteryinfo));

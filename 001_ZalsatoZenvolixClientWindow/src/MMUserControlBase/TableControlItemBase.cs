@@ -14,6 +14,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMUserControlBase
         private static readonly Color SelectedColor = Color.FromArgb(210, 232, 255);
         private bool _diversity;
         private bool _selected;
+        private bool _showWhenAdded;
 
         /// <summary>
         /// 以默认大小创建
@@ -23,6 +24,23 @@ namespace Zalsato.Zenvolix.Client.Window.MMUserControlBase
             this.SetStyle(System.Windows.Forms.ControlStyles.Selectable, true);
             this.Size = new Size(819, 56);
             this.BackColor = this.DiversityColor;
+            // A row binds to its models before it is added to the table, and their results may
+            // arrive at once. Its window is made here, hidden, on the thread that builds the
+            // table, so that UIThread marshals those results to this thread (without a window,
+            // Mono runs them on the calling thread); the row shows, and loads, once it is added.
+            this.Visible = false;
+            this.CreateHandle();
+            _showWhenAdded = true;
+        }
+
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            if (_showWhenAdded && this.Parent != null)
+            {
+                _showWhenAdded = false;
+                this.Visible = true;
+            }
         }
 
         /// <summary>

@@ -3,12 +3,13 @@ using System.Linq;
 using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model.UIModel;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
+using Zalsato.Zenvolix.Client.ZenvolixBase;
 
 namespace Zalsato.Zenvolix.Client.MobileMarketBLL.SearchModel
 {
     /// <summary>
     /// 搜索当前手机的应用（按应用名或包名）；可只搜有新版本的应用（第一次搜索时向市场查询新版本）。
-    /// 手机的应用增减时重复上次的搜索
+    /// 当前手机改变或其应用增减时重复上次的搜索
     /// </summary>
     public class AppSearchModel : SearchPageModel<AppInfoUIModel>
     {
@@ -21,6 +22,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.SearchModel
             : base(30)
         {
             this.UpgradeOnly = upgradeOnly;
+            ZenvolixGlobalModel.Instance.MobileManagerModel.ChangeCurrentMobileModel += this.MobileManagerModel_ChangeCurrentMobileModel;
         }
 
         /// <summary>
@@ -46,11 +48,11 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.SearchModel
         }
 
         /// <summary>
-        /// 第一次时向市场查询手机上应用的新版本（离线时不查）
+        /// 读取了手机的应用后，第一次时向市场查询它们的新版本（离线时不查）
         /// </summary>
         private static void CheckUpgrade(MMMobileModel mobile, List<AppInfo> apps)
         {
-            if (mobile.IsUpgradeChecked || MMApplicationModel.Instance.IsOffline)
+            if (mobile.IsUpgradeChecked || MMApplicationModel.Instance.IsOffline || mobile.MobileAppInfoModel.MyAppInfoModel.ModelState != CommonState.Completed)
             {
                 return;
             }
@@ -84,6 +86,12 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.SearchModel
                     mobile.MobileDeviceInfo.MyAppInfo.ChangeItemCount += this.MyAppInfo_ChangeItemCount;
                 }
             }
+        }
+
+        private void MobileManagerModel_ChangeCurrentMobileModel(object sender, CommonEventArgs<IMobileModel> e)
+        {
+            this.Watch(e.Result as MMMobileModel);
+            this.ZalsatoExecuteAsyn();
         }
 
         private void MyAppInfo_ChangeItemCount(object sender, CommonEventArgs<int> e)

@@ -5,12 +5,14 @@ using Zalsato.FrameworkBase;
 namespace Zalsato.Zenvolix.Client.MobileMarketBLL.SearchModel
 {
     /// <summary>
-    /// 分页搜索：以参数（关键字、每页条数）搜索，结果为分页模型；不带参数时重复上次的搜索
+    /// 分页搜索：以参数（关键字、每页条数）搜索，结果为分页模型；不带参数时重复上次的搜索；
+    /// 搜索中再要求搜索时，结束后以最新的参数再搜一次
     /// </summary>
     /// <typeparam name="T">结果类型</typeparam>
     public abstract class SearchPageModel<T> : ZalsatoExecuteAsynModel<CommonPageModel<T>>
     {
         private readonly int _defaultPerPageCount;
+        private bool _isAgain;
 
         /// <summary>
         /// 以没有参数时的每页条数创建
@@ -42,7 +44,38 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.SearchModel
         public void ZalsatoExecuteAsyn(SearchModelPara para)
         {
             this.SearchModelPara = para ?? new SearchModelPara { PerPageCount = _defaultPerPageCount, SearchKey = string.Empty };
+            this.ZalsatoExecuteAsyn();
+        }
+
+        /// <summary>
+        /// 搜索；正在搜索时，这次搜索结束后再搜索一次
+        /// </summary>
+        public override void ZalsatoExecuteAsyn()
+        {
+            lock (this)
+            {
+                if (this.ModelState == CommonState.Executing)
+                {
+                    _isAgain = true;
+                    return;
+                }
+            }
             base.ZalsatoExecuteAsyn();
+        }
+
+        protected override void OnZalsatoExecuteAsynCompleted(CommonEventArgs<CommonPageModel<T>> e)
+        {
+            base.OnZalsatoExecuteAsynCompleted(e);
+            bool again;
+            lock (this)
+            {
+                again = _isAgain;
+                _isAgain = false;
+            }
+            if (again)
+            {
+                this.ZalsatoExecuteAsyn();
+            }
         }
 
         protected override CommonPageModel<T> Execute()
