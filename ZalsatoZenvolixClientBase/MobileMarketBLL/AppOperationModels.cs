@@ -5,23 +5,37 @@ using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
 namespace Zalsato.Zenvolix.Client.MobileMarketBLL
 {
     /// <summary>
-    /// 把应用移到另一处存储：在手机内存的移到SD卡，在SD卡的移到手机内存
+    /// 对手机上一个应用执行的异步模型
     /// </summary>
-    public class MobileAppMoveModel : MMMobileAsynModel<bool>
+    public abstract class MMAppAsynModel : MMMobileAsynModel<bool>
     {
         /// <summary>
         /// 以手机和应用创建
         /// </summary>
-        public MobileAppMoveModel(MMMobileModel mobileModel, AppInfo appInfo)
+        protected MMAppAsynModel(MMMobileModel mobileModel, AppInfo appInfo)
             : base(mobileModel)
         {
             this.AppInfo = appInfo;
         }
 
         /// <summary>
-        /// 应用（移动成功后其 isInstalledSD 改变）
+        /// 应用（操作成功后随之改变）
         /// </summary>
         public AppInfo AppInfo { get; private set; }
+    }
+
+    /// <summary>
+    /// 把应用移到另一处存储：在手机内存的移到SD卡，在SD卡的移到手机内存
+    /// </summary>
+    public class MobileAppMoveModel : MMAppAsynModel
+    {
+        /// <summary>
+        /// 以手机和应用创建
+        /// </summary>
+        public MobileAppMoveModel(MMMobileModel mobileModel, AppInfo appInfo)
+            : base(mobileModel, appInfo)
+        {
+        }
 
         protected override bool Execute()
         {
@@ -42,22 +56,19 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
     /// <summary>
     /// 卸载应用
     /// </summary>
-    public class AppUninstallModel : MMMobileAsynModel<bool>
+    public class AppUninstallModel : MMAppAsynModel
     {
-        private readonly AppInfo _appInfo;
-
         /// <summary>
         /// 以手机和应用创建
         /// </summary>
         public AppUninstallModel(MMMobileModel mobileModel, AppInfo appInfo)
-            : base(mobileModel)
+            : base(mobileModel, appInfo)
         {
-            _appInfo = appInfo;
         }
 
         protected override bool Execute()
         {
-            this.ShellSuccess("pm uninstall " + _appInfo.packageName, "AppUninstall_Failure");
+            this.ShellSuccess("pm uninstall " + this.AppInfo.packageName, "AppUninstall_Failure");
             this.ProgressPercentage = 100;
             this.MobileModel.MobileBaseinfoModel.StorageEntityModel.ZalsatoExecuteAsyn();
             return true;
@@ -67,22 +78,19 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
     /// <summary>
     /// 升级应用到市场上的新版本：取得新版本的安装包，传到手机并覆盖安装
     /// </summary>
-    public class AppUpgradeModel : MMMobileAsynModel<bool>
+    public class AppUpgradeModel : MMAppAsynModel
     {
-        private readonly AppInfo _appInfo;
-
         /// <summary>
         /// 以手机和应用创建
         /// </summary>
         public AppUpgradeModel(MMMobileModel mobileModel, AppInfo appInfo)
-            : base(mobileModel)
+            : base(mobileModel, appInfo)
         {
-            _appInfo = appInfo;
         }
 
         protected override bool Execute()
         {
-            UpgradeEntity upgrade = _appInfo.UpgradeEntity;
+            UpgradeEntity upgrade = this.AppInfo.UpgradeEntity;
             if (upgrade == null)
             {
                 throw new CommonException("AppUpgrade_NoUpgrade");
@@ -93,7 +101,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
                 throw new CommonException("AppUpgrade_Failure");
             }
             this.ProgressPercentage = 40;
-            string remote = "/data/local/tmp/" + _appInfo.packageName + ".apk";
+            string remote = "/data/local/tmp/" + this.AppInfo.packageName + ".apk";
             this.MobileModel.AndroidDevice.PushFile(apk, remote);
             this.ProgressPercentage = 70;
             try
@@ -104,10 +112,10 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
             {
                 this.Shell("rm " + remote);
             }
-            _appInfo.versionName = upgrade.Version;
-            _appInfo.versionCode = upgrade.VersionCode;
-            _appInfo.size = (upgrade.Size / 1024.0 / 1024.0).ToString("0.00");
-            _appInfo.UpgradeEntity = null;
+            this.AppInfo.versionName = upgrade.Version;
+            this.AppInfo.versionCode = upgrade.VersionCode;
+            this.AppInfo.size = (upgrade.Size / 1024.0 / 1024.0).ToString("0.00");
+            this.AppInfo.UpgradeEntity = null;
             this.ProgressPercentage = 100;
             this.MobileModel.MobileBaseinfoModel.StorageEntityModel.ZalsatoExecuteAsyn();
             return true;
@@ -117,17 +125,14 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
     /// <summary>
     /// 从手机取应用的图标，存为程序数据目录 AppIcon 下的文件
     /// </summary>
-    public class AppInfoICOModel : MMMobileAsynModel<bool>
+    public class AppInfoICOModel : MMAppAsynModel
     {
-        private readonly AppInfo _appInfo;
-
         /// <summary>
         /// 以手机和应用创建
         /// </summary>
         public AppInfoICOModel(MMMobileModel mobileModel, AppInfo appInfo)
-            : base(mobileModel)
+            : base(mobileModel, appInfo)
         {
-            _appInfo = appInfo;
         }
 
         /// <summary>
@@ -135,7 +140,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         /// </summary>
         public string ICOFilePath
         {
-            get { return Path.Combine(Path.Combine(ZalsatoGlobalModel.Instance.CurrentDirectory, "AppIcon"), _appInfo.packageName + ".png"); }
+            get { return Path.Combine(Path.Combine(ZalsatoGlobalModel.Instance.CurrentDirectory, "AppIcon"), this.AppInfo.packageName + ".png"); }
         }
 
         protected override bool Execute()
@@ -143,7 +148,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
             byte[] icon;
             try
             {
-                icon = this.MobileModel.AndroidDevice.PullFile("/data/icons/" + _appInfo.packageName + ".png");
+                icon = this.MobileModel.AndroidDevice.PullFile("/data/icons/" + this.AppInfo.packageName + ".png");
             }
             catch (IOException ex)
             {

@@ -42,8 +42,21 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         /// </summary>
         protected void ShellSuccess(string command, string exceptionCode)
         {
+            this.ShellExpect(command, "Success", exceptionCode);
+        }
+
+        /// <summary>
+        /// 执行成功时不输出的命令，有输出（错误信息）时以异常代码失败
+        /// </summary>
+        protected void ShellQuiet(string command, string exceptionCode)
+        {
+            this.ShellExpect(command, string.Empty, exceptionCode);
+        }
+
+        private void ShellExpect(string command, string expected, string exceptionCode)
+        {
             string output = this.Shell(command).Trim();
-            if (output != "Success")
+            if (output != expected)
             {
                 throw new CommonException(exceptionCode, new System.InvalidOperationException(output));
             }

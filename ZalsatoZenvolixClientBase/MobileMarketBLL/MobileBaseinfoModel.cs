@@ -54,68 +54,82 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
     }
 
     /// <summary>
-    /// 读取手机上的短信数
+    /// 数手机上一种内容（content query 的行数）
     /// </summary>
-    public class SMSInitModel : MMMobileAsynModel<bool>
+    public abstract class ContentCountModel : MMMobileAsynModel<bool>
     {
+        private readonly string _uri;
+
         /// <summary>
-        /// 以手机创建
+        /// 以手机和内容的地址创建
         /// </summary>
-        public SMSInitModel(MMMobileModel mobileModel)
+        protected ContentCountModel(MMMobileModel mobileModel, string uri)
             : base(mobileModel)
         {
+            _uri = uri;
         }
 
         /// <summary>
-        /// 短信数
+        /// 内容的条数
         /// </summary>
-        public int SMSCount { get; private set; }
+        protected int Count { get; private set; }
 
         protected override bool Execute()
         {
-            this.SMSCount = CountRows(this.Shell("content query --uri content://sms"));
-            return true;
-        }
-
-        /// <summary>
-        /// content query 输出的行数（每行以 "Row:" 开头）
-        /// </summary>
-        internal static int CountRows(string output)
-        {
             int rows = 0;
-            foreach (string line in output.Split('\n'))
+            foreach (string line in this.Shell("content query --uri " + _uri).Split('\n'))
             {
                 if (line.StartsWith("Row:", System.StringComparison.Ordinal))
                 {
                     rows++;
                 }
             }
-            return rows;
+            this.Count = rows;
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// 读取手机上的短信数
+    /// </summary>
+    public class SMSInitModel : ContentCountModel
+    {
+        /// <summary>
+        /// 以手机创建
+        /// </summary>
+        public SMSInitModel(MMMobileModel mobileModel)
+            : base(mobileModel, "content://sms")
+        {
+        }
+
+        /// <summary>
+        /// 短信数
+        /// </summary>
+        public int SMSCount
+        {
+            get { return this.Count; }
         }
     }
 
     /// <summary>
     /// 读取手机上的联系人数
     /// </summary>
-    public class ContactInitModel : MMMobileAsynModel<bool>
+    public class ContactInitModel : ContentCountModel
     {
         /// <summary>
         /// 以手机创建
         /// </summary>
         public ContactInitModel(MMMobileModel mobileModel)
-            : base(mobileModel)
+            : base(mobileModel, "content://com.android.contacts/contacts")
         {
         }
 
         /// <summary>
         /// 联系人数
         /// </summary>
-        public int ContactCount { get; private set; }
-
-        protected override bool Execute()
+        public int ContactCount
         {
-            this.ContactCount = SMSInitModel.CountRows(this.Shell("content query --uri content://com.android.contacts/contacts"));
-            return true;
+            get { return this.Count; }
         }
     }
 }

@@ -30,8 +30,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model
             this.MobileFileData = mobileFileData;
             this.MobileMusicEntity = new MobileMusicEntity();
             this.MobileMusicParsingModel = new MobileMusicParsingModel(mobileModel, this);
-            this.MobileMusicPlayModel = new MobileMusicPlayModel(mobileModel, mobileFileData);
-            this.MobileMusicSetRingtoneModel = new MobileMusicSetRingtoneModel(mobileModel, mobileFileData);
+            this.MobileMusicPlayModel = new MobileMusicPlayModel(mobileModel, this);
+            this.MobileMusicSetRingtoneModel = new MobileMusicSetRingtoneModel(mobileModel, this);
             this.MobileMusicDeleteModel = new MobileMusicDeleteModel(mobileModel, this);
         }
 
@@ -58,31 +58,49 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model
     }
 
     /// <summary>
+    /// 对手机上一首歌曲执行的异步模型
+    /// </summary>
+    public abstract class MMMusicAsynModel<TResult> : MMMobileAsynModel<TResult>
+    {
+        /// <summary>
+        /// 以手机和歌曲创建
+        /// </summary>
+        protected MMMusicAsynModel(MMMobileModel mobileModel, MobileMusicUIModel music)
+            : base(mobileModel)
+        {
+            this.Music = music;
+        }
+
+        /// <summary>
+        /// 歌曲
+        /// </summary>
+        public MobileMusicUIModel Music { get; private set; }
+    }
+
+    /// <summary>
     /// 把歌曲取到本机，读其 ID3v1 标签的歌名和歌手；没有标签时歌名为文件名，歌手为“未知歌手”
     /// </summary>
-    public class MobileMusicParsingModel : MMMobileAsynModel<string>
+    public class MobileMusicParsingModel : MMMusicAsynModel<string>
     {
-        private readonly MobileMusicUIModel _music;
         private string _localCopy;
 
         /// <summary>
         /// 以手机和歌曲创建
         /// </summary>
         public MobileMusicParsingModel(MMMobileModel mobileModel, MobileMusicUIModel music)
-            : base(mobileModel)
+            : base(mobileModel, music)
         {
-            _music = music;
         }
 
         protected override string Execute()
         {
-            byte[] data = this.MobileModel.AndroidDevice.PullFile(_music.MobileFileData.path);
+            byte[] data = this.MobileModel.AndroidDevice.PullFile(this.Music.MobileFileData.path);
             string folder = Path.Combine(ZalsatoGlobalModel.Instance.CurrentDirectory, "MusicTemp");
             Directory.CreateDirectory(folder);
             this.DeleteLocalCopy();
-            _localCopy = Path.Combine(folder, Guid.NewGuid().ToString("N") + Path.GetExtension(_music.MobileFileData.path));
+            _localCopy = Path.Combine(folder, Guid.NewGuid().ToString("N") + Path.GetExtension(this.Music.MobileFileData.path));
             File.WriteAllBytes(_localCopy, data);
-            string title = Path.GetFileNameWithoutExtension(_music.MobileFileData.path);
+            string title = Path.GetFileNameWithoutExtension(this.Music.MobileFileData.path);
             string author = "未知歌手";
             if (data.Length >= 128 && Encoding.ASCII.GetString(data, data.Length - 128, 3) == "TAG")
             {
@@ -92,8 +110,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model
                 title = tagTitle.Length > 0 ? tagTitle : title;
                 author = tagAuthor.Length > 0 ? tagAuthor : author;
             }
-            _music.MobileMusicEntity.Title = title;
-            _music.MobileMusicEntity.Author = author;
+            this.Music.MobileMusicEntity.Title = title;
+            this.Music.MobileMusicEntity.Author = author;
             return title;
         }
 
@@ -114,22 +132,19 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model
     /// <summary>
     /// 在手机上播放歌曲（试听）
     /// </summary>
-    public class MobileMusicPlayModel : MMMobileAsynModel<bool>
+    public class MobileMusicPlayModel : MMMusicAsynModel<bool>
     {
-        private readonly MobileFileData _file;
-
         /// <summary>
-        /// 以手机和音乐文件创建
+        /// 以手机和歌曲创建
         /// </summary>
-        public MobileMusicPlayModel(MMMobileModel mobileModel, MobileFileData file)
-            : base(mobileModel)
+        public MobileMusicPlayModel(MMMobileModel mobileModel, MobileMusicUIModel music)
+            : base(mobileModel, music)
         {
-            _file = file;
         }
 
         protected override bool Execute()
         {
-            if (!this.Shell("am start -a android.intent.action.VIEW -d " + Quote("file://" + _file.path) + " -t audio/*").StartsWith("Starting", StringComparison.Ordinal))
+            if (!this.Shell("am start -a android.intent.action.VIEW -d " + Quote("file://" + this.Music.MobileFileData.path) + " -t audio/*").StartsWith("Starting", StringComparison.Ordinal))
             {
                 throw new CommonException("Music_PlayFailure");
             }
@@ -140,31 +155,24 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model
     /// <summary>
     /// 把歌曲设为手机的振铃（只支持 mp3 和 ogg）
     /// </summary>
-    public class MobileMusicSetRingtoneModel : MMMobileAsynModel<bool>
+    public class MobileMusicSetRingtoneModel : MMMusicAsynModel<bool>
     {
-        private readonly MobileFileData _file;
-
         /// <summary>
-        /// 以手机和音乐文件创建
+        /// 以手机和歌曲创建
         /// </summary>
-        public MobileMusicSetRingtoneModel(MMMobileModel mobileModel, MobileFileData file)
-            : base(mobileModel)
+        public MobileMusicSetRingtoneModel(MMMobileModel mobileModel, MobileMusicUIModel music)
+            : base(mobileModel, music)
         {
-            _file = file;
         }
 
         protected override bool Execute()
         {
-            string extension = Path.GetExtension(_file.path);
+            string extension = Path.GetExtension(this.Music.MobileFileData.path);
             if (extension != ".mp3" && extension != ".ogg")
             {
                 throw new CommonException("Music_RingtoneFormat");
             }
-            string output = this.Shell("settings put system ringtone " + Quote(_file.path));
-            if (output.Trim().Length > 0)
-            {
-                throw new CommonException("Music_RingtoneFailure", new InvalidOperationException(output));
-            }
+            this.ShellQuiet("settings put system ringtone " + Quote(this.Music.MobileFileData.path), "Music_RingtoneFailure");
             return true;
         }
     }
@@ -172,28 +180,21 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model
     /// <summary>
     /// 从手机删除歌曲，并从手机的音乐中移除
     /// </summary>
-    public class MobileMusicDeleteModel : MMMobileAsynModel<bool>
+    public class MobileMusicDeleteModel : MMMusicAsynModel<bool>
     {
-        private readonly MobileMusicUIModel _music;
-
         /// <summary>
         /// 以手机和歌曲创建
         /// </summary>
         public MobileMusicDeleteModel(MMMobileModel mobileModel, MobileMusicUIModel music)
-            : base(mobileModel)
+            : base(mobileModel, music)
         {
-            _music = music;
         }
 
         protected override bool Execute()
         {
-            string output = this.Shell("rm " + Quote(_music.MobileFileData.path));
-            if (output.Trim().Length > 0)
-            {
-                throw new CommonException("Music_DeleteFailure", new InvalidOperationException(output));
-            }
-            this.MobileModel.ScanFileModel.MobileFileSuffixs.MusicSuffixs.Remove(_music.MobileFileData);
-            this.MobileModel.MobileMusicUI.RemoveItem(_music);
+            this.ShellQuiet("rm " + Quote(this.Music.MobileFileData.path), "Music_DeleteFailure");
+            this.MobileModel.ScanFileModel.MobileFileSuffixs.MusicSuffixs.Remove(this.Music.MobileFileData);
+            this.MobileModel.MobileMusicUI.RemoveItem(this.Music);
             return true;
         }
     }
