@@ -90,7 +90,6 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.SearchModel
 
         private void MobileManagerModel_ChangeCurrentMobileModel(object sender, CommonEventArgs<IMobileModel> e)
         {
-            this.Watch(e.Result as MMMobileModel);
             this.ZalsatoExecuteAsyn();
         }
 
