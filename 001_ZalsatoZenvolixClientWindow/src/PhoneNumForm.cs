@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.Window.Controls;
 using Zalsato.Zenvolix.Client.Window.FormBase;
 using Zalsato.Zenvolix.Client.Window.FormMethod;
@@ -9,7 +10,8 @@ using Zalsato.Zenvolix.Client.ZenvolixBase;
 namespace Zalsato.Zenvolix.Client
 {
     /// <summary>
-    /// 输入当前手机的号码：确定时号码须为以1开头的11位数字，记在手机的设备信息中
+    /// 输入当前手机的号码：确定时号码须为以1开头的11位数字，记在手机的设备信息中，此后不再提示；
+    /// 取消或关闭时下次安装再提示
     /// </summary>
     public class PhoneNumForm : DialogFormBase
     {
@@ -37,6 +39,7 @@ namespace Zalsato.Zenvolix.Client
             string phone = txtPhoneNum.Tbx.Text.Trim();
             if (!ControlUntities.Instance.Determine_Phone(phone))
             {
+                lblError.Text = ZenvolixGlobalModel.Instance.Globalization.GetString("PhoneNumber_Invalid");
                 lblError.Visible = true;
                 return;
             }
@@ -45,6 +48,7 @@ namespace Zalsato.Zenvolix.Client
             {
                 mobile.MobileDeviceInfo.PhoneNumber = phone;
             }
+            MMApplicationModel.Instance.ConfigData.IsHintInputPhoneNumer = false;
             this.DialogResult = DialogResult.OK;
             Close();
         }

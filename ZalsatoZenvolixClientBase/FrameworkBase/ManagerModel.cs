@@ -115,18 +115,28 @@ namespace Zalsato.FrameworkBase
         }
 
         /// <summary>
-        /// 以新的列表替换全部对象
+        /// 以新的列表替换全部对象：原有的对象以 ChangeRemoveItem、新的对象以 ChangeAddItem 报告
+        /// （不经 OnItemsRemoved），最后引发 ChangeItemCount
         /// </summary>
         public void Reset(IEnumerable<T> items)
         {
-            int count;
+            List<T> added = new List<T>(items);
+            List<T> removed;
             lock (Items)
             {
+                removed = new List<T>(Items);
                 Items.Clear();
-                Items.AddRange(items);
-                count = Items.Count;
+                Items.AddRange(added);
             }
-            this.OnChangeItemCount(new CommonEventArgs<int>(count));
+            if (removed.Count > 0)
+            {
+                this.OnChangeRemoveItem(new CommonEventArgs<List<T>>(removed));
+            }
+            if (added.Count > 0)
+            {
+                this.OnChangeAddItem(new CommonEventArgs<List<T>>(new List<T>(added)));
+            }
+            this.OnChangeItemCount(new CommonEventArgs<int>(added.Count));
         }
 
         /// <summary>

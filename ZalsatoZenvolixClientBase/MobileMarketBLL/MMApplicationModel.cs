@@ -57,8 +57,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         /// </summary>
         public void Init()
         {
-            ZenvolixGlobalModel.Instance.ConfigData = ZenvolixBase.ConfigData.Load();
-            this.ConfigData = MMConfigData.Load();
+            this.ConfigData = ZenvolixBase.ConfigData.Load<MMConfigData>();
+            ZenvolixGlobalModel.Instance.ConfigData = this.ConfigData;
             if (!string.IsNullOrEmpty(ZenvolixGlobalModel.Instance.ConfigData.PhonesFolder))
             {
                 AndroidManager.PhonesFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ZenvolixGlobalModel.Instance.ConfigData.PhonesFolder);

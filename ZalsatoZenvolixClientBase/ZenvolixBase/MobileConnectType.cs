@@ -16,8 +16,18 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
         WIFI,
 
         /// <summary>
+        /// 无线（同 WIFI）
+        /// </summary>
+        Wlan = WIFI,
+
+        /// <summary>
+        /// 无线（同 WIFI）
+        /// </summary>
+        wifi = WIFI,
+
+        /// <summary>
         /// 苹果手机（不支持双机搬家）
         /// </summary>
-        Iphone
+        Iphone = WIFI + 1
     }
 }

@@ -40,17 +40,6 @@ namespace Zalsato.Android
     }
 
     /// <summary>
-    /// A file on the phone.
-    /// </summary>
-    public class AndroidFileInfo
-    {
-        /// <summary>The path on the phone, for example sdcard/DCIM/a.jpg.</summary>
-        public string Path { get; set; }
-        /// <summary>Size in bytes.</summary>
-        public long Size { get; set; }
-    }
-
-    /// <summary>
     /// The personal data a phone offers to backup and restore.
     /// </summary>
     public interface IAndroidPhoneData
@@ -76,21 +65,6 @@ namespace Zalsato.Android
         /// many were added.
         /// </summary>
         int AddSms(IEnumerable<AndroidSms> messages);
-
-        /// <summary>
-        /// Every file on the SD card.
-        /// </summary>
-        List<AndroidFileInfo> GetFiles();
-
-        /// <summary>
-        /// Copies a file of the phone to the PC.
-        /// </summary>
-        void PullFile(string phonePath, string localPath);
-
-        /// <summary>
-        /// Copies a file of the PC to the phone, replacing one of the same path.
-        /// </summary>
-        void PushFile(string localPath, string phonePath);
 
         /// <summary>
         /// Installs an app, replacing the installed one of the same package.
@@ -150,42 +124,43 @@ namespace Zalsato.Android
             return added.Count;
         }
 
-        public List<AndroidFileInfo> GetFiles()
+        /// <summary>
+        /// Copies a file of the phone (any path in its folder) to the PC; IOException when it is
+        /// not there.
+        /// </summary>
+        public void PullFile(string remotePath, string localPath)
         {
-            string root = Path.Combine(this.Folder, SdCard);
-            if (!Directory.Exists(root))
+            string path = this.LocalPath(remotePath);
+            if (path == null || !File.Exists(path))
             {
-                return new List<AndroidFileInfo>();
-            }
-            return Directory.GetFiles(root, "*", SearchOption.AllDirectories).Select(f => new AndroidFileInfo
-            {
-                Path = SdCard + f.Substring(root.Length).Replace('\\', '/'),
-                Size = new FileInfo(f).Length
-            }).ToList();
-        }
-
-        public void PullFile(string phonePath, string localPath)
-        {
-            string path = this.LocalPath(phonePath);
-            if (!File.Exists(path))
-            {
-                throw new FileNotFoundException("The phone has no file " + phonePath, phonePath);
+                throw new FileNotFoundException("remote object '" + remotePath + "' does not exist", remotePath);
             }
             File.Copy(path, localPath, true);
         }
 
-        public void PushFile(string localPath, string phonePath)
+        /// <summary>
+        /// Copies a file of the PC to the phone, replacing one of the same path. A file for the SD
+        /// card (/sdcard/...) needs a card (sdTotal above 0) with room for it (sdFree).
+        /// </summary>
+        public void PushFile(string localPath, string remotePath)
         {
-            AndroidDeviceInfo info = this.GetDeviceInfo();
-            if (info.SDTotal <= 0)
+            string path = this.LocalPath(remotePath);
+            if (path == null)
             {
-                throw new IOException("The phone has no SD card.");
+                throw new IOException("remote path '" + remotePath + "' is not valid");
             }
-            if (new FileInfo(localPath).Length > info.SDFree)
+            if (remotePath.TrimStart('/').StartsWith(SdCard + "/", StringComparison.Ordinal))
             {
-                throw new IOException("The SD card is full.");
+                AndroidDeviceInfo info = this.GetDeviceInfo();
+                if (info.SDTotal <= 0)
+                {
+                    throw new IOException("The phone has no SD card.");
+                }
+                if (new FileInfo(localPath).Length > info.SDFree)
+                {
+                    throw new IOException("The SD card is full.");
+                }
             }
-            string path = this.LocalPath(phonePath);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.Copy(localPath, path, true);
         }
@@ -202,19 +177,6 @@ namespace Zalsato.Android
                 new XAttribute("size", package.Size),
                 new XAttribute("sd", package.InstalledOnSD)));
             apps.Save(Path.Combine(this.Folder, "apps.xml"));
-        }
-
-        /// <summary>
-        /// Where a phone path lies in the phone's folder; only paths on the SD card are allowed.
-        /// </summary>
-        private string LocalPath(string phonePath)
-        {
-            string relative = (phonePath ?? string.Empty).Replace('\\', '/').TrimStart('/');
-            if (!relative.StartsWith(SdCard + "/", StringComparison.Ordinal) || relative.Split('/').Contains(".."))
-            {
-                throw new IOException("Not a path on the SD card: " + phonePath);
-            }
-            return Path.Combine(this.Folder, relative.Replace('/', Path.DirectorySeparatorChar));
         }
 
         private void Append(string fileName, string rootName, IEnumerable<XElement> elements)

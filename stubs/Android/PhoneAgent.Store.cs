@@ -1,8 +1,11 @@
-// Stand-in for the install and copy requests of the phone agent's protocol (a Wi-Fi connection):
-// "install <base64 of the APK>" answers the installed <app> element, "push <base64> <remote path>"
-// answers <ok/>; anything else answers <error/>.
+// Stand-in for the requests of the phone agent's protocol (a Wi-Fi connection) besides "info" and
+// "apps", one line each: "install <base64 of the APK>" answers the installed <app> element,
+// "push <base64> <remote path>" answers <ok/>, "shell <command>" answers <shell out=BASE64/> and
+// "pull <remote path>" answers <file data=BASE64/>; a failure or anything else answers
+// <error>message</error>.
 using System;
 using System.IO;
+using System.Text;
 using System.Xml.Linq;
 
 namespace Zalsato.Android
@@ -11,22 +14,28 @@ namespace Zalsato.Android
     {
         private XElement Answer(string request)
         {
-            string[] parts = request.Split(new[] { ' ' }, 3);
+            string[] parts = request.Split(new[] { ' ' }, 2);
             string file = Path.GetTempFileName();
             try
             {
-                if (parts[0] == "install" && parts.Length == 2)
+                switch (parts.Length == 2 ? parts[0] : string.Empty)
                 {
-                    File.WriteAllBytes(file, Convert.FromBase64String(parts[1]));
-                    return ApkFile.ToXml(this.Device.InstallPackage(file));
+                    case "install":
+                        File.WriteAllBytes(file, Convert.FromBase64String(parts[1]));
+                        return ApkFile.ToXml(this.Device.InstallPackage(file));
+                    case "push":
+                        string[] push = parts[1].Split(new[] { ' ' }, 2);
+                        File.WriteAllBytes(file, Convert.FromBase64String(push[0]));
+                        this.Device.PushFile(file, push[1]);
+                        return new XElement("ok");
+                    case "shell":
+                        return new XElement("shell", new XAttribute("out", Convert.ToBase64String(Encoding.UTF8.GetBytes(this.Device.ExecuteShellCommand(parts[1])))));
+                    case "pull":
+                        this.Device.PullFile(parts[1], file);
+                        return new XElement("file", new XAttribute("data", Convert.ToBase64String(File.ReadAllBytes(file))));
+                    default:
+                        return new XElement("error", "unknown request");
                 }
-                if (parts[0] == "push" && parts.Length == 3)
-                {
-                    File.WriteAllBytes(file, Convert.FromBase64String(parts[1]));
-                    this.Device.PushFile(file, parts[2]);
-                    return new XElement("ok");
-                }
-                return new XElement("error");
             }
             catch (Exception ex)
             {

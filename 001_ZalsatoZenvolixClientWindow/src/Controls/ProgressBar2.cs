@@ -4,9 +4,9 @@ using Zalsato.FrameworkBase;
 namespace Zalsato.Zenvolix.Client.Window.Controls
 {
     /// <summary>
-    /// 细进度条：即 ProgressBar_Package，进度改变时另引发 ChangeProgress
+    /// 列表行中的小进度条：ProgressBar，进度改变时另引发 ChangeProgress
     /// </summary>
-    public class ProgressBar2 : ProgressBar_Package
+    public class ProgressBar2 : ProgressBar
     {
         /// <summary>
         /// 进度改变

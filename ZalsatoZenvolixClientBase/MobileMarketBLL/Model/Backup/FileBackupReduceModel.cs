@@ -8,7 +8,7 @@ using Zalsato.Zenvolix.Client.ZenvolixBase.Model.Backup;
 namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model.Backup
 {
     /// <summary>
-    /// 一类文件（图片、音乐、视频、书籍）的备份与还原：备份文件是一个 zip，各项以手机上的路径为名；
+    /// 一类文件（图片、音乐、视频、书籍）的备份与还原：备份文件是一个 zip，各项以手机上的路径（去掉开头的 /）为名；
     /// 还原时把各文件放回手机上原来的路径。单个文件出错只记在它的结果中。
     /// </summary>
     public abstract class FileBackupReduceModel : BackupReduceItemModel
@@ -55,7 +55,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model.Backup
 
         protected override void WriteBackup(MMMobileModel mobileModel, string file, Action<int> progress)
         {
-            List<MobileFileData> files = _selectFiles(MobileFileSuffixs.Scan(mobileModel.PhoneData));
+            List<MobileFileData> files = _selectFiles(MobileFileSuffixs.Scan(mobileModel));
             List<ReduceFileModel> items = new List<ReduceFileModel>();
             string part = file + ".part";
             using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Create))
@@ -65,8 +65,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model.Backup
                     ReduceFileModel item = new ReduceFileModel { Path = files[i].path, Size = files[i].size, ModelState = CommonState.Success };
                     try
                     {
-                        mobileModel.PhoneData.PullFile(files[i].path, part);
-                        zip.CreateEntryFromFile(part, files[i].path);
+                        mobileModel.AndroidDevice.PullFile(files[i].path, part);
+                        zip.CreateEntryFromFile(part, files[i].path.TrimStart('/'));
                     }
                     catch (IOException)
                     {
@@ -89,11 +89,11 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model.Backup
                 for (int i = 0; i < zip.Entries.Count; i++)
                 {
                     ZipArchiveEntry entry = zip.Entries[i];
-                    ReduceFileModel item = new ReduceFileModel { Path = entry.FullName, Size = entry.Length, ModelState = CommonState.Success };
+                    ReduceFileModel item = new ReduceFileModel { Path = "/" + entry.FullName, Size = entry.Length, ModelState = CommonState.Success };
                     try
                     {
                         entry.ExtractToFile(part, true);
-                        mobileModel.PhoneData.PushFile(part, entry.FullName);
+                        mobileModel.AndroidDevice.PushFile(part, item.Path);
                     }
                     catch (IOException)
                     {
