@@ -73,6 +73,14 @@ namespace Zalsato.Zenvolix.Client.Window
         }
 
         /// <summary>
+        /// 显示信息；autoClose 为 true 时手机移除即关闭
+        /// </summary>
+        public static DialogResult Show(IWin32Window owner, NoticeType type, string msg, string caption, bool autoClose)
+        {
+            return ShowBox(owner, type, msg, caption, Buttons.OK, new MMsgEnum { AutoClose = autoClose }, null);
+        }
+
+        /// <summary>
         /// 显示信息，带特殊属性
         /// </summary>
         public static DialogResult Show(IWin32Window owner, NoticeType type, string msg, string caption, MMsgEnum mMsg)

@@ -5,20 +5,13 @@ using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.Window;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
-using Zalsato.Zenvolix.Client.MobileMarketBLL.Model.ApplicationContent;
-using Zalsato.Zenvolix.Client.Window.UIComponent;
-using Zalsato.FrameworkBase.UIComponent.pagination;
-using Zalsato.FrameworkBase.UIComponent.treeview;
 using System.Threading;
 using System.IO;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model.DigitalContent;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.DigitalWebservice;
-using Zalsato.FrameworkBase.UIComplement;
 using Zalsato.Json;
-using ICSharpCode.ResourceGrab;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.TaskPanel;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl;
-using Zalsato.Zenvolix.Client.MobileMarketBLL.Entity.DigitalContent;
 
 namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
 {

@@ -9,16 +9,11 @@ using Zalsato.Zenvolix.Client.Window;
 using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.TaskPanel;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl;
-using Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageInner.Method;
-using Zalsato.Zenvolix.Client.Window.MMNewUIControl.Dialog;
 using System.Threading;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages;
-using Zalsato.Zenvolix.Client.Window.MMNewUIControl.OfflinePanel;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
-using Zalsato.FrameworkBase.Window;
-using Zalsato.FrameworkBase.Window.MMNewUiControl;
 namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
 {
     public partial class MM_MainForm : MainFormBase, ITaskShowMessageView

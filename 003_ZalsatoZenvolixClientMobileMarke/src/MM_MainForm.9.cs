@@ -6,16 +6,11 @@ using Zalsato.Zenvolix.Client.Window;
 using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
-using Zalsato.Zenvolix.Client.Window.MobileMarketControl.PagerView;
 using Zalsato.Zenvolix.Client.Window.MMForms;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Entity;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.TaskPanel;
-using Zalsato.Native.Android.Device;
-using Zalsato.Zenvolix.Client.MobileMarketBLL.DAL;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
-using Zalsato.Zenvolix.Client.Window.MMNewUIControl.ExportView;
-using Zalsato.Zenvolix.Client.Window.MMNewUIControl.HotNewView;
 
 namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
 {

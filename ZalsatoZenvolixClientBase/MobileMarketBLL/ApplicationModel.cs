@@ -1,3 +1,4 @@
+using System.Xml.Serialization;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
 
 namespace Zalsato.Zenvolix.Client.MobileMarketBLL
@@ -24,10 +25,20 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
     }
 
     /// <summary>
-    /// 市场客户端的本地设置
+    /// 市场客户端的本地设置：客户端设置（ConfigData）加上商城与手机页面的设置，同读自
+    /// Config\ConfigData.xml，是 ZenvolixGlobalModel.ConfigData 的同一个对象
     /// </summary>
-    public partial class MMConfigData
+    [XmlRoot("ConfigData")]
+    public partial class MMConfigData : ConfigData
     {
+        /// <summary>
+        /// 默认设置：本地资源每页 20 条；当前手机需提示填写号码
+        /// </summary>
+        public MMConfigData()
+        {
+            this.LocalPerPageCount = 20;
+            this.IsHintInputPhoneNumer = true;
+        }
     }
 
     /// <summary>

@@ -63,6 +63,21 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         public event EventHandler<CommonEventArgs<bool>> ZalsatoExecuteAsynCompleted;
 
         /// <summary>
+        /// 进度（百分比）：做完的类数占选中类数的比例
+        /// </summary>
+        public int ProgressPercentage { get; private set; }
+
+        /// <summary>
+        /// 进度改变
+        /// </summary>
+        public event EventHandler<CommonEventArgs<int>> ChangeProgressPercentage;
+
+        /// <summary>
+        /// 整个执行失败时引发（Result 为异常）；重新执行时以 null 引发
+        /// </summary>
+        public event EventHandler<CommonEventArgs<CommonException>> ChangeCommonException;
+
+        /// <summary>
         /// 选中一类内容（已选中的不重复加入）
         /// </summary>
         public void AddBackupReduceModel(IBackupReduceModel model)
@@ -111,6 +126,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         private void Execute()
         {
             CommonException error = null;
+            this.SetProgress(0);
+            this.RaiseCommonException(null);
             try
             {
                 MMMobileModel mobile = this.MobileModel;
@@ -123,27 +140,51 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
                 {
                     models = new List<IBackupReduceModel>(_listAll);
                 }
-                foreach (IBackupReduceModel model in models)
+                for (int i = 0; i < models.Count; i++)
                 {
                     try
                     {
-                        this.Run(model, mobile);
+                        this.Run(models[i], mobile);
                     }
                     catch (CommonException)
                     {
                         // Reported by the model's own completion event.
                     }
+                    this.SetProgress((i + 1) * 100 / models.Count);
                 }
             }
             catch (CommonException ex)
             {
                 error = ex;
             }
+            if (error != null)
+            {
+                this.RaiseCommonException(error);
+            }
             this.SetState(error == null ? _success : _failure);
             EventHandler<CommonEventArgs<bool>> handler = this.ZalsatoExecuteAsynCompleted;
             if (handler != null)
             {
                 handler(this, new CommonEventArgs<bool>(error == null, error));
+            }
+        }
+
+        private void SetProgress(int percentage)
+        {
+            this.ProgressPercentage = percentage;
+            EventHandler<CommonEventArgs<int>> handler = this.ChangeProgressPercentage;
+            if (handler != null)
+            {
+                handler(this, new CommonEventArgs<int>(percentage));
+            }
+        }
+
+        private void RaiseCommonException(CommonException error)
+        {
+            EventHandler<CommonEventArgs<CommonException>> handler = this.ChangeCommonException;
+            if (handler != null)
+            {
+                handler(this, new CommonEventArgs<CommonException>(error, error));
             }
         }
 
@@ -168,6 +209,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
             }
             this.ChangeModelState = null;
             this.ZalsatoExecuteAsynCompleted = null;
+            this.ChangeProgressPercentage = null;
+            this.ChangeCommonException = null;
         }
     }
 

@@ -54,6 +54,37 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
             AndroidManager.Instance.UnauthorizedDeviceChanged += AndroidManager_UnauthorizedDeviceChanged;
         }
 
+        /// <summary>
+        /// 重新连接调试桥上的手机：以新的手机模型替换各手机的模型
+        /// </summary>
+        public void ReConnect()
+        {
+            MobileManagerModel mobileManagerModel = ZenvolixGlobalModel.Instance.MobileManagerModel;
+            foreach (KeyValuePair<IAndroidDevice, MMMobileModel> item in this.AndroidDevices.GetAll())
+            {
+                MMMobileModel added = new MMMobileModel(item.Key);
+                this.AndroidDevices.Add(item.Key, added);
+                mobileManagerModel.RemoveItem(item.Value);
+                mobileManagerModel.AddItem(added);
+            }
+        }
+
+        /// <summary>
+        /// 断开调试桥上的手机：从已连接的手机中移除，直到重新连接
+        /// </summary>
+        public void DisConnect()
+        {
+            foreach (KeyValuePair<IAndroidDevice, MMMobileModel> item in this.AndroidDevices.GetAll())
+            {
+                ZenvolixGlobalModel.Instance.MobileManagerModel.RemoveItem(item.Value);
+            }
+        }
+
+        /// <summary>
+        /// 有手机接入，主窗口应到最前
+        /// </summary>
+        public event EventHandler FormActive;
+
         private void AndroidManager_AndroidDeviceChanged(object sender, ListElementChangedEventArgs<IAndroidDevice> e)
         {
             MobileManagerModel mobileManagerModel = ZenvolixGlobalModel.Instance.MobileManagerModel;
@@ -62,6 +93,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
                 MMMobileModel added = new MMMobileModel(e.Element);
                 this.AndroidDevices.Add(e.Element, added);
                 mobileManagerModel.AddItem(added);
+                if (FormActive != null)
+                    FormActive(this, EventArgs.Empty);
                 return;
             }
             MMMobileModel removed = this.AndroidDevices.Remove(e.Element);
@@ -99,6 +132,14 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
                 {
                     return _items.Count;
                 }
+            }
+        }
+
+        internal List<KeyValuePair<IAndroidDevice, MMMobileModel>> GetAll()
+        {
+            lock (_items)
+            {
+                return new List<KeyValuePair<IAndroidDevice, MMMobileModel>>(_items);
             }
         }
 

@@ -37,8 +37,6 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         public bool RunComputerStart { get; set; }
         /// <summary>退出时确认</summary>
         public bool ExitPrompt { get; set; }
-        /// <summary>卸载应用前确认</summary>
-        public bool UninstallPrompt { get; set; }
 
         /// <summary>
         /// 把设置窗口中改的选项写回 Config\ConfigData.xml（文件中的其他设置不变）

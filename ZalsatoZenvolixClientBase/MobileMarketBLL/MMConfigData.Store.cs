@@ -1,21 +1,20 @@
 using System.Xml.Serialization;
-using Zalsato.FrameworkBase;
 
 namespace Zalsato.Zenvolix.Client.MobileMarketBLL
 {
     /// <summary>
-    /// 商城、下载、安装与数字内容的设置，读自 Config\ConfigData.xml
+    /// 商城、下载、安装与数字内容的设置
     /// </summary>
-    [XmlRoot("ConfigData")]
     public partial class MMConfigData
     {
         /// <summary>
-        /// 安装前是否提示输入手机号码
+        /// 当前手机是否还需提示填写号码（每次换手机时重置，填写后不再提示；不保存）
         /// </summary>
+        [XmlIgnore]
         public bool IsHintInputPhoneNumer { get; set; }
 
         /// <summary>
-        /// 是否需要输入手机号码
+        /// 安装前是否请用户填写手机号码
         /// </summary>
         public bool IsInputPhoneNumber { get; set; }
 
@@ -33,13 +32,5 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         /// 数字内容（计费）服务的地址
         /// </summary>
         public string DigitalServiceUrl { get; set; }
-
-        /// <summary>
-        /// 读取设置；文件没有时为默认设置
-        /// </summary>
-        public static MMConfigData Load()
-        {
-            return XmlFileStore.Load<MMConfigData>(XmlFileStore.ConfigPath("ConfigData.xml")) ?? new MMConfigData { LocalPerPageCount = 20 };
-        }
     }
 }

@@ -30,6 +30,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         {
             this.MMMobileDeviceInfo = mobileDeviceInfo;
             this.MMobileConnectModel = new MMobileConnectModel(this);
+            this.ResourceManagerModel.ChangeAddItem += ResourceManagerModel_ChangeAddItem;
         }
 
         /// <summary>

@@ -118,6 +118,21 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
             }
         }
 
+        /// <summary>
+        /// 断开无线连接的手机（关闭与手机助手的连接，手机随之移除）
+        /// </summary>
+        public void DisConnect()
+        {
+            foreach (IMobileModel item in ZenvolixGlobalModel.Instance.MobileManagerModel.GetAllItem())
+            {
+                MMMobileModel mobile = item as MMMobileModel;
+                if (mobile != null && mobile.MobileConnectType == MobileConnectType.WIFI)
+                {
+                    mobile.SocketModel.Close();
+                }
+            }
+        }
+
         private void Listen_Timeout(object state)
         {
             lock (this)

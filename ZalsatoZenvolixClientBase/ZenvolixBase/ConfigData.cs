@@ -25,6 +25,11 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
         public string WsUrl { get; set; }
 
         /// <summary>
+        /// 本机的地址
+        /// </summary>
+        public string Ip { get; set; }
+
+        /// <summary>
         /// 手机替身：虚拟手机所在的目录（空为默认的 stubs\phones）
         /// </summary>
         public string PhonesFolder { get; set; }
@@ -45,7 +50,15 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
         /// </summary>
         public static ConfigData Load()
         {
-            ConfigData configData = XmlFileStore.Load<ConfigData>(XmlFileStore.ConfigPath("ConfigData.xml")) ?? new ConfigData();
+            return Load<ConfigData>();
+        }
+
+        /// <summary>
+        /// 以设置类型 T 读取设置
+        /// </summary>
+        public static T Load<T>() where T : ConfigData, new()
+        {
+            T configData = XmlFileStore.Load<T>(XmlFileStore.ConfigPath("ConfigData.xml")) ?? new T();
             configData.UserLoginInfo = XmlFileStore.Load<UserLoginInfo>(XmlFileStore.ConfigPath("UserLoginInfo.xml")) ?? new UserLoginInfo();
             return configData;
         }

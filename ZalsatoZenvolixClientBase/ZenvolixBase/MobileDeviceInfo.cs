@@ -1,5 +1,7 @@
+using System;
 using System.Net.Sockets;
 using Zalsato.Android;
+using Zalsato.FrameworkBase;
 
 namespace Zalsato.Zenvolix.Client.ZenvolixBase
 {
@@ -45,6 +47,11 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
         public string IMEI { get; private set; }
 
         /// <summary>
+        /// IMEI 改变（读取设备信息时）
+        /// </summary>
+        public event EventHandler<CommonEventArgs<string>> ChangeIMEI;
+
+        /// <summary>
         /// 电量（百分比）
         /// </summary>
         public int Batteryinfo { get; private set; }
@@ -57,8 +64,13 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
             AndroidDeviceInfo info = this.AndroidDevice.GetDeviceInfo();
             this.Model = info.Model;
             this.Brand = info.Brand;
+            bool imeiChanged = this.IMEI != info.IMEI;
             this.IMEI = info.IMEI;
             this.Batteryinfo = info.Battery;
+            if (imeiChanged && ChangeIMEI != null)
+            {
+                ChangeIMEI(this, new CommonEventArgs<string>(info.IMEI));
+            }
         }
     }
 }

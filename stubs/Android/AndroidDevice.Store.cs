@@ -1,7 +1,8 @@
 // Stand-in for installing apps on the phone and copying files onto it through the debug bridge
 // (adb install, adb push), and for reading an APK's package (aapt). A virtual phone's install
-// adds the app to its apps.xml (replacing an older version of the same package); a push copies
-// the file under the phone's folder ("/sdcard/Music/a.mp3" becomes <folder>/sdcard/Music/a.mp3).
+// adds the app to its apps.xml (replacing an older version of the same package) and keeps the APK
+// as data/app/<package>.apk; a push copies the file under the phone's folder ("/sdcard/Music/a.mp3"
+// becomes <folder>/sdcard/Music/a.mp3).
 // The stand-in's APK is a zip holding a plain AndroidManifest.xml:
 // <manifest package="..." versionCode="..." versionName="..." label="..." />.
 using System;
@@ -68,6 +69,26 @@ namespace Zalsato.Android
         }
 
         /// <summary>
+        /// An APK of the package: a zip holding its AndroidManifest.xml.
+        /// </summary>
+        public static byte[] Create(string packageName, string label, string versionName, int versionCode)
+        {
+            using (MemoryStream apk = new MemoryStream())
+            {
+                using (ZipArchive zip = new ZipArchive(apk, ZipArchiveMode.Create, true))
+                using (Stream manifest = zip.CreateEntry("AndroidManifest.xml").Open())
+                {
+                    new XDocument(new XElement("manifest",
+                        new XAttribute("package", packageName ?? string.Empty),
+                        new XAttribute("versionCode", versionCode),
+                        new XAttribute("versionName", versionName ?? string.Empty),
+                        new XAttribute("label", label ?? string.Empty))).Save(manifest);
+                }
+                return apk.ToArray();
+            }
+        }
+
+        /// <summary>
         /// The package as an apps.xml &lt;app&gt; element.
         /// </summary>
         public static XElement ToXml(AndroidPackageInfo package)
@@ -85,13 +106,22 @@ namespace Zalsato.Android
     public partial class VirtualAndroidDevice
     {
         /// <summary>
-        /// Adds the APK's package to apps.xml, in place of an installed version of it.
+        /// Adds the APK's package to apps.xml, in place of an installed version of it, and keeps
+        /// the APK as data/app/&lt;package&gt;.apk.
         /// </summary>
         public AndroidPackageInfo InstallPackage(string apkPath)
         {
             AndroidPackageInfo package = ApkFile.Read(apkPath);
-            this.InstallPackage(package);
+            this.InstallPackage(package, apkPath);
             return package;
+        }
+
+        private void InstallPackage(AndroidPackageInfo package, string apkPath)
+        {
+            this.InstallPackage(package);
+            string installed = Path.Combine(Path.Combine(Path.Combine(this.Folder, "data"), "app"), package.PackageName + ".apk");
+            Directory.CreateDirectory(Path.GetDirectoryName(installed));
+            File.Copy(apkPath, installed, true);
         }
     }
 }

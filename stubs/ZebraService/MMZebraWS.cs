@@ -74,7 +74,9 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model
                     ProvinceCode = province == null ? null : province.Code,
                     ProvinceName = province == null ? null : province.Name,
                     CityCode = city == null ? null : city.Code,
-                    CityName = city == null ? null : city.Name
+                    CityName = city == null ? null : city.Name,
+                    ChannelType = (string)user.Attribute("channelType"),
+                    ChannelArea = (string)user.Attribute("channelArea")
                 };
             }
         }

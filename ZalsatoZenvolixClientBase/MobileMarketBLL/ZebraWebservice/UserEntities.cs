@@ -51,6 +51,10 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice
         public string CityCode { get; set; }
         /// <summary>市名</summary>
         public string CityName { get; set; }
+        /// <summary>渠道类型</summary>
+        public string ChannelType { get; set; }
+        /// <summary>渠道地区</summary>
+        public string ChannelArea { get; set; }
     }
 
     /// <summary>

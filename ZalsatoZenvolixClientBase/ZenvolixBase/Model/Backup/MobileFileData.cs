@@ -6,7 +6,7 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase.Model.Backup
     public class MobileFileData
     {
         /// <summary>
-        /// 手机上的路径，如 sdcard/DCIM/a.jpg
+        /// 手机上的路径，如 /sdcard/Music/a.mp3
         /// </summary>
         public string path { get; set; }
 
