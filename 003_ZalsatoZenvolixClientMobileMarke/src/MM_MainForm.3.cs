@@ -81,10 +81,12 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
                     return;
                 }
                 // The main form only records the upgrade file and flag; closing the form hands
-                // control to whatever reads these values after exit.
+                // control to whatever reads these values after exit. The modal upgrade window
+                // closes first, since a window it disables does not close under Mono.
                 MMApplicationModel.Instance.UpgradeExe = upgradeModel.UpgradeFilePath;
                 MMApplicationModel.Instance.IsUpgrade = true;
-                this.Close();
+                ((Form)sender).Close();
+                this.BeginInvoke(new MethodInvoker(this.Close));
             });
         }
 

@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using Zalsato.FrameworkBase;
@@ -14,7 +16,9 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUIExe
     static class Program
     {
         /// <summary>
-        /// The program's entry point: sets up the application models, then shows the login window.
+        /// The program's entry point: sets up the application models, then shows the login window
+        /// and, once logged in, the main window; again after a switch of account. After an upgrade
+        /// was chosen, the patch-upgrade program copies the upgrade over this folder.
         /// </summary>
         [STAThread]
         static void Main()
@@ -25,7 +29,36 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUIExe
             AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
 
             MMApplicationModel.Instance.Init();
-            ShowLogin();
+            while (ShowLogin())
+            {
+                MMApplicationModel.Instance.IsReStart = false;
+                using (MM_MainForm mainForm = new MM_MainForm())
+                {
+                    mainForm.Load += (sender, args) => MMMainModel.Instance.Init();
+                    Application.Run(mainForm);
+                }
+                if (MMApplicationModel.Instance.IsUpgrade)
+                {
+                    StartPatchUpgrade();
+                    return;
+                }
+                if (!MMApplicationModel.Instance.IsReStart)
+                {
+                    return;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Starts PatchUpgrade.exe beside this program: the upgrade folder, this folder, and this
+        /// program's process name to close.
+        /// </summary>
+        static void StartPatchUpgrade()
+        {
+            string folder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
+            string arguments = string.Format("\"{0}\" \"{1}\" \"{2}\"", MMApplicationModel.Instance.UpgradeExe, folder,
+                Path.GetFileNameWithoutExtension(Application.ExecutablePath));
+            Process.Start(new ProcessStartInfo(Path.Combine(folder, "PatchUpgrade.exe"), arguments) { UseShellExecute = false });
         }
 
         /// <summary>

@@ -84,18 +84,24 @@ namespace Zalsato.FrameworkBase
         public long ConflictADBTicks { get; private set; }
 
         /// <summary>
-        /// 开始接收设备事件，然后引发 MainModelInitCompleted（只第一次调用有效）
+        /// 开始接收设备事件（只在第一次调用时），然后引发 MainModelInitCompleted（每次调用）
         /// </summary>
         public virtual void Init()
         {
+            bool first;
             lock (this)
             {
-                if (_isInit)
-                {
-                    return;
-                }
+                first = !_isInit;
                 _isInit = true;
             }
+            if (first)
+                InitDeviceEvents();
+            if (MainModelInitCompleted != null)
+                MainModelInitCompleted(this, new CommonEventArgs<bool>(true));
+        }
+
+        private void InitDeviceEvents()
+        {
             AndroidManager manager = AndroidManager.Instance;
             manager.UsbDeviceChanged += (sender, e) =>
             {
@@ -120,8 +126,6 @@ namespace Zalsato.FrameworkBase
                     OnDriverInstallStatusChanged(this, e);
             };
             manager.AdbPortListenStatusChanged += AndroidManager_AdbPortListenStatusChanged;
-            if (MainModelInitCompleted != null)
-                MainModelInitCompleted(this, new CommonEventArgs<bool>(true));
         }
 
         /// <summary>
