@@ -23,6 +23,13 @@ namespace ZenvolixTests
     /// </summary>
     public class OfflineTests
     {
+        /// <summary>The export form as a first export opens it: no folder saved by an earlier test.</summary>
+        private static OffPackageForm NewForm(params string[] ids)
+        {
+            ExportPackageManageModel.Instance.ExportPackageModel.FilePath = null;
+            return new OffPackageForm(Package(ids));
+        }
+
         private static ExportEntity Package(params string[] ids)
         {
             return new ExportEntity { PackageID = "1", PackageName = "省级专区包", MenuName_1 = "必备", MenuName_2 = "热门", ADImageUrl_1 = "a1.png", ADImageUrl_2 = "a2.png", ResourceIDs = new List<string>(ids) };
@@ -40,7 +47,7 @@ namespace ZenvolixTests
             UiThread.Run(() =>
             {
                 using (StoreBench bench = new StoreBench())
-                using (OffPackageForm form = new OffPackageForm(Package("20001", "20002")))
+                using (OffPackageForm form = NewForm("20001", "20002"))
                 {
                     string folder = Path.Combine(bench.Folder, "Desktop", "MM");
                     form.Show();
@@ -73,7 +80,7 @@ namespace ZenvolixTests
             UiThread.Run(() =>
             {
                 using (StoreBench bench = new StoreBench())
-                using (OffPackageForm form = new OffPackageForm(Package("99999", "20001")))
+                using (OffPackageForm form = NewForm("99999", "20001"))
                 {
                     string folder = Path.Combine(bench.Folder, "Export");
                     form.Show();
