@@ -34,7 +34,10 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUIExe
                 MMApplicationModel.Instance.IsReStart = false;
                 using (MM_MainForm mainForm = new MM_MainForm())
                 {
-                    mainForm.Load += (sender, args) => MMMainModel.Instance.Init();
+                    // Started from the message loop, after the window is shown and has subscribed
+                    // to the phone events: under Mono, Load runs before the form knows its thread,
+                    // and device events raised then would run its handlers on the monitoring thread.
+                    mainForm.Load += (sender, args) => mainForm.BeginInvoke(new MethodInvoker(MMMainModel.Instance.Init));
                     Application.Run(mainForm);
                 }
                 if (MMApplicationModel.Instance.IsUpgrade)

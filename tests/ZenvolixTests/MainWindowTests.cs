@@ -14,6 +14,8 @@ using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
 using Zalsato.Zenvolix.Client.MobileMarketNewUI;
 using Zalsato.Zenvolix.Client.Window;
 using Zalsato.Zenvolix.Client.Window.Controls;
+using Zalsato.Zenvolix.Client.Window.MMForms;
+using Zalsato.Zenvolix.Client.ZenvolixBase;
 
 namespace ZenvolixTests
 {
@@ -93,8 +95,13 @@ namespace ZenvolixTests
             UiTestHelper.Click(UiTestHelper.Field<Control>(login, "btnLogin"));
         }
 
+        /// <summary>
+        /// Clicks a menu item once the window's upgrade check has answered, so that the answer
+        /// does not wait for a window that is gone.
+        /// </summary>
         private static void Menu(MM_MainForm main, string item)
         {
+            Assert.True(UiTestHelper.PumpUntil(() => UpgradeModel.Instance.ModelState != CommonState.Executing));
             UiTestHelper.Field<ToolStripItem>(main, item).PerformClick();
         }
 
@@ -130,6 +137,29 @@ namespace ZenvolixTests
                 On<MM_MainForm>(main => Menu(main, "menuItemExit")));
 
             Assert.Equal(new[] { "home:True", "store:True", "phone:True", "login, auto:False" }, seen);
+        }
+
+        [Fact]
+        public void PhonePluggedInAtTheStartIsConnectedByTheMainWindow()
+        {
+            UpgradeOfferedBefore();
+            string phone = Directory.CreateDirectory(Path.Combine(AndroidManager.WorkFolder, "ZVXM01")).FullName;
+            File.WriteAllText(Path.Combine(phone, "device.xml"), "<device model=\"Virtual ZVXM01\" brand=\"Zalsato\" imei=\"86ZVXM01\" battery=\"80\" />");
+            File.WriteAllText(Path.Combine(phone, "apps.xml"), "<apps />");
+            List<string> seen = new List<string>();
+            RunProgram(
+                On<MM_LoginForm>(login => LogIn(login, false)),
+                On<ConnCompletedForm>(popup => seen.Add("popup")),
+                On<MM_MainForm>(main =>
+                {
+                    Assert.True(UiTestHelper.PumpUntil(() => main.IsConnectionCompleted));
+                    seen.Add(UiTestHelper.Field<Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase>(main, "btnMobileConn").BtnText);
+                    Directory.Delete(phone, true);
+                    Assert.True(UiTestHelper.PumpUntil(() => ZenvolixGlobalModel.Instance.MobileManagerModel.CurrentMobileModel == null));
+                    Menu(main, "menuItemExit");
+                }));
+
+            Assert.Equal(new[] { "popup", "Virtual ZVXM01" }, seen);
         }
 
         /// <summary>
