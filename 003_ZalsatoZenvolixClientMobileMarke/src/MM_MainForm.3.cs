@@ -82,11 +82,14 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
                 }
                 // The main form only records the upgrade file and flag; closing the form hands
                 // control to whatever reads these values after exit. The modal upgrade window
-                // closes first, since a window it disables does not close under Mono.
+                // closes first; under Mono a window that it still disables ignores Close, so the
+                // main form closes once it is enabled again.
                 MMApplicationModel.Instance.UpgradeExe = upgradeModel.UpgradeFilePath;
                 MMApplicationModel.Instance.IsUpgrade = true;
                 ((Form)sender).Close();
-                this.BeginInvoke(new MethodInvoker(this.Close));
+                MethodInvoker close = null;
+                close = delegate { if (this.Enabled) this.Close(); else this.BeginInvoke(close); };
+                this.BeginInvoke(close);
             });
         }
 

@@ -180,9 +180,17 @@ namespace ZenvolixTests
         [Fact]
         public void ChosenUpgradeIsDownloadedAndHandedToThePatchProgram()
         {
+            MM_UpgradeForm shown = null;
             RunProgram(
                 On<MM_LoginForm>(login => LogIn(login, false)),
-                On<MM_UpgradeForm>(upgrade => UiTestHelper.Click(UiTestHelper.Field<Control>(upgrade, "btnOK"))));
+                On<MM_UpgradeForm>(upgrade =>
+                {
+                    shown = upgrade;
+                    UiTestHelper.Click(UiTestHelper.Field<Control>(upgrade, "btnOK"));
+                }));
+            // The program has ended here: its upgrade window, which watches the upgrade model,
+            // goes with it.
+            UiThread.Run(shown.Dispose);
 
             string folder = MMApplicationModel.Instance.UpgradeExe;
             Assert.True(MMApplicationModel.Instance.IsUpgrade);
