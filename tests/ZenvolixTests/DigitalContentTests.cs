@@ -104,7 +104,8 @@ namespace ZenvolixTests
 
                     MessageVerify verify = DigitalContentMsgBoxModel.Instance.DigitalContentVerifyForm;
                     Label hint = UiTestHelper.Field<Label>(verify, "lblHintMessage");
-                    Assert.True(UiTestHelper.PumpUntil(() => verify.Visible && hint.Text == "下载需短信验证，请获取并输入短信验证码"));
+                    // The first answer of a run can be slow on a new machine.
+                    Assert.True(UiTestHelper.PumpUntil(() => verify.Visible && hint.Text == "下载需短信验证，请获取并输入短信验证码", 30000));
                     UiTestHelper.Field<TextBoxMask>(verify, "txtPhoneNum").Tbx.Text = PhoneNumber;
                     UiTestHelper.Field<TextBoxMask>(verify, "tbxImgVerifyCode").Tbx.Text = Captcha(verify, 2);
                     UiTestHelper.Click(UiTestHelper.Field<Control>(verify, "btnMessageVerifyCode"));
