@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
@@ -8,6 +9,7 @@ using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.FormBase;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.MobileConnectPanel;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.MobileConnectPanel.WifiConnectPage;
+using Zalsato.Zenvolix.Client.Window.Properties;
 using Zalsato.Driver;
 using Zalsato.FrameworkBase;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Zalsato.Zenvolix.Client.Window.Properties;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.FormBase;
 

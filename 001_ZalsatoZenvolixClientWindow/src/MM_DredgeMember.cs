@@ -6,11 +6,13 @@ using System.Drawing;
 using System.Text.RegularExpressions;
 
 using Zalsato.FrameworkBase;
+using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
 using Zalsato.Zenvolix.Client.Window.FormMethod;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model.DigitalContent;
+using Zalsato.Zenvolix.Client.MobileMarketBLL.DigitalWebservice;
 using Zalsato.Zenvolix.Client.Window.FormBase;
 using Zalsato.Zenvolix.Client.Window.Controls;
 

@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Text;
 using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
+using Zalsato.Zenvolix.Client.MobileMarketNewUI;
 using Zalsato.Zenvolix.Client.Window.Controls;
 using PineApple = Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;

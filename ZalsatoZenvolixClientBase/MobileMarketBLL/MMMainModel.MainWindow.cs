@@ -155,8 +155,6 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
     /// </summary>
     public class UINoticeEntity
     {
-        /// <summary>通知的内容</summary>
-        public string Content { get; set; }
     }
 
     /// <summary>

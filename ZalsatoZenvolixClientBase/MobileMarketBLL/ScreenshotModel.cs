@@ -31,14 +31,6 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         public TimeSpan Interval { get; set; }
 
         /// <summary>
-        /// 是否在连续截屏
-        /// </summary>
-        public bool IsLive
-        {
-            get { return _isLive; }
-        }
-
-        /// <summary>
         /// 得到一帧（Result 为图片文件路径；失败时 Exception 为异常）
         /// </summary>
         public event EventHandler<CommonEventArgs<string>> ChangeScreenshot;

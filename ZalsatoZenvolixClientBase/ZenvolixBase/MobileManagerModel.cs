@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Zalsato.FrameworkBase;
 
 namespace Zalsato.Zenvolix.Client.ZenvolixBase
@@ -7,9 +6,8 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
     /// <summary>
     /// 已连接手机的列表与当前手机
     /// </summary>
-    public class MobileManagerModel
+    public class MobileManagerModel : ManagerModel<IMobileModel>
     {
-        private readonly List<IMobileModel> _items = new List<IMobileModel>();
         private IMobileModel _currentMobileModel;
 
         /// <summary>
@@ -30,40 +28,11 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
         }
 
         /// <summary>
-        /// 手机数
-        /// </summary>
-        public int ItemCount
-        {
-            get
-            {
-                lock (_items)
-                {
-                    return _items.Count;
-                }
-            }
-        }
-
-        /// <summary>
-        /// 所有手机
-        /// </summary>
-        public List<IMobileModel> GetAllItem()
-        {
-            lock (_items)
-            {
-                return new List<IMobileModel>(_items);
-            }
-        }
-
-        /// <summary>
         /// 加入手机；没有当前手机时它成为当前手机
         /// </summary>
-        public void AddItem(IMobileModel mobile)
+        public override void AddItem(IMobileModel mobile)
         {
-            lock (_items)
-            {
-                _items.Add(mobile);
-            }
-            this.OnChangeAddItem(new CommonEventArgs<List<IMobileModel>>(new List<IMobileModel> { mobile }));
+            base.AddItem(mobile);
             if (this.CurrentMobileModel == null)
             {
                 this.CurrentMobileModel = mobile;
@@ -73,42 +42,17 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
         /// <summary>
         /// 移除手机；移除的是当前手机时，剩下的第一部成为当前手机
         /// </summary>
-        public void RemoveItem(IMobileModel mobile)
+        public override bool RemoveItem(IMobileModel mobile)
         {
-            IMobileModel next;
-            lock (_items)
+            if (!base.RemoveItem(mobile))
             {
-                if (!_items.Remove(mobile))
-                {
-                    return;
-                }
-                next = _items.Count > 0 ? _items[0] : null;
+                return false;
             }
-            this.OnChangeRemoveItem(new CommonEventArgs<List<IMobileModel>>(new List<IMobileModel> { mobile }));
             if (this.CurrentMobileModel == mobile)
             {
-                this.CurrentMobileModel = next;
+                this.CurrentMobileModel = this.Find(item => true);
             }
-        }
-
-        /// <summary>
-        /// 加入了手机（在它成为当前手机之前引发）
-        /// </summary>
-        public event EventHandler<CommonEventArgs<List<IMobileModel>>> ChangeAddItem;
-        protected virtual void OnChangeAddItem(CommonEventArgs<List<IMobileModel>> e)
-        {
-            if (ChangeAddItem != null)
-                ChangeAddItem(this, e);
-        }
-
-        /// <summary>
-        /// 移除了手机
-        /// </summary>
-        public event EventHandler<CommonEventArgs<List<IMobileModel>>> ChangeRemoveItem;
-        protected virtual void OnChangeRemoveItem(CommonEventArgs<List<IMobileModel>> e)
-        {
-            if (ChangeRemoveItem != null)
-                ChangeRemoveItem(this, e);
+            return true;
         }
 
         /// <summary>

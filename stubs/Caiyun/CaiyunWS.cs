@@ -119,8 +119,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Caiyun
                 XElement catalog = new XElement("catalog",
                     new XAttribute("id", Guid.NewGuid().ToString("N")),
                     new XAttribute("name", catalogName),
-                    new XAttribute("parent", parent),
-                    new XAttribute("time", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")));
+                    new XAttribute("parent", parent));
                 disk.Add(catalog);
                 this.SaveDisk(token, disk);
                 return ToCatalog(catalog);
@@ -146,9 +145,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Caiyun
                 XElement content = new XElement("content",
                     new XAttribute("id", id),
                     new XAttribute("name", contentName),
-                    new XAttribute("catalog", catalog),
-                    new XAttribute("size", new FileInfo(localPath).Length),
-                    new XAttribute("time", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")));
+                    new XAttribute("catalog", catalog));
                 disk.Add(content);
                 this.SaveDisk(token, disk);
                 return ToContent(content);
@@ -177,8 +174,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Caiyun
             {
                 catalogID = (string)catalog.Attribute("id"),
                 catalogName = (string)catalog.Attribute("name"),
-                parentCatalogId = (string)catalog.Attribute("parent"),
-                updateTime = (string)catalog.Attribute("time")
+                parentCatalogId = (string)catalog.Attribute("parent")
             };
         }
 
@@ -188,9 +184,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Caiyun
             {
                 contentID = (string)content.Attribute("id"),
                 contentName = (string)content.Attribute("name"),
-                parentCatalogId = (string)content.Attribute("catalog"),
-                contentSize = (long)content.Attribute("size"),
-                updateTime = (string)content.Attribute("time")
+                parentCatalogId = (string)content.Attribute("catalog")
             };
         }
 

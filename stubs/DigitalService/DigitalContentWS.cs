@@ -192,11 +192,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.DigitalWebservice
         }
 
         /// <summary>
-        /// Refuses a call to another machine or one whose signature does not match its parameters
-        /// (given as name, value, name, value...).
-        /// </summary>
-        /// <summary>
-        /// Records the result of a download (downloads.txt: "<time> <downId> <errorCode> <message>").
+        /// Records the result of a download (downloads.txt: "&lt;time&gt; &lt;downId&gt; &lt;errorCode&gt; &lt;message&gt;").
         /// </summary>
         public bool DownloadBack(string downId, string errorCode, string message, string timestamp, string key)
         {
@@ -208,6 +204,10 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.DigitalWebservice
             }
         }
 
+        /// <summary>
+        /// Refuses a call to another machine or one whose signature does not match its parameters
+        /// (given as name, value, name, value...).
+        /// </summary>
         private void CheckCall(string timestamp, string key, params string[] nameValues)
         {
             this.CheckUrl();

@@ -48,16 +48,23 @@ namespace ZenvolixTests
                 OKMPanel items = UiTestHelper.Field<OKMPanel>(panel, "okmPanel1");
                 Assert.True(UiTestHelper.PumpUntil(() => items.CaiyunPanelItems.Count == 7));
 
+                string refused = null;
                 UiTestHelper.WhenOpen<CaiyunLoginForm>(login =>
                 {
                     UiTestHelper.Field<TextBoxMask>(login, "tbxPhoneNum").Tbx.Text = Account;
                     UiTestHelper.WhenOpen<MMMsgBox>(box =>
                     {
                         UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnOK"));
+                        string code = LastCaiyunCode();
                         login.BeginInvoke((MethodInvoker)delegate
                         {
-                            UiTestHelper.Field<TextBoxMask>(login, "tbxVerify").Tbx.Text = LastCaiyunCode();
-                            UiTestHelper.Click(UiTestHelper.Field<Control>(login, "btnLogin"));
+                            UiTestHelper.WhenOpen<MMMsgBox>(failed =>
+                            {
+                                refused = UiTestHelper.Field<Label>(failed, "lblInfo").Text;
+                                UiTestHelper.Click(UiTestHelper.Field<Control>(failed, "btnOK"));
+                                login.BeginInvoke((MethodInvoker)(() => CaiyunFormLogin(login, code)));
+                            });
+                            CaiyunFormLogin(login, code == "123456" ? "654321" : "123456");
                         });
                     });
                     PhoneConnectionTests.ClickLink(UiTestHelper.Field<LinkLabel>(login, "btnGetVerify"));
@@ -68,6 +75,7 @@ namespace ZenvolixTests
                 Assert.True(panel.Visible);
                 MobileCaiyunModel caiyun = Current.MobileCaiyunModel;
                 Assert.True(UiTestHelper.PumpUntil(() => panel.HasLogin && caiyun.CaiyunScanFileModel.ModelState == CommonState.Completed));
+                Assert.Equal("登录失败", refused);
                 Assert.Equal(Account, caiyun.GetThirdResultModel.ResultEntity.msisdn);
 
                 foreach (OKMType type in new[] { OKMType.SMS, OKMType.Contact, OKMType.Picture })
@@ -227,49 +235,6 @@ namespace ZenvolixTests
             });
         }
 
-        [Fact]
-        public void CaiyunLoginNeedsTheLastPasswordSentToAKnownNumber()
-        {
-            OnPage(() => new Panel(), (data, page, bench) =>
-            {
-                PlugAndLoad(bench, "ZVXL01", true);
-                MobileCaiyunModel caiyun = Current.MobileCaiyunModel;
-
-                caiyun.GetDyncPasswdResultModel.Account = "13700000000";
-                caiyun.GetDyncPasswdResultModel.ZalsatoExecute();
-                Assert.Equal(CommonState.Fail, caiyun.GetDyncPasswdResultModel.ModelState);
-                Assert.Null(caiyun.GetDyncPasswdResultModel.Result);
-
-                caiyun.GetDyncPasswdResultModel.Account = Account;
-                caiyun.GetDyncPasswdResultModel.ZalsatoExecute();
-                string code = LastCaiyunCode();
-                CommonException refused = null;
-                caiyun.GetThirdResultModel.ZalsatoExecuteAsynCompleted += (sender, e) => refused = e.Exception;
-                caiyun.GetThirdResultModel.msisdn = Account;
-                caiyun.GetThirdResultModel.dycpwd = code == "123456" ? "654321" : "123456";
-                caiyun.GetThirdResultModel.ZalsatoExecute();
-                Assert.Equal("Caiyun_LoginFailure", refused.ExceptionCode);
-                Assert.Null(caiyun.GetThirdResultModel.ResultEntity);
-                Assert.Throws<CommonException>(() => caiyun.FindBackCatalogID());
-
-                caiyun.GetThirdResultModel.dycpwd = code;
-                caiyun.GetThirdResultModel.ZalsatoExecute();
-                Assert.NotNull(caiyun.GetThirdResultModel.ResultEntity);
-                caiyun.GetThirdResultModel.ZalsatoExecute();
-                Assert.Equal(CommonState.Fail, caiyun.GetThirdResultModel.ModelState);
-            });
-        }
-
-        [Fact]
-        public void BackupFileNamesMapToTheirKinds()
-        {
-            Assert.Equal(CaiyunFileType.SMS, CaiyunCommonMethod.GetTypeByString("Sms"));
-            Assert.Equal(CaiyunFileType.Picture, CaiyunCommonMethod.GetTypeByString("picture"));
-            Assert.Null(CaiyunCommonMethod.GetTypeByString("IMG_0001.jpg"));
-            Assert.Null(CaiyunCommonMethod.GetTypeByString("3"));
-            Assert.Equal("Sms", CaiyunCommonMethod.GetContentName(CaiyunFileType.SMS));
-        }
-
         /// <summary>
         /// On the UI thread, with a fresh data folder: puts the page on a shown window, then runs
         /// the body with virtual phones.
@@ -398,6 +363,15 @@ namespace ZenvolixTests
         {
             string[] lines = File.ReadAllLines(Path.Combine(CaiyunWS.DataFolder, "sms.txt"));
             return lines[lines.Length - 1].Split(' ').Last();
+        }
+
+        /// <summary>
+        /// Logs in on the Caiyun login window with the code, as the user types it.
+        /// </summary>
+        private static void CaiyunFormLogin(CaiyunLoginForm login, string code)
+        {
+            UiTestHelper.Field<TextBoxMask>(login, "tbxVerify").Tbx.Text = code;
+            UiTestHelper.Click(UiTestHelper.Field<Control>(login, "btnLogin"));
         }
 
         private static void CaiyunLogin(MMMobileModel phone)

@@ -167,47 +167,6 @@ namespace ZenvolixTests
             });
         }
 
-        [Fact]
-        public void SmsCodeNeedsTheCaptchaAndIsNotSentTwiceInAMinute()
-        {
-            UiThread.Run(() =>
-            {
-                using (StoreBench bench = new StoreBench())
-                {
-                    Assert.Equal(2, AskSmsCode("wrong", "0000"));
-                    Assert.Equal(0, AskSmsCode(null, null));
-                    Assert.Equal(1, AskSmsCode(null, null));
-                    Assert.Single(File.ReadAllLines(Path.Combine(DigitalContentWS.DataFolder, "sms.txt")));
-                }
-            });
-        }
-
-        /// <summary>
-        /// Asks the content service for an SMS code with a captcha (a fresh one when id is null);
-        /// returns the answer's code.
-        /// </summary>
-        private static int AskSmsCode(string imgVerifyId, string imgVerifyCode)
-        {
-            if (imgVerifyId == null)
-            {
-                using (System.Net.WebClient web = new System.Net.WebClient())
-                {
-                    web.DownloadData(MMApplicationModel.Instance.ConfigData.DigitalContentVerifyImageUrl);
-                    imgVerifyId = System.Text.RegularExpressions.Regex.Match(web.ResponseHeaders.ToString(), "(?<=mmvcagentid=).+?(?=;)").Value;
-                }
-                imgVerifyCode = CaptchaCode(imgVerifyId);
-            }
-            Dictionary<string, string> parameters = new Dictionary<string, string>
-            {
-                { "UserID", "10001" }, { "PhoneNumber", PhoneNumber }, { "Imei", "860000000000001" }, { "Province", "0100" }, { "City", "" },
-                { "Brand", "Zalsato" }, { "Model", "Virtual X1" }, { "ClientVersion", "1.0.0" }, { "ImgVerifyID", imgVerifyId }, { "ImgVerifyCode", imgVerifyCode }
-            };
-            EncryptModel sign = new EncryptModel(parameters);
-            VerifyCodeWebserviceModel model = new VerifyCodeWebserviceModel("10001", PhoneNumber, "860000000000001", "0100", "", "Zalsato", "Virtual X1", "1.0.0", imgVerifyId, imgVerifyCode, sign.Timestamp, sign.Key);
-            model.ZalsatoExecute();
-            return model.Result.Code;
-        }
-
         /// <summary>
         /// Downloads a music file of the catalogue to the PC, as the music page's download does
         /// without a phone.

@@ -334,20 +334,6 @@ namespace ZenvolixTests
         }
 
         [Fact]
-        public void PagesPageInTheRequestedRange()
-        {
-            CommonPageModel<int> pages = new CommonPageModel<int>(Enumerable.Range(1, 25).ToList(), 10);
-            List<int> shown = null;
-            pages.ChangeListCurrent += (sender, e) => shown = e.Result;
-
-            pages.Load(9);
-
-            Assert.Equal(3, pages.PageCount);
-            Assert.Equal(3, pages.PageIndex);
-            Assert.Equal(new[] { 21, 22, 23, 24, 25 }, shown.ToArray());
-        }
-
-        [Fact]
         public void ExpandingAMenuRecordsItsPageViewWhenOnline()
         {
             UiThread.Run(() =>

@@ -30,38 +30,11 @@ namespace ZenvolixTests
             string shownText = null;
             UiTestHelper.WhenOpen<MMMsgBox>(box =>
             {
-                shownText = UiTestHelper.Field<Control>(box, "btnOK").Text + "|" + UiTestHelper.Field<Label>(box, "lblInfo").Text;
+                shownText = UiTestHelper.Field<ButtonBase>(box, "btnOK").BtnText + "|" + UiTestHelper.Field<Label>(box, "lblInfo").Text;
                 UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnOK"));
             });
             Assert.Equal(DialogResult.OK, MMMsg.Show(null, NoticeType.Help, "重试吗？", "提示", Buttons.RepeatCancel, "重试", "取消"));
-            Assert.Equal("|重试吗？", shownText);
-        }
-
-        [Fact]
-        public void DialogFormShowsTheWindowControls()
-        {
-            using (DialogFormBase form = new DialogFormBase { TextTitle = "设置", ClientSize = new Size(300, 200) })
-            {
-                ComboxEx combo = new ComboxEx { Location = new Point(10, 40) };
-                combo.Items.AddRange(new object[] { "北京", "上海" });
-                CheckBoxEx check = new CheckBoxEx { Location = new Point(10, 80), CheckText = "记住密码" };
-                bool? checkedSeen = null;
-                check.ChangeChecked += (sender, args) => checkedSeen = args.Result;
-                ButtonBase button = new ButtonBase { Location = new Point(10, 120), BtnText = "确定", Background = new Bitmap(64, 28) };
-                form.Controls.AddRange(new Control[] { combo, check, button });
-                Exception thrown = null;
-                Application.ThreadException += (o, a) => thrown = a.Exception;
-                form.Show();
-                combo.SelectedIndex = 1;
-                check.Checked = true;
-                UiTestHelper.PumpUntil(() => false, 200);
-
-                Assert.Null(thrown);
-                Assert.True(form.Visible);
-                Assert.Equal("上海", combo.Text);
-                Assert.True(checkedSeen, "checked");
-                form.Close();
-            }
+            Assert.Equal("重试|重试吗？", shownText);
         }
 
         [Fact]

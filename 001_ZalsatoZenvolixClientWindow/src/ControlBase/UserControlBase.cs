@@ -1,4 +1,6 @@
+using System.Drawing;
 using System.Windows.Forms;
+using Zalsato.Zenvolix.Client.Window.DrawFolder;
 
 namespace Zalsato.Zenvolix.Client.Window.ControlBase
 {

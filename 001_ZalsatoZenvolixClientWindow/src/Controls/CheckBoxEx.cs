@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.FrameworkBase;
 
 namespace Zalsato.Zenvolix.Client.Window.Controls {

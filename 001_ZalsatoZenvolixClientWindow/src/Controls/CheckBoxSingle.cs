@@ -3,7 +3,9 @@ using System.Windows.Forms;
 using Zalsato.FrameworkBase;
 using System.Drawing;
 using System.ComponentModel;
+using System.Drawing.Drawing2D;
 using Zalsato.Zenvolix.Client.Window.DrawFolder;
+using Zalsato.Zenvolix.Client.Window.Controls;
 
 namespace Zalsato.Zenvolix.Client.Window.Controls
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
+using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.FrameworkBase;
 namespace Zalsato.Zenvolix.Client.Window.Controls {
     public partial class LabelButtonArea : UserControl {

@@ -1,6 +1,8 @@
 using System;
 using System.ComponentModel;
+using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
+using Zalsato.Zenvolix.Client.Window.Properties;
 using Zalsato.FrameworkBase;
 
 namespace Zalsato.Zenvolix.Client.Window.Controls

@@ -7,6 +7,7 @@ using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.DrawFolder;
 using Zalsato.Zenvolix.Client.Window.Properties;
+using Zalsato.FrameworkBase;
 
 namespace Zalsato.Zenvolix.Client.Window.Controls
 {

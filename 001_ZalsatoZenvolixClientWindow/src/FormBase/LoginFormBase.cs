@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
+using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.Properties;
 
 namespace Zalsato.Zenvolix.Client.Window.FormBase

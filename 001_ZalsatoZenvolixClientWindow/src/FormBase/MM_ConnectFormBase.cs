@@ -3,6 +3,7 @@ using Zalsato.Zenvolix.Client.Window.DrawFolder;
 using Zalsato.Zenvolix.Client.Window.Properties;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using Zalsato.FrameworkBase;
 
 namespace Zalsato.Zenvolix.Client.Window.FormBase
 {

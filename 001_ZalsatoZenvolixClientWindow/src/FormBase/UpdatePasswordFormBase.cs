@@ -2,6 +2,7 @@ using System.Drawing;
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
+using Zalsato.Zenvolix.Client.Window.ControlBase;
 
 namespace Zalsato.Zenvolix.Client.Window.FormBase
 {

@@ -1,5 +1,6 @@
 using System;
 using Zalsato.FrameworkBase;
+using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.FormBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Caiyun;
 using Zalsato.Zenvolix.Client.Window.FormMethod;

@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls.CaiyunControlBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Caiyun;
+using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.FormBase;
+using Zalsato.Zenvolix.Client.Window.Properties;
 using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 

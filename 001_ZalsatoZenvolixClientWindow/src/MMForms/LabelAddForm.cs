@@ -9,6 +9,7 @@ using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
 using Zalsato.Zenvolix.Client.Window.Controls;
 using Zalsato.Zenvolix.Client.Window.FormBase;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.LabelFolder;
+using Zalsato.Zenvolix.Client.Window.Properties;
 using Zalsato.FrameworkBase;
 
 namespace Zalsato.Zenvolix.Client.Window.MMForms

@@ -1,8 +1,11 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
+using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.FormBase;
+using Zalsato.Zenvolix.Client.Window.Properties;
 
 namespace Zalsato.Zenvolix.Client.Window.MMForms
 {

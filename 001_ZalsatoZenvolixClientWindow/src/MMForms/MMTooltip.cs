@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.Window.FormBase;
 using Zalsato.Zenvolix.Client.Window.FormMethod;
+using Zalsato.FrameworkBase;
 using Point = System.Drawing.Point;
 
 namespace Zalsato.Zenvolix.Client.Window.MMForms

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Text;
 using System.Windows.Forms;
+using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.FormBase;
 using Zalsato.Zenvolix.Client.Window.Controls;

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using Zalsato.Zenvolix.Client.Window.Controls;
 using Zalsato.FrameworkBase;
+using Zalsato.Zenvolix.Client.Window.ControlBase;
 
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl
 {

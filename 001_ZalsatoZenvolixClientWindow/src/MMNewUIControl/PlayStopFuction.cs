@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.FrameworkBase;

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
 using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
+using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
 using System.Threading;
 

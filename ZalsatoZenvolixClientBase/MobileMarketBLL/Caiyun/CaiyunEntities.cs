@@ -39,8 +39,6 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Caiyun
         public string catalogName { get; set; }
         /// <summary>上级目录编号</summary>
         public string parentCatalogId { get; set; }
-        /// <summary>修改时间（yyyy-MM-dd HH:mm:ss）</summary>
-        public string updateTime { get; set; }
     }
 
     /// <summary>
@@ -54,10 +52,6 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Caiyun
         public string contentName { get; set; }
         /// <summary>所在目录编号</summary>
         public string parentCatalogId { get; set; }
-        /// <summary>大小（字节）</summary>
-        public long contentSize { get; set; }
-        /// <summary>修改时间（yyyy-MM-dd HH:mm:ss）</summary>
-        public string updateTime { get; set; }
     }
 
     /// <summary>

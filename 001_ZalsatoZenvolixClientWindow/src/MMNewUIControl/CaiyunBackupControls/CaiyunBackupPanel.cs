@@ -1,15 +1,18 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.OneKeyMoving;
+using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model.Backup;
 using Zalsato.Zenvolix.Client.Window.MMForms;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Caiyun;
+using Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls.CaiyunControlBase;
 
 
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
+using Zalsato.Zenvolix.Client.ZenvolixBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.FrameworkBase;
 

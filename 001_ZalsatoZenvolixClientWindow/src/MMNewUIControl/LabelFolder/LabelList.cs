@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
+using Zalsato.Zenvolix.Client.Window.Controls;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.FrameworkBase;
 using System.Diagnostics;

@@ -1,4 +1,5 @@
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls.CaiyunControlBase;
+using Zalsato.Zenvolix.Client.Window.MMUserControlBase;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,3 +1,4 @@
+using Zalsato.Zenvolix.Client.Window.Controls;
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.OneKeyMoving
 {
     partial class OKMPanelItem

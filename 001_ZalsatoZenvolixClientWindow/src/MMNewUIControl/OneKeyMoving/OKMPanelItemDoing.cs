@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
+using Zalsato.Zenvolix.Client.Window.Controls;
 using Zalsato.Zenvolix.Client.Window.Properties;
 
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.OneKeyMoving

@@ -1,6 +1,8 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.Properties;
 
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.OneKeyMoving

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Drawing;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.DrawFolder;

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Zalsato.Zenvolix.Client.Window.ControlBase;
 
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.OneKeyMoving
 {

@@ -1,13 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using System.Diagnostics;
+using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
 using Zalsato.Zenvolix.Client.Window.Controls;
 using Zalsato.FrameworkBase;
+using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model.DigitalContent;
 using Zalsato.Zenvolix.Client.Window.MMUserControlBase;
 

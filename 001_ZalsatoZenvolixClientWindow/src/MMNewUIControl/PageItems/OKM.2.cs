@@ -1,11 +1,15 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
+using System.Resources;
 using Zalsato.Zenvolix.Client.Window.Properties;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
+using Zalsato.Zenvolix.Client.MobileMarketBLL.Model.Backup;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.OneKeyMoving;
 
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems

@@ -1,10 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
 using Zalsato.Zenvolix.Client.ZenvolixBase.Model.Backup;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
+using Zalsato.Zenvolix.Client.Window.MMNewUIControl;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.OneKeyMoving;
+using Zalsato.Zenvolix.Client.Window.Properties;
 using Zalsato.FrameworkBase;
 
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems

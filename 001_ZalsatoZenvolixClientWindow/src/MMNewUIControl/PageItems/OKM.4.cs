@@ -4,6 +4,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
+using Zalsato.Zenvolix.Client.ZenvolixBase.Model;
 using Zalsato.Zenvolix.Client.ZenvolixBase.Model.Backup;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;

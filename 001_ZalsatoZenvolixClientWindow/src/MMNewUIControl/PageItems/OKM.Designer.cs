@@ -1,7 +1,10 @@
 using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
+using Zalsato.Zenvolix.Client.ZenvolixBase.Model;
 using Zalsato.Zenvolix.Client.ZenvolixBase.Model.Backup;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
+using Zalsato.Zenvolix.Client.MobileMarketBLL.Model.Backup;
+using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.OneKeyMoving;
 using System;
 using System.Collections.Generic;

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Text;
 using System.Drawing;
 using System.Windows.Forms;
 
 using Zalsato.Zenvolix.Client.ZenvolixBase;
+using Zalsato.Zenvolix.Client.ZenvolixBase.Model.Backup;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model.Backup;
 using Zalsato.Zenvolix.Client.Window.ControlBase;

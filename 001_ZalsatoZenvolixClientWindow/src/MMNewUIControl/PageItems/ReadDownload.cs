@@ -10,6 +10,7 @@ using Zalsato.Zenvolix.Client.Window.Controls;
 using Zalsato.Zenvolix.Client.Window.MMUserControlBase;
 using Zalsato.FrameworkBase;
 using System.Drawing;
+using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.Properties;
 
 #endregion

@@ -13,6 +13,7 @@ using Zalsato.Zenvolix.Client.Window.Properties;
 using Zalsato.Zenvolix.Client.Window.MMUserControlBase;
 using Zalsato.Zenvolix.Client.Window.MMForms;
 using Zalsato.Zenvolix.Client.Window.Controls;
+using System.Reflection;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Entity;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using Zalsato.Zenvolix.Client.Window.ControlBase;
 
 using Zalsato.Zenvolix.Client.Window.Controls;
 using System.Windows.Forms;

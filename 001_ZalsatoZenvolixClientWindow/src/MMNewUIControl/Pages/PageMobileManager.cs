@@ -34,11 +34,6 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
         }
 
         /// <summary>
-        /// 当前显示的功能页
-        /// </summary>
-        public Control CurrentPage { get; private set; }
-
-        /// <summary>
         /// 建立菜单，显示“我的手机”
         /// </summary>
         public void Init()
@@ -153,7 +148,6 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
             {
                 child.Visible = child == page;
             }
-            CurrentPage = page;
             _menu.OnClick(new CommonEventArgs<MenuItemModel>(Find(name)));
         }
 

@@ -10,8 +10,10 @@ using Zalsato.Zenvolix.Client.MobileMarketBLL.Model.DigitalContent;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.Controls;
+using Zalsato.Zenvolix.Client.Window.DrawFolder;
 using Zalsato.Zenvolix.Client.Window.Properties;
 using Zalsato.FrameworkBase;
+using Zalsato.Android;
 using ButtonBase = Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase;
 
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.TaskPanel

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
 using Zalsato.FrameworkBase;
+using Zalsato.Zenvolix.Client.Window.Controls;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model.DigitalContent;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;

@@ -1,4 +1,5 @@
 using Zalsato.Zenvolix.Client.ZenvolixBase;
+using Zalsato.FrameworkBase;
 using System.Net.Sockets;
 
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.MobileConnectPanel.WifiConnectPage

@@ -1,5 +1,7 @@
 using System;
+using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.Window.FormBase;
+using Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.Window.Properties;
 
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.MobileConnectPanel.WifiConnectPage
