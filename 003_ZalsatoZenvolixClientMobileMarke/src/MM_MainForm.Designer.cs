@@ -23,9 +23,9 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
                 IsRadioButton = true,
                 IsMutex = true,
                 Background = WindowResources.Png_Btn_Base,
-                ButtonSize = new Size(80, 36),
-                Location = new Point(150 + index * 84, 30),
-                Size = new Size(80, 36),
+                ButtonSize = new Size(66, 36),
+                Location = new Point(150 + index * 70, 30),
+                Size = new Size(66, 36),
                 BackColor = Color.Transparent,
                 Name = "btnMenu" + index
             };
@@ -74,8 +74,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
             this.btnMax = TopButton("btnMax", WindowResources.Png_Btn_Base, 54, 2, new Size(24, 24));
             this.btnMin = TopButton("btnMin", WindowResources.Png_Top_Min, 80, 2, new Size(24, 24));
             this.btnSet = TopButton("btnSet", WindowResources.Png_Btn_Base, 106, 2, new Size(24, 24));
-            this.btnRwManage = TopButton("btnRwManage", WindowResources.Png_Task_Pause_16_16, 150, 36, new Size(36, 30));
-            this.btnMobileConn = TopButton("btnMobileConn", WindowResources.Png_Btn_Top_Mobile, 196, 36, new Size(40, 30));
+            this.btnRwManage = TopButton("btnRwManage", WindowResources.Png_Task_Pause_16_16, 40, 36, new Size(36, 30));
+            this.btnMobileConn = TopButton("btnMobileConn", WindowResources.Png_Btn_Top_Mobile, 84, 36, new Size(40, 30));
             this.taskDoingControl1 = new TaskDoingControl();
             this.taskDoingImg = new TaskDoingControl();
             this.lblUserName = new Label();
@@ -114,7 +114,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
             // 
             this.panelMenu.BackColor = Color.FromArgb(53, 175, 255);
             this.panelMenu.Dock = DockStyle.Top;
-            this.panelMenu.Height = 70;
+            this.panelMenu.Size = new Size(1004, 70);
             this.panelMenu.Name = "panelMenu";
             this.panelMenu.Controls.AddRange(new Control[]
             {
@@ -144,11 +144,11 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
             // 
             // taskDoingControl1, taskDoingImg
             // 
-            this.taskDoingControl1.Location = new Point(1004 - 320, 34);
+            this.taskDoingControl1.Location = new Point(1004 - 226, 34);
             this.taskDoingControl1.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.taskDoingControl1.Name = "taskDoingControl1";
             this.taskDoingControl1.Visible = false;
-            this.taskDoingImg.Location = new Point(1004 - 320, 34);
+            this.taskDoingImg.Location = new Point(1004 - 226, 34);
             this.taskDoingImg.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.taskDoingImg.Name = "taskDoingImg";
             // 
@@ -173,7 +173,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
             // picIMEI
             // 
             this.picIMEI.BackColor = Color.Transparent;
-            this.picIMEI.Location = new Point(1004 - 218, 36);
+            this.picIMEI.Location = new Point(1004 - 104, 36);
             this.picIMEI.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.picIMEI.Size = new Size(18, 18);
             this.picIMEI.Name = "picIMEI";
