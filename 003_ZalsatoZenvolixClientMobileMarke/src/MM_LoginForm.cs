@@ -136,11 +136,11 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
         }
 
         /// <summary>
-        /// 设置记住密码
+        /// 设置记住密码；如同用户勾选，报告给处理者，登录就用框里显示的选择
         /// </summary>
         public void SetSavePwdType(bool isChecked)
         {
-            this.UIThread(() => Setting(() => chkSavePwd.Checked = isChecked));
+            this.UIThread(() => chkSavePwd.Checked = isChecked);
         }
 
         /// <summary>

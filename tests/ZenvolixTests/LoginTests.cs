@@ -206,6 +206,35 @@ namespace ZenvolixTests
                 Assert.Equal(LoginResultType.Success, view.Login("lisi", "changed7"));
             }
         }
+
+        [Fact]
+        public void UserPickedFromTheHistoryLogsInWithTheRememberChoiceTheBoxShows()
+        {
+            RecordingLoginView first = new RecordingLoginView();
+            using (new LoginViewPresenter(first))
+            {
+                first.Raise(LoginUICommandType.ChangeSavePassWord, true);
+                first.Login("zhangsan", "abc123");
+                first.Raise(LoginUICommandType.ChangeSavePassWord, false);
+                first.Login("lisi", "lisi2024");
+            }
+
+            _data.Restart();
+            using (MM_LoginForm form = new MM_LoginForm())
+            using (new LoginViewPresenter(form))
+            {
+                form.Show();
+                UiTestHelper.Click(UiTestHelper.Field<Control>(form, "btnUserHistory"));
+                // Newest first: lisi, then zhangsan.
+                Control zhangsan = UiTestHelper.Field<Control>(UiTestHelper.Field<Control>(form, "userNameHistory"), "panelUserName").Controls[1];
+                UiTestHelper.Click(UiTestHelper.Field<Control>(zhangsan, "_lblName"));
+                Assert.True(UiTestHelper.Field<CheckBoxEx>(form, "chkSavePwd").Checked);
+                UiTestHelper.Click(UiTestHelper.Field<Control>(form, "btnLogin"));
+                Assert.True(UiTestHelper.PumpUntil(() => form.DialogResult == DialogResult.OK));
+            }
+            _data.Restart();
+            Assert.True(UserCacheModel.Instance.UserCacheEntities.Find(u => u.UserName == "zhangsan").IsSavePwd);
+        }
     }
 }
 
