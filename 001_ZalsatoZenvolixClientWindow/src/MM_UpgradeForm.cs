@@ -37,6 +37,7 @@ namespace Zalsato.Zenvolix.Client.Window
             SetState(entity);
             UpgradeModel.Instance.ChangeModelState -= Instance_ChangeModelState;
             UpgradeModel.Instance.ChangeModelState += Instance_ChangeModelState;
+            FormClosed += delegate { UpgradeModel.Instance.ChangeModelState -= Instance_ChangeModelState; };
         }
 
         private void Instance_ChangeModelState(object sender, CommonEventArgs<CommonState> e)

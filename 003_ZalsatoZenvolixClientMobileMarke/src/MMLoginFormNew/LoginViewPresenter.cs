@@ -530,14 +530,15 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI.MMLoginFormNew
 
         protected override void OnDispose()
         {
-            // The wait handle is closed here. Any later Set from a late area completion would find
-            // it gone.
+            // The wait handle is closed here, and the area completion is unhooked below, so a later
+            // completion (the next login window's) no longer reaches this presenter.
             if (InitDataEvent != null)
             {
                 InitDataEvent.Reset();
                 InitDataEvent.Close();
                 InitDataEvent = null;
             }
+            AreaCacheModel.Instance.ZalsatoExecuteAsynCompleted -= new EventHandler<CommonEventArgs<bool>>(Instance_ZalsatoExecuteAsynCompleted);
 
             if (LoginModel != null)
             {
