@@ -37,8 +37,9 @@ namespace Zalsato.Zenvolix.Client.Window.Controls
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            // Clearing after base.OnPaint hides whatever the base class drew.
-            e.Graphics.Clear(Color.FromArgb(249, 249, 249));
+            // Filling after base.OnPaint hides whatever the base class drew. Filled rather than
+            // cleared: under Mono an item's Graphics is the whole menu's, and Clear wipes it all.
+            e.Graphics.FillRectangle(_backBrush, new Rectangle(Point.Empty, Size));
             var rect = e.ClipRectangle;
 
             switch (State)
@@ -83,6 +84,7 @@ namespace Zalsato.Zenvolix.Client.Window.Controls
 
         #region 字段
 
+        private readonly SolidBrush _backBrush = new SolidBrush(Color.FromArgb(249, 249, 249));
         private SolidBrush _textBrush = new SolidBrush(Color.FromArgb(68, 68, 68));
         private readonly SolidBrush _hoverFillBrush = new SolidBrush(Color.FromArgb(192, 221, 251));
         private readonly Pen _hoverFillPen = new Pen(Color.FromArgb(119, 183, 255));
