@@ -11,6 +11,8 @@ namespace Zalsato.FrameworkBase
         Normal,
         /// <summary>无操作</summary>
         NoAction,
+        /// <summary>未下载（未执行）</summary>
+        Undownload = NoAction,
         /// <summary>等待中</summary>
         Waiting,
         /// <summary>启动中</summary>
@@ -37,24 +39,20 @@ namespace Zalsato.FrameworkBase
         SchedulingDownload,
         /// <summary>下载中</summary>
         Downloading,
-        /// <summary>下载完成</summary>
-        FinishDownload,
-        /// <summary>未下载</summary>
-        Undownload,
         /// <summary>需要</summary>
         Required,
         /// <summary>回调</summary>
         CallBack,
         /// <summary>暂停</summary>
         Pause,
-        /// <summary>挂起</summary>
-        Halt,
         /// <summary>完成</summary>
         Completed,
         /// <summary>完成</summary>
         Complete = Completed,
         /// <summary>完成</summary>
         Compled = Completed,
+        /// <summary>下载完成</summary>
+        FinishDownload = Completed,
         /// <summary>完成</summary>
         完成 = Completed,
         /// <summary>已连接：连接模型完成即已连接</summary>
@@ -77,6 +75,8 @@ namespace Zalsato.FrameworkBase
         Abort,
         /// <summary>失败</summary>
         Fail,
+        /// <summary>挂起（失败后待重新执行）</summary>
+        Halt = Fail,
         /// <summary>出错</summary>
         Faulted = Fail,
         /// <summary>错误</summary>

@@ -22,10 +22,11 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         public MobileModel MobileModel { get; private set; }
 
         /// <summary>
-        /// 任务在等待（如等待下载）时先进入进行中的任务
+        /// 任务在等待（如等待下载）时先进入进行中的任务；等待中的任务不再是上次取消的
         /// </summary>
         public void Queue()
         {
+            this.ModelState = CommonState.Waiting;
             this.MobileModel.CompletedManagerModel.RemoveItem(this);
             this.MobileModel.DoingManagerModel.AddItem(this);
         }

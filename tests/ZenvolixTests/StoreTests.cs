@@ -15,6 +15,7 @@ using Zalsato.Zenvolix.Client.MobileMarketBLL.Entity;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
 using Zalsato.Zenvolix.Client;
+using Zalsato.Zenvolix.Client.MobileMarketNewUI;
 using Zalsato.Zenvolix.Client.MobileMarketNewUI.MMLoginFormNew;
 using ButtonBase = Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase;
 using Zalsato.Zenvolix.Client.Window.Controls;
@@ -213,6 +214,30 @@ namespace ZenvolixTests
 
                     Assert.True(UiTestHelper.PumpUntil(() => count.Text == "已完成(0)"));
                     Assert.True(File.Exists(Path.Combine(bench.PhoneFolder, "sdcard", "Books", "book.txt")));
+                }
+            });
+        }
+
+        [Fact]
+        public void ListWhoseDownloadsFailedIsDownloadedWhenAskedAgain()
+        {
+            UiThread.Run(() =>
+            {
+                using (StoreBench bench = new StoreBench())
+                using (MM_MainForm main = new MM_MainForm())
+                {
+                    // A folder in the place of a download's part file makes the download fail.
+                    string[] parts = { ZenvolixGlobalModel.Instance.APKDir + "20001.apk.part", ZenvolixGlobalModel.Instance.APKDir + "20002.apk.part" };
+                    Array.ForEach(parts, part => Directory.CreateDirectory(part));
+                    string list = "[{\"ResourceID\":\"20001\"},{\"ResourceID\":\"20002\"}]";
+                    Func<CommonState, bool> both = state => ZenvolixGlobalModel.Instance.DownloadManagerModel.GetAllItem().Count(model => model.ModelState == state) == 2;
+                    main.InstallResourceList(list);
+                    Assert.True(UiTestHelper.PumpUntil(() => both(CommonState.Fail)));
+
+                    Array.ForEach(parts, part => Directory.Delete(part));
+                    main.InstallResourceList(list);
+                    Assert.True(UiTestHelper.PumpUntil(() => both(CommonState.Completed)));
+                    Assert.True(File.Exists(ZenvolixGlobalModel.Instance.APKDir + "20002.apk"));
                 }
             });
         }
