@@ -167,23 +167,29 @@ namespace Zalsato.Android
 
         public void InstallPackage(AndroidPackageInfo package)
         {
-            XElement apps = this.ReadFile("apps.xml", "apps");
-            apps.Elements("app").Where(a => (string)a.Attribute("package") == package.PackageName).Remove();
-            apps.Add(new XElement("app",
-                new XAttribute("package", package.PackageName),
-                new XAttribute("name", package.AppName ?? string.Empty),
-                new XAttribute("versionName", package.VersionName ?? string.Empty),
-                new XAttribute("versionCode", package.VersionCode),
-                new XAttribute("size", package.Size),
-                new XAttribute("sd", package.InstalledOnSD)));
-            apps.Save(Path.Combine(this.Folder, "apps.xml"));
+            lock (ShellLock)
+            {
+                XElement apps = this.ReadFile("apps.xml", "apps");
+                apps.Elements("app").Where(a => (string)a.Attribute("package") == package.PackageName).Remove();
+                apps.Add(new XElement("app",
+                    new XAttribute("package", package.PackageName),
+                    new XAttribute("name", package.AppName ?? string.Empty),
+                    new XAttribute("versionName", package.VersionName ?? string.Empty),
+                    new XAttribute("versionCode", package.VersionCode),
+                    new XAttribute("size", package.Size),
+                    new XAttribute("sd", package.InstalledOnSD)));
+                apps.Save(Path.Combine(this.Folder, "apps.xml"));
+            }
         }
 
         private void Append(string fileName, string rootName, IEnumerable<XElement> elements)
         {
-            XElement root = this.ReadFile(fileName, rootName);
-            root.Add(elements);
-            root.Save(Path.Combine(this.Folder, fileName));
+            lock (ShellLock)
+            {
+                XElement root = this.ReadFile(fileName, rootName);
+                root.Add(elements);
+                root.Save(Path.Combine(this.Folder, fileName));
+            }
         }
     }
 }

@@ -163,7 +163,10 @@ namespace Zalsato.Android
         public XElement ReadFile(string fileName, string rootName)
         {
             string path = Path.Combine(this.Folder, fileName);
-            return File.Exists(path) ? XDocument.Load(path).Root : new XElement(rootName);
+            lock (ShellLock)
+            {
+                return File.Exists(path) ? XDocument.Load(path).Root : new XElement(rootName);
+            }
         }
     }
 }
