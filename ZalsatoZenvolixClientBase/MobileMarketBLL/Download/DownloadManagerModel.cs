@@ -9,6 +9,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
     /// </summary>
     public class DownloadManagerModel
     {
+        private readonly object _completing = new object();
+
         /// <summary>
         /// 创建空的下载管理
         /// </summary>
@@ -87,13 +89,19 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
 
         internal void OnDownloadEnded(DownloadModel model, CommonState state)
         {
-            if (state == CommonState.Completed || state == CommonState.Canceled)
+            if (state == CommonState.Canceled)
             {
                 this.DoingManagerModel.RemoveItem(model);
             }
             if (state == CommonState.Completed)
             {
-                this.CompletedManagerModel.AddItem(model);
+                // Downloads complete on their own threads, one at a time: the count that each
+                // reports is then still the list's count when the window's handlers run.
+                lock (_completing)
+                {
+                    this.DoingManagerModel.RemoveItem(model);
+                    this.CompletedManagerModel.AddItem(model);
+                }
             }
         }
     }
