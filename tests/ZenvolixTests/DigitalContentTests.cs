@@ -283,5 +283,26 @@ namespace ZenvolixTests
         {
             typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
         }
+
+        [Fact]
+        public void AnimeOnThePcIsAskedForWhenAPhoneIsConnected()
+        {
+            UiThread.Run(() =>
+            {
+                using (StoreBench bench = new StoreBench())
+                {
+                    Func<AnimeEntity> anime = () => new AnimeEntity { ResourceID = "60001", FileName = "SeaPatrol", FilePath = StandInHttpServer.FileUrl("anime-sea.apk"), DownID = "d60001", DownTime = DateTime.Now };
+                    IDownloadModel download = ZenvolixGlobalModel.Instance.DownloadManagerModel.CreateDownloadModel(anime());
+                    download.ZalsatoExecuteAsyn();
+                    Assert.True(UiTestHelper.PumpUntil(() => download.ModelState == CommonState.Completed));
+                    bench.ConnectPhone();
+
+                    DigitalAnimeModel model = bench.Phone.DigitalAnimeManagerModel.CreateModel(anime());
+                    model.ZalsatoExecuteAsyn();
+                    Assert.True(UiTestHelper.PumpUntil(() => model.DigitalInstallWSModel.Result != null));
+                    Assert.Equal((int)InstallResultCode.Dredge, model.DigitalInstallWSModel.Result.Code);
+                }
+            });
+        }
     }
 }

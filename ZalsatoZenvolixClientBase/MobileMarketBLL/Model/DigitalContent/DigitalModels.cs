@@ -65,6 +65,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model.DigitalContent
                 {
                     throw download.CommonException ?? new CommonException("Download_Fail");
                 }
+                this.Entity.LocalFullPath = download.DownloadEntity.LocalFullPath;
             }
             this.Entity.Size = new FileInfo(this.Entity.LocalFullPath).Length;
             this.DigitalInstallWSModel.Renew();
