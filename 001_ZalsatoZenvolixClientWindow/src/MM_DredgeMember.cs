@@ -361,14 +361,18 @@ namespace Zalsato.Zenvolix.Client.Window
                 // On a download error the old image and ImgVerifyID are kept.
                 if (e.Error == null)
                 {
-                    Bitmap DecodedImage = new Bitmap(e.Result);
-                    picVerifyCode.Image = DecodedImage;
+                    using (e.Result)
+                    using (Bitmap DecodedImage = new Bitmap(e.Result))
+                    {
+                        picVerifyCode.Image = new Bitmap(DecodedImage);
+                    }
                     WebClient webClient = sender as WebClient;
                     // ToString joins every header as "Name: value" lines, so the regex searches
                     // all headers at once.
                     var respHeader = webClient.ResponseHeaders.ToString();//获取响应头
                     Match match_imgVerify = regImgVerify.Match(respHeader);
                     ImgVerifyID = match_imgVerify.Value;
+                    webClient.Dispose();
                 }
             });
         }

@@ -575,8 +575,11 @@ namespace Zalsato.Zenvolix.Client.Window
                 // On a failed download the old picture and ID stay in place.
                 if (e.Error == null)
                 {
-                    Bitmap a = new Bitmap(e.Result);
-                    picVerifyCode.Image = a;
+                    using (e.Result)
+                    using (Bitmap a = new Bitmap(e.Result))
+                    {
+                        picVerifyCode.Image = new Bitmap(a);
+                    }
 
                     WebClient web = (sender as WebClient);
                     var resHeader = web.ResponseHeaders.ToString();
@@ -584,6 +587,7 @@ namespace Zalsato.Zenvolix.Client.Window
                     // Each refresh replaces the ID, so the picture code typed must match the
                     // latest picture before the SMS code is requested.
                     ImgVerifyID = matchImgVerify.Value;
+                    web.Dispose();
                 }
             });
         }
