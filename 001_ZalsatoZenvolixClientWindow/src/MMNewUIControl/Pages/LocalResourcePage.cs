@@ -1,12 +1,17 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using Zalsato.FrameworkBase;
+using Zalsato.Zenvolix.Client.MobileMarketBLL;
+using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
 
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
 {
     /// <summary>
-    /// 本机资源的列表页：每个资源一行，显示时按当前的列表重建
+    /// 本机资源的列表页：每个资源一行，显示时及本机资源的列表改变时按当前的列表重建；
+    /// 导入的本机文件的页用导入按钮添加文件
     /// </summary>
     public class LocalResourcePage : UserControl
     {
@@ -29,6 +34,12 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
             BackColor = Color.White;
             Controls.Add(_panelItems);
             Controls.Add(_lblEmpty);
+            if (items() is IEnumerable<LocalFileEntity>)
+            {
+                Button import = new Button { Text = "导入文件", Dock = DockStyle.Top, Height = 30 };
+                import.Click += (sender, args) => ImportFiles();
+                Controls.Add(import);
+            }
             VisibleChanged += (sender, args) =>
             {
                 if (Visible)
@@ -36,6 +47,16 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
                     RefreshItems();
                 }
             };
+            EventHandler<CommonEventArgs<int>> changed = (sender, args) => this.UIThread(() =>
+            {
+                if (Visible)
+                {
+                    RefreshItems();
+                }
+            });
+            LocalResourceManagerModel.Instance.ChangeItemCount += changed;
+            LocalFileManagerModel.Instance.ChangeItemCount += changed;
+            LocalThemeManagerModel.Instance.ChangeItemCount += changed;
         }
 
         /// <summary>
@@ -44,6 +65,23 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
         public Control.ControlCollection Rows
         {
             get { return _panelItems.Controls; }
+        }
+
+        /// <summary>
+        /// 导入在打开文件对话框中选中的文件
+        /// </summary>
+        private void ImportFiles()
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog { Multiselect = true })
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    foreach (string file in dialog.FileNames)
+                    {
+                        LocalFileManagerModel.Instance.AddFile(file);
+                    }
+                }
+            }
         }
 
         /// <summary>
