@@ -22,7 +22,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
         public MobileModel MobileModel { get; private set; }
 
         /// <summary>
-        /// 任务在等待（如等待下载）时先进入进行中的任务；等待中的任务不再是上次取消的
+        /// 任务在等待（如等待下载）时先进入进行中的任务，状态为等待（不再是上次执行的取消）
         /// </summary>
         public void Queue()
         {
