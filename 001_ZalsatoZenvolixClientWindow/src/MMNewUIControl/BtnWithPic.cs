@@ -37,7 +37,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl
                 _ico = value;
                 if (!string.IsNullOrEmpty(BtnText))
                 {
-                    Size strSize = CreateGraphics().MeasureString(BtnText, Font).ToSize();
+                    Size strSize = TextRenderer.MeasureText(BtnText, Font);
                     // Height is half the icon's height, matching the two states the paint code
                     // reads from one icon; e.g. a 20x40 icon with 50px text gives 74x20, the 4px
                     // being the gap before the text.
@@ -58,7 +58,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl
                 _btnText = value;
                 if (Ico != null)
                 {
-                    Size strSize = CreateGraphics().MeasureString(value, Font).ToSize();
+                    Size strSize = TextRenderer.MeasureText(value, Font);
                     Size = new Size(Ico.Width + strSize.Width + 4, Ico.Height / 2);
                 }
                 Invalidate();
