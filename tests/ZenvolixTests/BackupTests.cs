@@ -63,8 +63,7 @@ namespace ZenvolixTests
                     PhoneConnectionTests.ClickLink(UiTestHelper.Field<LinkLabel>(login, "btnGetVerify"));
                 });
                 UiTestHelper.Click(UiTestHelper.Field<Control>(UiTestHelper.Field<CaiyunBackupMain>(page, "_caiyunBackupMain1"), "btnLogin"));
-                // The login dialog hides itself; Mono leaves the other windows disabled then.
-                page.FindForm().Enabled = true;
+                Assert.True(page.FindForm().Enabled);
                 Assert.True(panel.Visible);
                 MobileCaiyunModel caiyun = Current.MobileCaiyunModel;
                 Assert.True(UiTestHelper.PumpUntil(() => panel.HasLogin && caiyun.CaiyunScanFileModel.ModelState == CommonState.Completed));

@@ -311,9 +311,8 @@ namespace Zalsato.Zenvolix.Client.Window.MMForms
                 }
 
                 OnLogined(new CommonEventArgs<bool>(true));
-                // Hide rather than Close, so FormClosed and its unsubscriptions do not run at this
-                // point.
-                this.Hide();
+                // The dialog ends with its result (Mono keeps a hidden dialog's modal loop going).
+                this.DialogResult = System.Windows.Forms.DialogResult.OK;
 
                 if (MMMainModel.Instance.CurrentMobileModel != null)
                 {
