@@ -205,9 +205,9 @@ namespace Zalsato.Zenvolix.Client.Window
 		{
 			this.UIThread(delegate
 			{
-				// A Null state shows the no-connection panel and leaves mobileConnNormal1's own
-				// state as it was.
-				if (state == MobileConnState.Null)
+				// The not-connected states (NONE, Null, NoConnect, NeedInsertDevices, the first of the
+				// enum) show the no-connection panel and leave mobileConnNormal1's own state as it was.
+				if (state <= MobileConnState.NeedInsertDevices)
 				{
 					panelNoConn.Visible = true;
 					panelConning.Visible = false;
@@ -225,7 +225,7 @@ namespace Zalsato.Zenvolix.Client.Window
 		{
 			this.UIThread(delegate
 			{
-				if (state == MobileConnState.Null)
+				if (state <= MobileConnState.NeedInsertDevices)
 				{
 					panelNoConn.Visible = true;
 					panelConning.Visible = false;
