@@ -59,8 +59,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
                 this.Stop();
                 for (int port = FirstPort; ; port++)
                 {
-                    // Only this machine's agent connects (the phone's agent is a stand-in).
-                    TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+                    TcpListener listener = new TcpListener(IPAddress.Any, port);
                     try
                     {
                         listener.Start();
@@ -187,8 +186,9 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
                 return;
             }
             MMMobileModel mobile = new MMMobileModel(mobileDeviceInfo, socket);
-            mobile.SocketModel.OnDisconnect += (sender, e) => ZenvolixGlobalModel.Instance.MobileManagerModel.RemoveItem(mobile);
             ZenvolixGlobalModel.Instance.MobileManagerModel.AddItem(mobile);
+            // Attached after the adding, so the main window's handler sees the phone before it goes.
+            mobile.SocketModel.OnDisconnect += (sender, e) => ZenvolixGlobalModel.Instance.MobileManagerModel.RemoveItem(mobile);
         }
     }
 }

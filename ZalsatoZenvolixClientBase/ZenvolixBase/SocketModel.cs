@@ -1,5 +1,6 @@
 using System;
 using System.Net.Sockets;
+using System.Threading;
 
 namespace Zalsato.Zenvolix.Client.ZenvolixBase
 {
@@ -11,11 +12,15 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
         private bool _closed;
 
         /// <summary>
-        /// 以连接创建
+        /// 以连接创建；有连接时在后台等待对方断开，断开后 Close
         /// </summary>
         public SocketModel(Socket socket)
         {
             this.Socket = socket;
+            if (socket != null)
+            {
+                new Thread(this.WaitClosed) { IsBackground = true, Name = "SocketModel" }.Start();
+            }
         }
 
         /// <summary>
@@ -47,6 +52,36 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
             }
             if (OnDisconnect != null)
                 OnDisconnect(this, EventArgs.Empty);
+        }
+
+        private void WaitClosed()
+        {
+            byte[] peek = new byte[1];
+            while (true)
+            {
+                try
+                {
+                    // A peek that reads nothing is the other side's close; data waits for its reader.
+                    if (this.Socket.Receive(peek, SocketFlags.Peek) == 0)
+                    {
+                        break;
+                    }
+                    Thread.Sleep(100);
+                }
+                catch (SocketException ex)
+                {
+                    // The receive timeout only ends the wait (Mono reports it as WouldBlock).
+                    if (ex.SocketErrorCode != SocketError.TimedOut && ex.SocketErrorCode != SocketError.WouldBlock)
+                    {
+                        break;
+                    }
+                }
+                catch (ObjectDisposedException)
+                {
+                    break;
+                }
+            }
+            this.Close();
         }
     }
 }
