@@ -4,7 +4,8 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
 {
     /// <summary>
     /// The window library's images. The art is not part of the source: each entry is a blank
-    /// placeholder of the size that its name gives (32 x 32 where the name gives none).
+    /// placeholder of the size that its name gives (where the name gives none, the size that its
+    /// controls imply, else 32 x 32).
     /// </summary>
     public static class Resources
     {
@@ -713,11 +714,11 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         }
 
         /// <summary>
-        /// Png_Pages_Ignore (32 x 32).
+        /// Png_Pages_Ignore (16 x 32).
         /// </summary>
         public static Bitmap Png_Pages_Ignore
         {
-            get { return Blank(32, 32); }
+            get { return Blank(16, 32); }
         }
 
         /// <summary>
@@ -729,51 +730,51 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         }
 
         /// <summary>
-        /// Png_Pages_MoveToMemory (32 x 32).
+        /// Png_Pages_MoveToMemory (16 x 32).
         /// </summary>
         public static Bitmap Png_Pages_MoveToMemory
         {
-            get { return Blank(32, 32); }
+            get { return Blank(16, 32); }
         }
 
         /// <summary>
-        /// Png_Pages_MoveToSD (32 x 32).
+        /// Png_Pages_MoveToSD (16 x 32).
         /// </summary>
         public static Bitmap Png_Pages_MoveToSD
         {
-            get { return Blank(32, 32); }
+            get { return Blank(16, 32); }
         }
 
         /// <summary>
-        /// Png_Pages_Refresh (32 x 32).
+        /// Png_Pages_Refresh (16 x 32).
         /// </summary>
         public static Bitmap Png_Pages_Refresh
         {
-            get { return Blank(32, 32); }
+            get { return Blank(16, 32); }
         }
 
         /// <summary>
-        /// Png_Pages_Uninstall (32 x 32).
+        /// Png_Pages_Uninstall (16 x 32).
         /// </summary>
         public static Bitmap Png_Pages_Uninstall
         {
-            get { return Blank(32, 32); }
+            get { return Blank(16, 32); }
         }
 
         /// <summary>
-        /// Png_Pages_Uninstall2 (32 x 32).
+        /// Png_Pages_Uninstall2 (16 x 32).
         /// </summary>
         public static Bitmap Png_Pages_Uninstall2
         {
-            get { return Blank(32, 32); }
+            get { return Blank(16, 32); }
         }
 
         /// <summary>
-        /// Png_Pages_Upgrade (32 x 32).
+        /// Png_Pages_Upgrade (16 x 32).
         /// </summary>
         public static Bitmap Png_Pages_Upgrade
         {
-            get { return Blank(32, 32); }
+            get { return Blank(16, 32); }
         }
 
         /// <summary>
