@@ -5,6 +5,7 @@ using System.IO.Compression;
 using System.Windows.Forms;
 using Xunit;
 using Zalsato.FrameworkBase;
+using Zalsato.StandIn;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Entity;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
@@ -12,6 +13,7 @@ using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
 using Zalsato.Zenvolix.Client.Window.Controls;
 using Zalsato.Zenvolix.Client.Window.MMForms;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems;
+using Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.TaskPanel;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
 using Zalsato.Zenvolix.Client.ZenvolixBase.OfflineUpload;
@@ -32,7 +34,7 @@ namespace ZenvolixTests
 
         private static ExportEntity Package(params string[] ids)
         {
-            return new ExportEntity { PackageID = "1", PackageName = "省级专区包", MenuName_1 = "必备", MenuName_2 = "热门", ADImageUrl_1 = "a1.png", ADImageUrl_2 = "a2.png", ResourceIDs = new List<string>(ids) };
+            return new ExportEntity { PackageID = "1", PackageName = "省级专区包", MenuName_1 = "必备", MenuName_2 = "热门", ADImageUrl_1 = StandInHttpServer.FileUrl("a1.png"), ADImageUrl_2 = StandInHttpServer.FileUrl("a2.png"), ResourceIDs = new List<string>(ids) };
         }
 
         private static void Export(StoreBench bench, OffPackageForm form, string folder)
@@ -66,8 +68,11 @@ namespace ZenvolixTests
                     Assert.True(File.Exists(offline.FilePathUrl));
                     MMApplicationModel.Instance.IsOffline = true;
                     bench.ConnectPhone();
-                    OffPackagePageItemChild row = bench.Show(new OffPackagePageItemChild());
-                    row.SetControl(offline, Package("20002"));
+                    // The offline page as the main window shows it: built, then shown again by its menu.
+                    OffPackagePage page = bench.Show(new OffPackagePage());
+                    page.Init(1);
+                    page.SetDefault();
+                    OffPackagePageItemChild row = (OffPackagePageItemChild)page.Items[1];
                     UiTestHelper.Click(UiTestHelper.Field<Control>(row, "btnInstall"));
                     Assert.True(UiTestHelper.PumpUntil(() => bench.PhoneApp("com.zalsato.weather") != null));
                 }
@@ -80,18 +85,35 @@ namespace ZenvolixTests
             UiThread.Run(() =>
             {
                 using (StoreBench bench = new StoreBench())
-                using (OffPackageForm form = NewForm("99999", "20001"))
                 {
                     string folder = Path.Combine(bench.Folder, "Export");
-                    form.Show();
-                    Export(bench, form, folder);
-                    Assert.True(UiTestHelper.PumpUntil(() => UiTestHelper.Field<Panel>(form, "panelDownFalse").Visible));
-                    Assert.StartsWith("应用（99999）下载失败", UiTestHelper.Field<Label>(form, "labFalse").Text);
-                    UiTestHelper.Click(UiTestHelper.Field<Control>(form, "btnIgnore"));
-                    Assert.True(UiTestHelper.PumpUntil(() => UiTestHelper.Field<Panel>(form, "panelSuccess").Visible));
-                    using (ZipArchive zip = ZipFile.OpenRead(Path.Combine(folder, "省级专区包.zip")))
+                    // A first export by the prompt path, from a dialog shown as the main window shows it:
+                    // closed, not disposed.
+                    UiTestHelper.WhenOpen<OffPackageForm>(first =>
                     {
-                        Assert.Equal(2, zip.Entries.Count);
+                        Export(bench, first, folder);
+                        UiTestHelper.PumpUntil(() => UiTestHelper.Field<Panel>(first, "panelSuccess").Visible);
+                        UiTestHelper.Click(UiTestHelper.Field<Control>(first, "btnClose"));
+                    });
+                    NewForm("20001").ShowDialog();
+                    // The direct path: the folder saved and "don't ask again" ticked.
+                    ExportPackageManageModel.Instance.ExportPackageModel.FilePath = folder;
+                    MMApplicationModel.Instance.notShowSettingPath = true;
+                    int errors = 0;
+                    ZalsatoGlobalModel.Instance.ZalsatoExceptionManagerModel.ChangeAddItem += (sender, e) => errors++;
+                    using (OffPackageForm form = new OffPackageForm(Package("99999", "20001")))
+                    {
+                        form.Show();
+                        Assert.True(UiTestHelper.PumpUntil(() => UiTestHelper.Field<Panel>(form, "panelDownFalse").Visible));
+                        Assert.StartsWith("应用（99999）下载失败", UiTestHelper.Field<Label>(form, "labFalse").Text);
+                        Assert.Equal(0, errors);
+                        Assert.False(UiTestHelper.PumpUntil(() => UiTestHelper.Field<Panel>(form, "panelSuccess").Visible, 1000));
+                        UiTestHelper.Click(UiTestHelper.Field<Control>(form, "btnIgnore"));
+                        Assert.True(UiTestHelper.PumpUntil(() => UiTestHelper.Field<Panel>(form, "panelSuccess").Visible));
+                        using (ZipArchive zip = ZipFile.OpenRead(Path.Combine(folder, "省级专区包.zip")))
+                        {
+                            Assert.Equal(2, zip.Entries.Count);
+                        }
                     }
                 }
             });

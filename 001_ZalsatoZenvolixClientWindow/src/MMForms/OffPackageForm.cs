@@ -36,13 +36,13 @@ namespace Zalsato.Zenvolix.Client.Window.MMForms
             }
             else
             {
-                // With a saved path and "don't ask again" set, the export starts straight from the
-                // constructor and the folder prompt is never shown.
+                // With a saved path and "don't ask again" set, the export starts once the window is
+                // shown (its prompts need the window) and the folder prompt is never shown.
                 if (MMApplicationModel.Instance.notShowSettingPath)
                 {
                     folderBrowserDialog1.SelectedPath = ExportPackageManageModel.Instance.ExportPackageModel.FilePath;
                     this.txtMl.Tbx.Text = ExportPackageManageModel.Instance.ExportPackageModel.FilePath;
-                    ExportPackage();
+                    this.Shown += delegate { ExportPackage(); };
                 }
                 else{
                     RegistryKey root = this.OpenRegisTryKey(Registry.CurrentUser, @"\software\microsoft\windows\currentversion\explorer\shell folders");
@@ -234,8 +234,9 @@ namespace Zalsato.Zenvolix.Client.Window.MMForms
         /// </summary>
         private void btnClose_Click(object sender, EventArgs e)
         {
-            // Handlers are detached before Cancel and Dispose so that progress or completion
-            // events raised afterwards do not reach this form.
+            // Handlers are detached before Cancel and Dispose so that failure, progress or
+            // completion events raised afterwards do not reach this form.
+            ExportPackageManageModel.Instance.ExportPackageModel.DownResource -= new EventHandler<CommonEventArgs<string>>(ExportPackageModel_DownResource);
             ExportPackageManageModel.Instance.ExportPackageModel.ExportProgressBar -= new EventHandler<CommonEventArgs<int>>(Instance_ExportProgressBar);
             ExportPackageManageModel.Instance.ExportPackageModel.ChangeExportZipProgress -= new EventHandler<CommonEventArgs<int>>(ExportPackageModel_ChangeExportZipProgress);
             ExportPackageManageModel.Instance.ExportPackageModel.ZalsatoExecuteAsynCompleted -= Instance_ZalsatoExecuteAsynCompleted;

@@ -126,6 +126,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model
         protected override string Execute()
         {
             _canceled = false;
+            _decided.Reset();
             ExportEntity entity = this.ExportEntity;
             this.TotalProgress = entity.ResourceIDs.Count + 2;
             this.CurrentProgress = 0;

@@ -51,7 +51,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
             this.lblAppName.ForeColor = System.Drawing.Color.FromArgb(68, 68, 68);
             this.lblAppName.Location = new System.Drawing.Point(122, 12);
             this.lblAppName.Name = "lblAppName";
-            this.lblAppName.Size = new System.Drawing.Size(107, 12);
+            this.lblAppName.Size = new System.Drawing.Size(107, 15);
             this.lblAppName.TabIndex = 2;
             this.lblAppName.Text = "应用名称";
             // 

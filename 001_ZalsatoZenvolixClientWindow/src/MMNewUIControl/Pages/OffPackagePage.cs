@@ -22,6 +22,8 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
         private readonly FlowLayoutPanel _panelItems = new FlowLayoutPanel { Location = new Point(12, 152), Size = new Size(740, 420), AutoScroll = true };
         private int _func;
         private ExportEntity _package;
+        private string _adUrl;
+        private bool _adLoading;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="OffPackagePage"/> class.
@@ -33,6 +35,11 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
             Controls.AddRange(new Control[] { _lblTitle, _lnkMenu1, _lnkMenu2, _btnInstall, _picAd, _panelItems });
             _lnkMenu1.LinkClicked += (sender, args) => ShowMenu(1);
             _lnkMenu2.LinkClicked += (sender, args) => ShowMenu(2);
+            _picAd.LoadCompleted += (sender, args) =>
+            {
+                _adLoading = false;
+                LoadAd();
+            };
             _btnInstall.Click += (sender, args) =>
             {
                 foreach (OffPackagePageItemChild item in _panelItems.Controls)
@@ -87,7 +94,20 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
         {
             if (_package != null)
             {
-                _picAd.ImageLocation = menu == 1 ? _package.ADImageUrl_1 : _package.ADImageUrl_2;
+                _adUrl = menu == 1 ? _package.ADImageUrl_1 : _package.ADImageUrl_2;
+                LoadAd();
+            }
+        }
+
+        /// <summary>
+        /// 加载最近要显示的广告图：图框一次只能加载一个地址，加载中要的地址等这次加载完再加载
+        /// </summary>
+        private void LoadAd()
+        {
+            if (!_adLoading && !string.IsNullOrEmpty(_adUrl) && _adUrl != _picAd.ImageLocation)
+            {
+                _adLoading = true;
+                _picAd.ImageLocation = _adUrl;
             }
         }
 
