@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
@@ -15,6 +17,12 @@ namespace ZenvolixTests
     /// </summary>
     internal sealed class ProgramDataFolder : IDisposable
     {
+        /// <summary>
+        /// A free port of this machine for the HTTP stand-in, one for the whole test run, so that
+        /// test runs side by side on one machine do not share one.
+        /// </summary>
+        private static readonly int HttpPort = FreePort();
+
         private readonly string _oldDirectory = ZalsatoGlobalModel.Instance.CurrentDirectory;
 
         public ProgramDataFolder()
@@ -23,13 +31,22 @@ namespace ZenvolixTests
             Directory.CreateDirectory(Path.Combine(Folder, "Config"));
             foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config")))
             {
-                File.Copy(file, Path.Combine(Path.Combine(Folder, "Config"), Path.GetFileName(file)));
+                File.WriteAllText(Path.Combine(Path.Combine(Folder, "Config"), Path.GetFileName(file)), File.ReadAllText(file).Replace(":18431/", ":" + HttpPort + "/"));
             }
             ZalsatoGlobalModel.Instance.CurrentDirectory = Folder;
             Restart();
         }
 
         public string Folder { get; private set; }
+
+        private static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
 
         /// <summary>
         /// Loads the models again from the folder, as a new start of the program does.

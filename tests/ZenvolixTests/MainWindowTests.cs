@@ -198,7 +198,7 @@ namespace ZenvolixTests
             Assert.NotEmpty(Directory.GetFiles(folder, "*", SearchOption.AllDirectories));
             // The patch program waits five seconds before it closes programs and copies; it is
             // stopped here, after its arguments are read.
-            Process patch = Array.Find(Process.GetProcesses(), p => CommandLine(p).Contains("PatchUpgrade.exe\0"));
+            Process patch = Array.Find(Process.GetProcesses(), p => CommandLine(p).Contains("PatchUpgrade.exe\0" + folder));
             Assert.NotNull(patch);
             string[] arguments = CommandLine(patch).Split('\0');
             patch.Kill();
