@@ -947,6 +947,27 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls
                         MobileModel.ScanFileModel.ScanFileModelOld.ZalsatoExecuteAsynCompleted += ScanFileModelOld_ZalsatoExecuteAsynCompleted;
                         MobileModel.MobileAppInfoModel.MyAppInfoModel.ZalsatoExecuteAsynCompleted += AppInfoModel_ZalsatoExecuteAsynCompleted;
                         MobileModel.MMMobileDeviceInfo.MyAppInfo.ChangeItemCount += MyAppInfo_ChangeItemCount;
+                        // Loads that completed before the handlers were attached are taken now.
+                        if (MobileModel.SMSInitModel.ModelState == CommonState.Success)
+                        {
+                            SMSInitModel_ZalsatoExecuteAsynCompleted(this, new CommonEventArgs<bool>(true));
+                        }
+                        if (MobileModel.ContactInitModel.ModelState == CommonState.Success)
+                        {
+                            ContactInitModel_ZalsatoExecuteAsynCompleted(this, new CommonEventArgs<bool>(true));
+                        }
+                        if (MobileModel.ScanFileModel.ModelState == CommonState.Success)
+                        {
+                            ScanFileModel_ZalsatoExecuteAsynCompleted(this, new CommonEventArgs<bool>(true));
+                        }
+                        if (MobileModel.ScanFileModel.ScanFileModelOld.ModelState == CommonState.Success)
+                        {
+                            ScanFileModelOld_ZalsatoExecuteAsynCompleted(this, new CommonEventArgs<bool>(true));
+                        }
+                        if (MobileModel.MobileAppInfoModel.MyAppInfoModel.ModelState == CommonState.Success)
+                        {
+                            AppInfoModel_ZalsatoExecuteAsynCompleted(this, new CommonEventArgs<List<AppInfo>>(null));
+                        }
                     }
                 }
                 else
