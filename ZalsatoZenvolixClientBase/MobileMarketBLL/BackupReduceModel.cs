@@ -102,7 +102,9 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
             this.SetMobiles(mobile, mobile);
             if (mobile == null)
             {
-                this.SetModelState(waiting ? BackupReduceModelState.NewMobileConnecting : BackupReduceModelState.Clear);
+                // The phone chosen for the restore left before it: the page waits for a phone again.
+                this.SetModelState(!waiting ? BackupReduceModelState.Clear
+                    : _modelState == BackupReduceModelState.BackupWait ? BackupReduceModelState.ReduceWait : BackupReduceModelState.NewMobileConnecting);
                 return;
             }
             BackupReduceModelState connected = waiting ? BackupReduceModelState.BackupWait : BackupReduceModelState.MobileConnected;
@@ -111,7 +113,12 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
                 this.SetModelState(connected);
                 return;
             }
-            this.SetModelState(BackupReduceModelState.MobileConnecting);
+            // The page tells of the connecting on its waiting panel, which it shows only while a
+            // finished backup waits for the new phone.
+            if (_modelState == BackupReduceModelState.BackupFinish || _modelState == BackupReduceModelState.NewMobileConnecting)
+            {
+                this.SetModelState(BackupReduceModelState.MobileConnecting);
+            }
             int reached = 0;
             EventHandler<CommonEventArgs<bool>> onConnected = null;
             onConnected = (o, args) =>
