@@ -21,7 +21,9 @@ using Zalsato.Zenvolix.Client.Window.MMNewUIControl;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.AntivirusPages;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.MMTreeViewFolder;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.MobileConnectPanel.WifiConnectPage;
+using Zalsato.Zenvolix.Client.Window.MMNewUIControl.OneKeyMoving;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems;
+using Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
 
 namespace ZenvolixTests
@@ -372,6 +374,57 @@ namespace ZenvolixTests
                     offline.ZalsatoExecute();
                     Assert.False(offline.Result);
                     Assert.Single(File.ReadAllLines(log));
+                }
+            });
+        }
+
+        [Fact]
+        public void ToolPagesShowAPhonePluggedInBeforeTheyAreOpened()
+        {
+            UiThread.Run(() =>
+            {
+                using (PageBench bench = new PageBench())
+                {
+                    PageMobileManager manager = bench.Show(new PageMobileManager());
+                    manager.Init();
+                    bench.Plug();
+                    Dictionary<string, Control> pages = UiTestHelper.Field<Dictionary<string, Control>>(manager, "_pages");
+
+                    manager.Goto("内存清理");
+                    Assert.True(UiTestHelper.PumpUntil(() => UiTestHelper.Field<Control>(pages["内存清理"], "panelClear").Visible && UiTestHelper.Field<Control>(pages["内存清理"], "btnClear").Enabled));
+                    manager.Goto("一键搬家");
+                    Assert.True(UiTestHelper.PumpUntil(() => UiTestHelper.Field<Label>(pages["一键搬家"], "lblBackupMobileName").Text == bench.Mobile.MobileName));
+                    Assert.Equal(7, UiTestHelper.Field<OKMPanel>(pages["一键搬家"], "backupPanel").Items.Count);
+                    manager.Goto("彩云备份");
+                    Control caiyun = UiTestHelper.Field<Control>(pages["彩云备份"], "_caiyunBackupPanel1");
+                    Assert.True(UiTestHelper.PumpUntil(() => UiTestHelper.Field<OKMPanel>(caiyun, "okmPanel1").CaiyunPanelItems.Count == 7));
+                    Assert.Equal(bench.Mobile.MobileName, UiTestHelper.Field<Label>(caiyun, "lblBackupMobileName").Text);
+                }
+            });
+        }
+
+        [Fact]
+        public void VirusScanPageScansWhenOpenedAndShowsTheOutcomeOfCleaning()
+        {
+            UiThread.Run(() =>
+            {
+                using (PageBench bench = new PageBench())
+                {
+                    PageMobileManager manager = bench.Show(new PageMobileManager());
+                    manager.Init();
+                    bench.Plug();
+
+                    manager.Goto("病毒查杀");
+                    AntivirusPage2_Scanner page = (AntivirusPage2_Scanner)UiTestHelper.Field<Dictionary<string, Control>>(manager, "_pages")["病毒查杀"];
+                    Assert.True(UiTestHelper.PumpUntil(() => UiTestHelper.Field<Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase>(page, "btnStop").BtnText == "完成"));
+                    Assert.Equal("1", UiTestHelper.Field<Label>(page, "lblFind").Text);
+
+                    UiTestHelper.Click(UiTestHelper.Field<Control>(page, "btnClear"));
+                    Label outcome = UiTestHelper.Field<Label>(manager, "_lblVirusScanResult");
+                    Assert.True(UiTestHelper.PumpUntil(() => outcome.Visible));
+                    Assert.Equal("可疑应用已全部清除", outcome.Text);
+                    Assert.False(page.Visible);
+                    Assert.Null(bench.App("com.example.flashlight"));
                 }
             });
         }

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
+using Zalsato.Zenvolix.Client.MobileMarketBLL.Entity;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.AntivirusPages;
@@ -14,7 +15,8 @@ using Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems;
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
 {
     /// <summary>
-    /// 手机管理：左边是功能菜单，右边是选中的功能页；功能页在第一次选中时创建
+    /// 手机管理：左边是功能菜单，右边是选中的功能页；功能页在第一次选中时创建，只从手机的改变事件
+    /// 得知手机的几页在 Init 时创建
     /// </summary>
     public class PageMobileManager : UserControl
     {
@@ -23,6 +25,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
         private readonly Dictionary<string, Func<Control>> _pageFactories = new Dictionary<string, Func<Control>>();
         private readonly Dictionary<string, Control> _pages = new Dictionary<string, Control>();
         private readonly MenuItemManagerUIModel _menu = new MenuItemManagerUIModel();
+        private readonly Label _lblVirusScanResult = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter, Font = new Font("宋体", 18F, FontStyle.Bold), Visible = false };
 
         /// <summary>
         /// Initializes a new instance of the <see cref="PageMobileManager"/> class.
@@ -31,6 +34,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
         {
             Controls.Add(_panelPage);
             Controls.Add(_panelMenu);
+            _panelPage.Controls.Add(_lblVirusScanResult);
         }
 
         /// <summary>
@@ -69,7 +73,19 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
             _pageFactories["阅读"] = () => new ReadDownload();
             _pageFactories["动漫"] = () => new AnimeDownload();
             _pageFactories["内存清理"] = () => new MobileClear();
-            _pageFactories["病毒查杀"] = () => new AntivirusPage2_Scanner();
+            _pageFactories["病毒查杀"] = () =>
+            {
+                AntivirusPage2_Scanner scanner = new AntivirusPage2_Scanner();
+                // 每次打开时扫描
+                scanner.VisibleChanged += (sender, args) =>
+                {
+                    if (scanner.Visible)
+                    {
+                        scanner.VirusScanApp();
+                    }
+                };
+                return scanner;
+            };
             _pageFactories["一键搬家"] = () => new OKM();
             _pageFactories["彩云备份"] = () => new CaiyunBackupReduce();
 
@@ -98,6 +114,16 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
                 root.Click += (sender, args) => ShowPage(args.Result.MenuText);
             }
             _menu.LastItem = previous;
+            // 这几页只从手机的改变事件得知手机，先建立它们，以便看到此后接入的手机。
+            // Mono 只把窗口建在已有窗口的父控件里：先由上而下建立这里的窗口
+            IntPtr window = Handle;
+            window = _panelPage.Handle;
+            foreach (string name in new[] { "内存清理", "一键搬家", "彩云备份" })
+            {
+                GetPage(name);
+            }
+            VirusScanPageUntity.Instance.ChangeVirusScanState += VirusScanPageUntity_ChangeVirusScanState;
+            Disposed += (sender, args) => VirusScanPageUntity.Instance.ChangeVirusScanState -= VirusScanPageUntity_ChangeVirusScanState;
             Goto("我的手机");
         }
 
@@ -131,17 +157,15 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
             ShowPage(name);
         }
 
-        private void ShowPage(string name)
+        /// <summary>
+        /// 功能页，第一次时建立
+        /// </summary>
+        private Control GetPage(string name)
         {
-            Func<Control> factory;
-            if (!_pageFactories.TryGetValue(name, out factory))
-            {
-                return;
-            }
             Control page;
             if (!_pages.TryGetValue(name, out page))
             {
-                page = factory();
+                page = _pageFactories[name]();
                 page.Dock = DockStyle.Fill;
                 // 先隐藏着建立窗口：页面在加载时开始工作，其结果要回到这个线程
                 page.Visible = false;
@@ -149,12 +173,55 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
                 _panelPage.Controls.Add(page);
                 _pages[name] = page;
             }
+            return page;
+        }
+
+        private void ShowPage(string name)
+        {
+            if (!_pageFactories.ContainsKey(name))
+            {
+                return;
+            }
+            Control page = GetPage(name);
             foreach (Control child in _panelPage.Controls)
             {
                 child.Visible = child == page;
             }
             CurrentPage = page;
             _menu.OnClick(new CommonEventArgs<MenuItemModel>(Find(name)));
+        }
+
+        /// <summary>
+        /// 病毒查杀报告的状态：默认时重新扫描；扫描和清理的结果显示在页面的位置（取消扫描由页面自己显示）
+        /// </summary>
+        private void VirusScanPageUntity_ChangeVirusScanState(object sender, CommonEventArgs<VirusScanState> e)
+        {
+            Control scanner;
+            if (!_pages.TryGetValue("病毒查杀", out scanner) || !scanner.Visible)
+            {
+                return;
+            }
+            switch (e.Result)
+            {
+                case VirusScanState.默认:
+                    ((AntivirusPage2_Scanner)scanner).VirusScanApp();
+                    return;
+                case VirusScanState.正常_未发现可疑应用:
+                    _lblVirusScanResult.Text = "扫描完成,未发现可疑应用";
+                    break;
+                case VirusScanState.扫描失败:
+                    _lblVirusScanResult.Text = "扫描失败,请重新扫描";
+                    break;
+                case VirusScanState.清除所有可疑应用_正常:
+                    _lblVirusScanResult.Text = "可疑应用已全部清除";
+                    break;
+                default:
+                    return;
+            }
+            foreach (Control child in _panelPage.Controls)
+            {
+                child.Visible = child == _lblVirusScanResult;
+            }
         }
 
         private MenuItemModel Find(string name)
