@@ -90,6 +90,14 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
             MobileManagerModel mobileManagerModel = ZenvolixGlobalModel.Instance.MobileManagerModel;
             if (e.ChangeType == EnumChangeType.Add)
             {
+                // 重新开始监视（如切换账号后）时手机再次接入：旧的模型先移除
+                foreach (KeyValuePair<IAndroidDevice, MMMobileModel> item in this.AndroidDevices.GetAll())
+                {
+                    if (item.Key.SerialNumber == e.Element.SerialNumber && this.AndroidDevices.Remove(item.Key) != null)
+                    {
+                        mobileManagerModel.RemoveItem(item.Value);
+                    }
+                }
                 MMMobileModel added = new MMMobileModel(e.Element);
                 this.AndroidDevices.Add(e.Element, added);
                 mobileManagerModel.AddItem(added);

@@ -15,7 +15,7 @@ using Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems;
 namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
 {
     /// <summary>
-    /// 手机管理：左边是功能菜单，右边是选中的功能页；功能页在第一次选中时创建，只从手机的改变事件
+    /// 手机管理：左边是功能菜单，右边是选中的功能页。功能页在第一次选中时创建；只从手机的改变事件
     /// 得知手机的几页在 Init 时创建
     /// </summary>
     public class PageMobileManager : UserControl
