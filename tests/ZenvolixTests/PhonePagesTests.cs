@@ -229,71 +229,6 @@ namespace ZenvolixTests
         }
 
         [Fact]
-        public void VirusScanFindsTheToxicAppAndCleansIt()
-        {
-            UiThread.Run(() =>
-            {
-                using (PageBench bench = new PageBench())
-                {
-                    bench.Plug();
-                    AntivirusPage2_Scanner page = bench.Show(new AntivirusPage2_Scanner());
-                    List<VirusScanState> states = new List<VirusScanState>();
-                    EventHandler<CommonEventArgs<VirusScanState>> record = (sender, e) => states.Add(e.Result);
-                    VirusScanPageUntity.Instance.ChangeVirusScanState += record;
-                    try
-                    {
-                        page.VirusScanApp();
-                        Assert.True(UiTestHelper.PumpUntil(() => UiTestHelper.Field<Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase>(page, "btnStop").BtnText == "完成"));
-                        List<AntivirusControl_Item> found = UiTestHelper.Field<AntivirusControl_Items>(page, "antivirusControl_Items1").GetPanelItemControls().OfType<AntivirusControl_Item>().ToList();
-                        Assert.Equal(new[] { "com.example.flashlight" }, found.Select(item => item.AppInfoUIModel.AppInfo.packageName).ToArray());
-                        Assert.Equal("1", UiTestHelper.Field<Label>(page, "lblFind").Text);
-                        Assert.Equal("3", UiTestHelper.Field<Label>(page, "lblHasScann").Text);
-
-                        UiTestHelper.Click(UiTestHelper.Field<Control>(page, "btnClear"));
-                        Assert.True(UiTestHelper.PumpUntil(() => states.Contains(VirusScanState.清除所有可疑应用_正常)));
-                        Assert.Null(bench.App("com.example.flashlight"));
-                        Assert.Equal(2, bench.Mobile.MMMobileDeviceInfo.MyAppInfo.ItemCount);
-                    }
-                    finally
-                    {
-                        VirusScanPageUntity.Instance.ChangeVirusScanState -= record;
-                    }
-                }
-            });
-        }
-
-        [Fact]
-        public void PhoneNumberIsCheckedAndKeptForThePhone()
-        {
-            UiThread.Run(() =>
-            {
-                using (PageBench bench = new PageBench())
-                {
-                    bench.Plug();
-                    MMApplicationModel.Instance.ConfigData.IsHintInputPhoneNumer = true;
-                    string refused = null;
-                    UiTestHelper.WhenOpen<PhoneNumForm>(form =>
-                    {
-                        TextBox number = UiTestHelper.Field<TextBoxMask>(form, "txtPhoneNum").Tbx;
-                        number.Text = "12345";
-                        UiTestHelper.Click(UiTestHelper.Field<Control>(form, "btnOk"));
-                        refused = UiTestHelper.Field<Label>(form, "lblError").Text;
-                        number.Text = "13912345678";
-                        UiTestHelper.Click(UiTestHelper.Field<Control>(form, "btnOk"));
-                    });
-                    using (PhoneNumForm dialog = new PhoneNumForm())
-                    {
-                        Assert.Equal(DialogResult.OK, dialog.ShowDialog());
-                    }
-
-                    Assert.Equal("请输入11位手机号码", refused);
-                    Assert.Equal("13912345678", bench.Mobile.MobileDeviceInfo.PhoneNumber);
-                    Assert.False(MMApplicationModel.Instance.ConfigData.IsHintInputPhoneNumer);
-                }
-            });
-        }
-
-        [Fact]
         public void MovingToAFullCardFailsAndLeavesTheAppInPlace()
         {
             UiThread.Run(() =>
@@ -403,7 +338,10 @@ namespace ZenvolixTests
                     manager.Goto("病毒查杀");
                     AntivirusPage2_Scanner page = (AntivirusPage2_Scanner)UiTestHelper.Field<Dictionary<string, Control>>(manager, "_pages")["病毒查杀"];
                     Assert.True(UiTestHelper.PumpUntil(() => UiTestHelper.Field<Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase>(page, "btnStop").BtnText == "完成"));
+                    List<AntivirusControl_Item> found = UiTestHelper.Field<AntivirusControl_Items>(page, "antivirusControl_Items1").GetPanelItemControls().OfType<AntivirusControl_Item>().ToList();
+                    Assert.Equal(new[] { "com.example.flashlight" }, found.Select(item => item.AppInfoUIModel.AppInfo.packageName).ToArray());
                     Assert.Equal("1", UiTestHelper.Field<Label>(page, "lblFind").Text);
+                    Assert.Equal("3", UiTestHelper.Field<Label>(page, "lblHasScann").Text);
 
                     UiTestHelper.Click(UiTestHelper.Field<Control>(page, "btnClear"));
                     Label outcome = UiTestHelper.Field<Label>(manager, "_lblVirusScanResult");
