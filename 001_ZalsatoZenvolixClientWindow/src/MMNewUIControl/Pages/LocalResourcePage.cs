@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Zalsato.FrameworkBase;
@@ -26,7 +25,8 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
         /// <param name="emptyText">没有资源时的提示</param>
         /// <param name="items">资源</param>
         /// <param name="createRow">一个资源的行</param>
-        public LocalResourcePage(string emptyText, Func<IEnumerable> items, Func<object, Control> createRow)
+        /// <param name="canImport">有导入按钮（导入的本机文件的页）</param>
+        public LocalResourcePage(string emptyText, Func<IEnumerable> items, Func<object, Control> createRow, bool canImport = false)
         {
             _items = items;
             _createRow = createRow;
@@ -34,7 +34,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
             BackColor = Color.White;
             Controls.Add(_panelItems);
             Controls.Add(_lblEmpty);
-            if (items() is IEnumerable<LocalFileEntity>)
+            if (canImport)
             {
                 Button import = new Button { Text = "导入文件", Dock = DockStyle.Top, Height = 30 };
                 import.Click += (sender, args) => ImportFiles();

@@ -57,7 +57,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
                 ResourceComputerItem row = new ResourceComputerItem();
                 row.setResourceItem((LocalFileEntity)item);
                 return row;
-            });
+            }, true);
             _pageFactories["主题"] = () => new LocalResourcePage("还没有下载主题", () => LocalThemeManagerModel.Instance.GetAllItem(), item =>
             {
                 ThemeItem row = new ThemeItem();
