@@ -58,6 +58,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
                         MM_UpgradeForm form = new MM_UpgradeForm(um.UpgradeConfigEntity);
                         form.UpgradeNow += UpgradeForm_UpgradeNow;
                         form.ShowDialog();                        
+                        // Upgrade now: the main form closes once the dialog's loop has ended.
+                        if (MMApplicationModel.Instance.IsUpgrade) this.Close();
                     }
                 }
             });
@@ -81,15 +83,13 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
                     return;
                 }
                 // The main form only records the upgrade file and flag; closing the form hands
-                // control to whatever reads these values after exit. The modal upgrade window
-                // closes first; under Mono a window that it still disables ignores Close, so the
-                // main form closes once it is enabled again.
+                // control to whatever reads these values after exit. Only the modal upgrade window
+                // closes here: under Mono a window that it disables ignores Close, and a main form
+                // closed inside the dialog's loop leaves the program's loop running; the main form
+                // closes when ShowDialog has returned.
                 MMApplicationModel.Instance.UpgradeExe = upgradeModel.UpgradeFilePath;
                 MMApplicationModel.Instance.IsUpgrade = true;
                 ((Form)sender).Close();
-                MethodInvoker close = null;
-                close = delegate { if (this.Enabled) this.Close(); else this.BeginInvoke(close); };
-                this.BeginInvoke(close);
             });
         }
 

@@ -181,6 +181,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
                         // before ShowDialog because the dialog blocks until it is closed.
                         upgradeForm.UpgradeNow += new EventHandler(UpgradeForm_UpgradeNow);
                         upgradeForm.ShowDialog(this);
+                        // Upgrade now: the main form closes once the dialog's loop has ended.
+                        if (MMApplicationModel.Instance.IsUpgrade) this.Close();
                         break;
                     case "版本新特性":
                         UpgradeItemForm upgradeItem = new UpgradeItemForm();
