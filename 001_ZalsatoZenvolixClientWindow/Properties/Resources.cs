@@ -18,6 +18,20 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         }
 
         /// <summary>
+        /// A plain image of the given size in the window's blue: the placeholder of a button's art
+        /// that carries a white label, so that the label shows.
+        /// </summary>
+        private static Bitmap Plain(int width, int height)
+        {
+            Bitmap bitmap = new Bitmap(width, height);
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                graphics.Clear(Color.FromArgb(53, 175, 255));
+            }
+            return bitmap;
+        }
+
+        /// <summary>
         /// ComboboxArrow (32 x 32).
         /// </summary>
         public static Bitmap ComboboxArrow
@@ -190,7 +204,7 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         /// </summary>
         public static Bitmap Png_Btn_Ok_64_28
         {
-            get { return Blank(64, 28); }
+            get { return Plain(64, 28); }
         }
 
         /// <summary>
@@ -614,7 +628,7 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         /// </summary>
         public static Bitmap Png_OKM_BtnBase_130_38
         {
-            get { return Blank(130, 38); }
+            get { return Plain(130, 38); }
         }
 
         /// <summary>

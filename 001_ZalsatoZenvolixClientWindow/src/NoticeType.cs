@@ -28,7 +28,7 @@ namespace Zalsato.Zenvolix.Client.Window
         OK,
         /// <summary>确定、取消</summary>
         OKCancel,
-        /// <summary>重试、取消</summary>
-        RepeatCancel
+        /// <summary>重试、取消：两个按钮，布局同确定、取消</summary>
+        RepeatCancel = OKCancel
     }
 }

@@ -26,7 +26,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
             ClientSize = new Size(640, 480);
             StartPosition = FormStartPosition.CenterScreen;
             _btnClose.Location = new Point(ClientSize.Width - 30, 3);
-            _btnClose.Click += (sender, args) => Hide();
+            _btnClose.Click += (sender, args) => HideManager();
+            _taskDoingPanel.NoticeParentHide += (sender, args) => HideManager();
             TabControl tabs = new TabControl { Location = new Point(1, PngTitle.Height), Size = new Size(ClientSize.Width - 2, ClientSize.Height - PngTitle.Height - 1) };
             TabPage doing = new TabPage("进行中");
             TabPage completed = new TabPage("已完成");
@@ -36,6 +37,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
             completed.Controls.Add(_taskCompletedPanel);
             tabs.TabPages.Add(doing);
             tabs.TabPages.Add(completed);
+            _taskDoingPanel.CompletedClicked += (sender, args) => tabs.SelectedTab = completed;
+            _taskCompletedPanel.DoingClicked += (sender, args) => tabs.SelectedTab = doing;
             Controls.Add(tabs);
             Controls.Add(_btnClose);
             _btnClose.BringToFront();
@@ -57,10 +60,18 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
             if (e.CloseReason == CloseReason.UserClosing && !_mainForm.IsClose)
             {
                 e.Cancel = true;
-                Hide();
-                _mainForm.TaskManagerIsShow = false;
+                HideManager();
             }
             base.OnFormClosing(e);
+        }
+
+        /// <summary>
+        /// 隐藏，任务按钮可再次显示
+        /// </summary>
+        private void HideManager()
+        {
+            Hide();
+            _mainForm.TaskManagerIsShow = false;
         }
     }
 }

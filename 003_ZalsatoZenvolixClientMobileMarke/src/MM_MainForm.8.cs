@@ -141,8 +141,6 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
 
 		private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			AndroidManager.Instance.StopMonitor(Handle);
-
 			if (MMApplicationModel.Instance.IsReStart == true)
 			{
 				return;
@@ -199,6 +197,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
 		private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
 		{
 			IsClose = true;
+			AndroidManager.Instance.StopMonitor(Handle);
 			ScreenshotModelCSharp.Instance.exit();
 		}
 

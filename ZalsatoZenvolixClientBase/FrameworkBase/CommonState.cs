@@ -57,22 +57,20 @@ namespace Zalsato.FrameworkBase
         完成 = Completed,
         /// <summary>已连接：连接模型完成即已连接</summary>
         Connected = Completed,
-        /// <summary>加载完成</summary>
-        LoadCompleted,
-        /// <summary>结束</summary>
-        End,
         /// <summary>成功</summary>
         Success = Completed,
         /// <summary>成功</summary>
         Succeed = Success,
         /// <summary>成功</summary>
         success = Success,
+        /// <summary>加载完成</summary>
+        LoadCompleted,
+        /// <summary>结束</summary>
+        End,
         /// <summary>取消</summary>
         Canceled,
         /// <summary>取消</summary>
         Cancelled = Canceled,
-        /// <summary>中止</summary>
-        Abort,
         /// <summary>失败</summary>
         Fail,
         /// <summary>挂起（失败后待重新执行）</summary>
@@ -81,6 +79,8 @@ namespace Zalsato.FrameworkBase
         Faulted = Fail,
         /// <summary>错误</summary>
         Error = Fail,
+        /// <summary>中止（失败）</summary>
+        Abort = Fail,
         /// <summary>结果错误</summary>
         ResultError,
         /// <summary>异常（失败）</summary>

@@ -207,6 +207,63 @@ namespace ZenvolixTests
         }
 
         [Fact]
+        public void CancelledExitPromptKeepsTheWindowAndItsPhoneMonitoring()
+        {
+            UpgradeOfferedBefore();
+            string config = Path.Combine(_data.Folder, "Config", "ConfigData.xml");
+            XDocument document = XDocument.Load(config);
+            document.Root.Element("ExitPrompt").Value = "true";
+            document.Save(config);
+            List<string> seen = new List<string>();
+            RunProgram(
+                On<MM_LoginForm>(login => LogIn(login, false)),
+                On<MM_MainForm>(main =>
+                {
+                    Assert.True(UiTestHelper.PumpUntil(() => UpgradeModel.Instance.ModelState != CommonState.Executing));
+                    UiTestHelper.WhenOpen<MMMsgBox>(box =>
+                    {
+                        seen.Add(UiTestHelper.Field<Control>(box, "btnOK").Visible + ", " + UiTestHelper.Field<Control>(box, "btnCancel").Visible);
+                        UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnCancel"));
+                    });
+                    UiTestHelper.Click(UiTestHelper.Field<Control>(main, "btnClose"));
+                    seen.Add("open: " + main.Visible);
+
+                    string phone = Directory.CreateDirectory(Path.Combine(AndroidManager.WorkFolder, "ZVXM02")).FullName;
+                    File.WriteAllText(Path.Combine(phone, "device.xml"), "<device model=\"Virtual ZVXM02\" brand=\"Zalsato\" imei=\"86ZVXM02\" battery=\"80\" />");
+                    File.WriteAllText(Path.Combine(phone, "apps.xml"), "<apps />");
+                    seen.Add("phone: " + UiTestHelper.PumpUntil(() => ZenvolixGlobalModel.Instance.MobileManagerModel.CurrentMobileModel != null));
+                    Directory.Delete(phone, true);
+                    UiTestHelper.PumpUntil(() => ZenvolixGlobalModel.Instance.MobileManagerModel.CurrentMobileModel == null);
+                    UiTestHelper.WhenOpen<MMMsgBox>(box => UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnOK")));
+                    Menu(main, "menuItemExit");
+                }));
+
+            Assert.Equal(new[] { "True, True", "open: True", "phone: True" }, seen);
+        }
+
+        [Fact]
+        public void TaskManagerClosedWithItsCrossOpensAgainFromTheTaskButton()
+        {
+            UpgradeOfferedBefore();
+            List<bool> seen = new List<bool>();
+            RunProgram(
+                On<MM_LoginForm>(login => LogIn(login, false)),
+                On<MM_MainForm>(main =>
+                {
+                    for (int i = 0; i < 2; i++)
+                    {
+                        UiTestHelper.Click(UiTestHelper.Field<Control>(main, "btnRwManage"));
+                        seen.Add(main.MMTaskManagerForm.Visible);
+                        UiTestHelper.Click(UiTestHelper.Field<Control>(main.MMTaskManagerForm, "_btnClose"));
+                        seen.Add(main.MMTaskManagerForm.Visible);
+                    }
+                    Menu(main, "menuItemExit");
+                }));
+
+            Assert.Equal(new[] { true, false, true, false }, seen);
+        }
+
+        [Fact]
         public void SettingsAreSavedAndClosingThenHidesToTheTray()
         {
             UpgradeOfferedBefore();

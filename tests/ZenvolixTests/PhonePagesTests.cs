@@ -110,6 +110,10 @@ namespace ZenvolixTests
                     UiTestHelper.Click(UiTestHelper.Field<Control>(page, "btnMoveToSD"));
                     Assert.True(UiTestHelper.PumpUntil(() => UiTestHelper.Field<Label>(notes, "lblPosition").Text == "SD卡"));
                     Assert.Equal("true", (string)bench.App("com.example.notes").Attribute("sd"));
+
+                    // The phone leaves: its apps leave the list.
+                    Directory.Delete(bench.PhoneFolder, true);
+                    Assert.True(UiTestHelper.PumpUntil(() => Rows<MobileInstallAppItem>(page).Count == 0));
                 }
             });
         }

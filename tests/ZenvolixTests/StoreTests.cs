@@ -20,6 +20,7 @@ using Zalsato.Zenvolix.Client.MobileMarketNewUI.MMLoginFormNew;
 using ButtonBase = Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase;
 using Zalsato.Zenvolix.Client.Window.Controls;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems;
+using Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages;
 using Zalsato.Zenvolix.Client.Window.MMNewUIControl.TaskPanel;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
 
@@ -137,6 +138,7 @@ namespace ZenvolixTests
                     UiTestHelper.Click(UiTestHelper.Field<ButtonBase>(row, "btnInstall"));
 
                     Assert.True(UiTestHelper.PumpUntil(() => bench.PhoneApp("com.zalsato.theme.starry") != null && row.CanSelected));
+                    Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), UiTestHelper.Field<Label>(row, "lblImportTime").Text);
                 }
             });
         }
@@ -226,6 +228,8 @@ namespace ZenvolixTests
                 using (StoreBench bench = new StoreBench())
                 using (MM_MainForm main = new MM_MainForm())
                 {
+                    // The window's handlers run once it has its window.
+                    IntPtr window = main.Handle;
                     // A folder in the place of a download's part file makes the download fail.
                     string[] parts = { ZenvolixGlobalModel.Instance.APKDir + "20001.apk.part", ZenvolixGlobalModel.Instance.APKDir + "20002.apk.part" };
                     Array.ForEach(parts, part => Directory.CreateDirectory(part));
@@ -233,6 +237,7 @@ namespace ZenvolixTests
                     Func<CommonState, bool> both = state => ZenvolixGlobalModel.Instance.DownloadManagerModel.GetAllItem().Count(model => model.ModelState == state) == 2;
                     main.InstallResourceList(list);
                     Assert.True(UiTestHelper.PumpUntil(() => both(CommonState.Fail)));
+                    Assert.True(UiTestHelper.PumpUntil(() => UiTestHelper.Field<TaskDoingControl>(main, "taskDoingControl1").TypeStr.Trim() == "任务失败"));
 
                     Array.ForEach(parts, part => Directory.Delete(part));
                     main.InstallResourceList(list);

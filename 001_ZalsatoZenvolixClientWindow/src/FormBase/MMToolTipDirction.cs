@@ -9,9 +9,9 @@ namespace Zalsato.Zenvolix.Client.Window.FormBase
         Top,
         /// <summary>下</summary>
         Bottom,
-        /// <summary>左</summary>
-        Left,
-        /// <summary>右</summary>
-        Right
+        /// <summary>左：标题栏上控件的提示，显示在控件下方，同上</summary>
+        Left = Top,
+        /// <summary>右：标题栏上控件的提示，显示在控件下方，同上</summary>
+        Right = Top
     }
 }

@@ -19,7 +19,10 @@ namespace Zalsato.Zenvolix.Client.Window.MMForms {
         private void ConnCompletedForm_Load(object sender, System.EventArgs e) {
             CountDownModel = new CountDownModel(2);
             CountDownModel.TickEnded += (o, args) => {
-                this.Close();
+                // Disposed as HideConn does: under Mono a window disabled by a modal dialog
+                // ignores Close, and FormClosed would not come.
+                ConnCompletedForm_FormClosed(this, null);
+                this.Dispose();
             };
             MoveModel = new MagneticMagnager(MainForm, this);
             CountDownModel.Start();

@@ -65,10 +65,18 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl
             }
         }
 
+        protected override void OnFontChanged(EventArgs e)
+        {
+            base.OnFontChanged(e);
+            // The text is measured again in the font it is drawn with: an inherited font comes
+            // when the button joins its parent, after the designer's size.
+            BtnText = BtnText;
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            SizeF btnSize = e.Graphics.MeasureString(BtnText, Font);
+            Size btnSize = TextRenderer.MeasureText(BtnText, Font);
             // Disabled takes the Ico.Width square at half the icon's height instead of at the top.
             if (Enabled)
                 MMDraw.Instance.DrawImage(e.Graphics, Ico, new Rectangle(0, 0, Ico.Width, Ico.Width), 0, 0,
@@ -76,9 +84,10 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl
             else
                 MMDraw.Instance.DrawImage(e.Graphics, Ico, new Rectangle(0, 0, Ico.Width, Ico.Width), 0, Ico.Height / 2,
                                           new Size(Ico.Width, Ico.Width));
-            // Text starts after the icon and the 4px gap, centred vertically.
-            e.Graphics.DrawString(BtnText, Font, Enabled ? new SolidBrush(ForeColor) : new SolidBrush(Color.FromArgb(204, 204, 204)),
-                                  Ico.Width + 4, Height / 2 - btnSize.Height / 2);
+            // Text starts after the icon and the 4px gap, centred vertically, drawn by the renderer
+            // that measured it for the button's width.
+            TextRenderer.DrawText(e.Graphics, BtnText, Font, new Point(Ico.Width + 4, Height / 2 - btnSize.Height / 2),
+                                  Enabled ? ForeColor : Color.FromArgb(204, 204, 204));
         }
     }
 }

@@ -3,6 +3,7 @@ using System.IO;
 using System.Net;
 using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Entity;
+using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
 
 namespace Zalsato.Zenvolix.Client.MobileMarketBLL
 {
@@ -94,6 +95,11 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL
                 this.Download(target);
             }
             this.DownloadEntity.LocalFullPath = target;
+            ResourceEntity resource = this.DownloadEntity as ResourceEntity;
+            if (resource != null)
+            {
+                resource.ImportTime = DateTime.Now;
+            }
             return true;
         }
 

@@ -8,7 +8,7 @@ using Zalsato.Zenvolix.Client.ZenvolixBase;
 namespace Zalsato.Zenvolix.Client.MobileMarketBLL.SearchModel
 {
     /// <summary>
-    /// 搜索当前手机的应用（按应用名或包名）；可只搜有新版本的应用（第一次搜索时向市场查询新版本）。
+    /// 搜索当前手机的应用（按应用名或包名；没有手机时为空）；可只搜有新版本的应用（第一次搜索时向市场查询新版本）。
     /// 当前手机改变或其应用增减时重复上次的搜索
     /// </summary>
     public class AppSearchModel : SearchPageModel<AppInfoUIModel>
@@ -36,7 +36,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.SearchModel
             this.Watch(mobile);
             if (mobile == null)
             {
-                return null;
+                return new List<AppInfoUIModel>();
             }
             List<AppInfo> apps = mobile.MobileDeviceInfo.MyAppInfo.GetAllItem();
             if (this.UpgradeOnly)

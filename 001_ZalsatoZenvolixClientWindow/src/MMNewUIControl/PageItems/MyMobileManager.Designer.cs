@@ -53,7 +53,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
             this.lblSd2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.lblSd2.Location = new System.Drawing.Point(505, 555);
             this.lblSd2.Name = "lblSd2";
-            this.lblSd2.Size = new System.Drawing.Size(144, 12);
+            this.lblSd2.Size = new System.Drawing.Size(144, 17);
             this.lblSd2.TabIndex = 9;
             this.lblSd2.Text = "SD卡2:";
             this.lblSd2.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -63,7 +63,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
             this.lblSd1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.lblSd1.Location = new System.Drawing.Point(262, 554);
             this.lblSd1.Name = "lblSd1";
-            this.lblSd1.Size = new System.Drawing.Size(144, 12);
+            this.lblSd1.Size = new System.Drawing.Size(144, 17);
             this.lblSd1.TabIndex = 10;
             this.lblSd1.Text = "SD卡1:";
             this.lblSd1.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -101,7 +101,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
             this.lblMemory.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.lblMemory.Location = new System.Drawing.Point(5, 555);
             this.lblMemory.Name = "lblMemory";
-            this.lblMemory.Size = new System.Drawing.Size(144, 12);
+            this.lblMemory.Size = new System.Drawing.Size(144, 17);
             this.lblMemory.TabIndex = 6;
             this.lblMemory.Text = "内存:";
             this.lblMemory.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -124,9 +124,9 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
             // 
             this.lblMobileName.Font = new System.Drawing.Font("宋体", 10.5F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.lblMobileName.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(68)))), ((int)(((byte)(68)))), ((int)(((byte)(68)))));
-            this.lblMobileName.Location = new System.Drawing.Point(91, 457);
+            this.lblMobileName.Location = new System.Drawing.Point(91, 455);
             this.lblMobileName.Name = "lblMobileName";
-            this.lblMobileName.Size = new System.Drawing.Size(164, 14);
+            this.lblMobileName.Size = new System.Drawing.Size(164, 19);
             this.lblMobileName.TabIndex = 16;
             this.lblMobileName.Text = "手机名称";
             // 

@@ -115,9 +115,9 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
             // 
             this.lblBackupMobileName.Font = new System.Drawing.Font("宋体", 10F, System.Drawing.FontStyle.Bold);
             this.lblBackupMobileName.ForeColor = System.Drawing.Color.FromArgb(129, 129, 129);
-            this.lblBackupMobileName.Location = new System.Drawing.Point(30, 19);
+            this.lblBackupMobileName.Location = new System.Drawing.Point(30, 17);
             this.lblBackupMobileName.Name = "lblBackupMobileName";
-            this.lblBackupMobileName.Size = new System.Drawing.Size(172, 14);
+            this.lblBackupMobileName.Size = new System.Drawing.Size(172, 18);
             this.lblBackupMobileName.TabIndex = 8;
             this.lblBackupMobileName.Text = "手机名称";
             // 
@@ -158,9 +158,9 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
             // 
             this.lblReduceMobileName.Font = new System.Drawing.Font("宋体", 10F, System.Drawing.FontStyle.Bold);
             this.lblReduceMobileName.ForeColor = System.Drawing.Color.FromArgb(129, 129, 129);
-            this.lblReduceMobileName.Location = new System.Drawing.Point(30, 19);
+            this.lblReduceMobileName.Location = new System.Drawing.Point(30, 17);
             this.lblReduceMobileName.Name = "lblReduceMobileName";
-            this.lblReduceMobileName.Size = new System.Drawing.Size(135, 14);
+            this.lblReduceMobileName.Size = new System.Drawing.Size(135, 18);
             this.lblReduceMobileName.TabIndex = 8;
             this.lblReduceMobileName.Text = "手机名称";
             // 
