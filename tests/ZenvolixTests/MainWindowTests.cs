@@ -139,13 +139,22 @@ namespace ZenvolixTests
             Assert.Equal(new[] { "home:True", "store:True", "phone:True", "login, auto:False" }, seen);
         }
 
+        /// <summary>
+        /// Plugs in a virtual phone with no apps, modelled "Virtual " and its serial; its folder.
+        /// </summary>
+        private static string PlugPhone(string serial)
+        {
+            string phone = Directory.CreateDirectory(Path.Combine(AndroidManager.WorkFolder, serial)).FullName;
+            File.WriteAllText(Path.Combine(phone, "device.xml"), "<device model=\"Virtual " + serial + "\" brand=\"Zalsato\" imei=\"86" + serial + "\" battery=\"80\" />");
+            File.WriteAllText(Path.Combine(phone, "apps.xml"), "<apps />");
+            return phone;
+        }
+
         [Fact]
         public void PhonePluggedInAtTheStartIsConnectedByTheMainWindow()
         {
             UpgradeOfferedBefore();
-            string phone = Directory.CreateDirectory(Path.Combine(AndroidManager.WorkFolder, "ZVXM01")).FullName;
-            File.WriteAllText(Path.Combine(phone, "device.xml"), "<device model=\"Virtual ZVXM01\" brand=\"Zalsato\" imei=\"86ZVXM01\" battery=\"80\" />");
-            File.WriteAllText(Path.Combine(phone, "apps.xml"), "<apps />");
+            string phone = PlugPhone("ZVXM01");
             List<string> seen = new List<string>();
             RunProgram(
                 On<MM_LoginForm>(login => LogIn(login, false)),
@@ -228,9 +237,7 @@ namespace ZenvolixTests
                     UiTestHelper.Click(UiTestHelper.Field<Control>(main, "btnClose"));
                     seen.Add("open: " + main.Visible);
 
-                    string phone = Directory.CreateDirectory(Path.Combine(AndroidManager.WorkFolder, "ZVXM02")).FullName;
-                    File.WriteAllText(Path.Combine(phone, "device.xml"), "<device model=\"Virtual ZVXM02\" brand=\"Zalsato\" imei=\"86ZVXM02\" battery=\"80\" />");
-                    File.WriteAllText(Path.Combine(phone, "apps.xml"), "<apps />");
+                    string phone = PlugPhone("ZVXM02");
                     seen.Add("phone: " + UiTestHelper.PumpUntil(() => ZenvolixGlobalModel.Instance.MobileManagerModel.CurrentMobileModel != null));
                     Directory.Delete(phone, true);
                     UiTestHelper.PumpUntil(() => ZenvolixGlobalModel.Instance.MobileManagerModel.CurrentMobileModel == null);
