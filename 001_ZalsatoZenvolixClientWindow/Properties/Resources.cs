@@ -160,11 +160,11 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         }
 
         /// <summary>
-        /// Png_Btn_Base (32 x 32).
+        /// Png_Btn_Base (130 x 152: the four 130 x 38 states of its widest buttons).
         /// </summary>
         public static Bitmap Png_Btn_Base
         {
-            get { return Blank(32, 32); }
+            get { return Plain(130, 152); }
         }
 
         /// <summary>
@@ -172,7 +172,7 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         /// </summary>
         public static Bitmap Png_Btn_Base_120_32
         {
-            get { return Blank(120, 32); }
+            get { return Plain(120, 32); }
         }
 
         /// <summary>
@@ -284,7 +284,7 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         /// </summary>
         public static Bitmap Png_CheckBox_Checked
         {
-            get { return Blank(32, 32); }
+            get { return Plain(32, 32); }
         }
 
         /// <summary>
@@ -292,7 +292,7 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         /// </summary>
         public static Bitmap Png_CheckBox_Checked2
         {
-            get { return Blank(32, 32); }
+            get { return Plain(32, 32); }
         }
 
         /// <summary>
@@ -492,7 +492,7 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         /// </summary>
         public static Bitmap Png_MobilePanelItem_APP
         {
-            get { return Blank(32, 32); }
+            get { return Plain(32, 32); }
         }
 
         /// <summary>
@@ -500,7 +500,7 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         /// </summary>
         public static Bitmap Png_MobilePanelItem_Book
         {
-            get { return Blank(32, 32); }
+            get { return Plain(32, 32); }
         }
 
         /// <summary>
@@ -508,7 +508,7 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         /// </summary>
         public static Bitmap Png_MobilePanelItem_Contact
         {
-            get { return Blank(32, 32); }
+            get { return Plain(32, 32); }
         }
 
         /// <summary>
@@ -516,7 +516,7 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         /// </summary>
         public static Bitmap Png_MobilePanelItem_Movie
         {
-            get { return Blank(32, 32); }
+            get { return Plain(32, 32); }
         }
 
         /// <summary>
@@ -524,7 +524,7 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         /// </summary>
         public static Bitmap Png_MobilePanelItem_Music
         {
-            get { return Blank(32, 32); }
+            get { return Plain(32, 32); }
         }
 
         /// <summary>
@@ -532,7 +532,7 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         /// </summary>
         public static Bitmap Png_MobilePanelItem_Picture
         {
-            get { return Blank(32, 32); }
+            get { return Plain(32, 32); }
         }
 
         /// <summary>
@@ -540,7 +540,7 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         /// </summary>
         public static Bitmap Png_MobilePanelItem_SMS
         {
-            get { return Blank(32, 32); }
+            get { return Plain(32, 32); }
         }
 
         /// <summary>
@@ -720,11 +720,11 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         }
 
         /// <summary>
-        /// Png_Pages_Collect_Delete (32 x 32).
+        /// Png_Pages_Collect_Delete (11 x 28: as the delete button's and the label row's sizes imply).
         /// </summary>
         public static Bitmap Png_Pages_Collect_Delete
         {
-            get { return Blank(32, 32); }
+            get { return Blank(11, 28); }
         }
 
         /// <summary>
@@ -956,7 +956,7 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         /// </summary>
         public static Bitmap Png_Unintall_58_26
         {
-            get { return Blank(58, 26); }
+            get { return Plain(58, 26); }
         }
 
         /// <summary>
@@ -980,7 +980,7 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         /// </summary>
         public static Bitmap Png_Upgrade_58_26
         {
-            get { return Blank(58, 26); }
+            get { return Plain(58, 26); }
         }
 
         /// <summary>

@@ -109,8 +109,28 @@ namespace Zalsato.Zenvolix.Client.Window
                 {
                     box.SetMMsg(mMsg);
                 }
-                return owner == null ? box.ShowDialog() : box.ShowDialog(owner);
+                // Without an owner the box opens over the active window, as Windows centres it;
+                // Mono would put it in the screen's corner.
+                return box.ShowDialog(owner ?? ActiveWindow());
             }
+        }
+
+        /// <summary>
+        /// The active window; under Mono without a window manager none is known, and the last
+        /// opened window that takes input (tips stay on top) stands for it.
+        /// </summary>
+        private static Form ActiveWindow()
+        {
+            Form active = Form.ActiveForm;
+            for (int i = Application.OpenForms.Count - 1; active == null && i >= 0; i--)
+            {
+                Form form = Application.OpenForms[i];
+                if (form.Visible && form.Enabled && !form.TopMost)
+                {
+                    active = form;
+                }
+            }
+            return active;
         }
     }
 }

@@ -611,10 +611,11 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
             // the menu panel.
             this.panelMenu.GetType().GetProperty("DoubleBuffered", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(this.panelMenu, true, null);
 
-            // Stored packages are sent to the server only when some exist and the app is online.
+            // Stored packages are sent to the server only when some exist and the app is online;
+            // from the message loop, so that the upload's tip is made on this form's thread.
             if (ZenvolixGlobalModel.Instance.SyncServerDB.PackageCount > 0 && !ZenvolixGlobalModel.Instance.IsOffline)
             {
-                ZenvolixGlobalModel.Instance.SyncServerDB.SyncServer();
+                this.BeginInvoke(new MethodInvoker(ZenvolixGlobalModel.Instance.SyncServerDB.SyncServer));
             }
         }
 

@@ -57,7 +57,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
                         um.SetPerformOverStatus();
                         MM_UpgradeForm form = new MM_UpgradeForm(um.UpgradeConfigEntity);
                         form.UpgradeNow += UpgradeForm_UpgradeNow;
-                        form.ShowDialog();                        
+                        form.ShowDialog(this);
                         // Upgrade now: the main form closes once the dialog's loop has ended.
                         if (MMApplicationModel.Instance.IsUpgrade) this.Close();
                     }

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Windows.Forms;
 using Xunit;
+using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
 using Zalsato.Zenvolix.Client.MobileMarketNewUI;
@@ -137,6 +139,20 @@ namespace ZenvolixTests
             WebProxyModel saved = WebProxyModel.Load();
             Assert.Equal(WebProxyType.Manual, saved.WebProxyType);
             Assert.Equal("myproxy.com:8080:user1:secret", saved.Server + ":" + saved.Port + ":" + saved.UserName + ":" + saved.Password);
+        }
+
+        [Fact]
+        public void NeverSetProxyOpensOnNoProxyAndOkSavesIt()
+        {
+            RecordingLoginView view = new RecordingLoginView();
+            using (MM_ProxyForm form = new MM_ProxyForm(view))
+            {
+                form.Show();
+                Assert.Equal(0, UiTestHelper.Field<ComboBox>(form, "cbxProxy").SelectedIndex);
+                UiTestHelper.Click(UiTestHelper.Field<Control>(form, "btnOK"));
+            }
+            Assert.True(File.Exists(XmlFileStore.ConfigPath("WebProxy.xml")));
+            Assert.Equal(WebProxyType.NoProxy, WebProxyModel.Load().WebProxyType);
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -10,6 +11,7 @@ using Xunit;
 using Zalsato.Android;
 using Zalsato.FrameworkBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
+using Zalsato.Zenvolix.Client.MobileMarketBLL.Entity;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
 using Zalsato.Zenvolix.Client.MobileMarketNewUI;
 using Zalsato.Zenvolix.Client.Window;
@@ -268,6 +270,25 @@ namespace ZenvolixTests
                 }));
 
             Assert.Equal(new[] { true, false, true, false }, seen);
+        }
+
+        [Fact]
+        public void OfflineRecordsWaitingAtAnOnlineStartAreUploadedUnderATipThatGoes()
+        {
+            UpgradeOfferedBefore();
+            ZenvolixGlobalModel.Instance.SyncServerDB.AddItem(new ExportEntity { PackageID = "1" }, true);
+            List<string> seen = new List<string>();
+            RunProgram(
+                On<MM_LoginForm>(login => LogIn(login, false)),
+                On<MM_MainForm>(main =>
+                {
+                    seen.Add("uploaded: " + UiTestHelper.PumpUntil(() => ZenvolixGlobalModel.Instance.SyncServerDB.PackageCount == 0));
+                    // Each tip counts down from two seconds and goes.
+                    seen.Add("tips gone: " + UiTestHelper.PumpUntil(() => !Application.OpenForms.OfType<MMTooltipForm>().Any(), 8000));
+                    Menu(main, "menuItemExit");
+                }));
+
+            Assert.Equal(new[] { "uploaded: True", "tips gone: True" }, seen);
         }
 
         [Fact]

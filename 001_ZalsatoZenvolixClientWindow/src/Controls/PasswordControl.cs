@@ -206,7 +206,7 @@ namespace Zalsato.Zenvolix.Client.Window.Controls
             lblMask.ForeColor = Color.FromArgb(173, 173, 173);
             lblMask.Location = new Point(58, 15);
             lblMask.Name = "lblMask";
-            lblMask.Size = new Size(251, 14);
+            lblMask.Size = new Size(251, 17);
             lblMask.TabIndex = 3;
             lblMask.Text = "请输入账号/手机号";
             lblMask.Click += lblMask_Click;

@@ -48,7 +48,7 @@ namespace Zalsato.Zenvolix.Client.Window.Controls
             lblMask.Cursor = Cursors.IBeam;
             lblMask.Location = new Point(16, 13);
             lblMask.Name = "lblMask";
-            lblMask.Size = new Size(200, 14);
+            lblMask.Size = new Size(200, 17);
             lblMask.TabIndex = 0;
             lblMask.Text = "mask text";
             //

@@ -174,7 +174,7 @@ namespace Zalsato.Zenvolix.Client.Window.FormBase
             // UpdatePasswordFormBase
             // 
             this.AutoScaleDimensions = new SizeF(6F, 12F);
-            this.AutoScaleMode = AutoScaleMode.Font;
+            this.AutoScaleMode = AutoScaleMode.Inherit;
             this.ClientSize = new Size(396, 430);
             this.Controls.Add(this.btnClose);
             this.Name = "UpdatePasswordFormBase";

@@ -69,8 +69,8 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl
         {
             base.OnFontChanged(e);
             // The text is measured again in the font it is drawn with: an inherited font comes
-            // when the button joins its parent, after the designer's size.
-            BtnText = BtnText;
+            // when the button joins its parent, after the designer's size, whose height stays.
+            Width = Ico.Width + TextRenderer.MeasureText(BtnText, Font).Width + 4;
         }
 
         protected override void OnPaint(PaintEventArgs e)

@@ -9,8 +9,8 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model
     /// </summary>
     public enum WebProxyType
     {
-        /// <summary>从未设置</summary>
-        None = -1,
+        /// <summary>从未设置，即不使用代理</summary>
+        None = 0,
         /// <summary>不使用代理</summary>
         NoProxy = 0,
         /// <summary>HTTP 代理</summary>

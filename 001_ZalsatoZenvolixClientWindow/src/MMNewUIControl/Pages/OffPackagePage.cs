@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Entity;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.ZebraWebservice;
@@ -42,12 +43,23 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
             };
             _btnInstall.Click += (sender, args) =>
             {
+                if (MMMainModel.Instance.CurrentMobileModel == null)
+                {
+                    MMMsg.Show("请接入手机", "提示", MMMsg.MMDialogParam.AppGettedAutoClose);
+                    return;
+                }
+                bool selected = false;
                 foreach (OffPackagePageItemChild item in _panelItems.Controls)
                 {
                     if (item.GetSelected())
                     {
+                        selected = true;
                         item.InstallResource("1");
                     }
+                }
+                if (!selected)
+                {
+                    MMMsg.Show("请选择要安装的应用");
                 }
             };
         }

@@ -20,7 +20,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
     /// </summary>
     public class PageMobileManager : UserControl
     {
-        private readonly Panel _panelMenu = new Panel { Dock = DockStyle.Left, Width = 180, BackColor = Color.FromArgb(247, 247, 247) };
+        private readonly Panel _panelMenu = new Panel { Dock = DockStyle.Left, Width = 180, AutoScroll = true, BackColor = Color.FromArgb(247, 247, 247) };
         private readonly Panel _panelPage = new Panel { Dock = DockStyle.Fill, BackColor = Color.White };
         private readonly Dictionary<string, Func<Control>> _pageFactories = new Dictionary<string, Func<Control>>();
         private readonly Dictionary<string, Control> _pages = new Dictionary<string, Control>();
@@ -95,7 +95,8 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
             int top = 0;
             foreach (MenuItemModel root in _menu.ListAll)
             {
-                MMTreeViewItem item = new MMTreeViewItem { Width = _panelMenu.Width, Location = new Point(0, top) };
+                // 留出竖滚动条的宽度：各组都展开时菜单比页面高
+                MMTreeViewItem item = new MMTreeViewItem { Width = _panelMenu.Width - SystemInformation.VerticalScrollBarWidth, Location = new Point(0, top) };
                 item.SetMenuItem(root);
                 item.Height = root.Expansion && root.ListChildUIModel != null ? 40 + root.ListChildUIModel.Count * 40 : 40;
                 _panelMenu.Controls.Add(item);
@@ -178,6 +179,12 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
                 return;
             }
             Control page = GetPage(name);
+            if (page is AntivirusPage2_Scanner && MMMainModel.Instance.CurrentMobileModel == null)
+            {
+                // 没有手机时不扫描，在页面的位置说明
+                _lblVirusScanResult.Text = "您还未连接手机？赶紧连接手机来体验一下吧！";
+                page = _lblVirusScanResult;
+            }
             foreach (Control child in _panelPage.Controls)
             {
                 child.Visible = child == page;

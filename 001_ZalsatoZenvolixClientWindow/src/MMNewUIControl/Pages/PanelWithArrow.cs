@@ -23,7 +23,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
         {
             Size = new Size(200, 108);
             BackColor = Color.White;
-            PointArrow = new Point(Width - 30, 0);
+            PointArrow = new Point(30, 0);
             Label[] labels = { _lblUserName, _lblCompetence, _lblPro, _lblCity };
             for (int i = 0; i < labels.Length; i++)
             {
@@ -34,7 +34,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
             }
         }
 
-        /// <summary>箭头尖在面板中的位置</summary>
+        /// <summary>箭头尖的位置，X 为离面板右边的距离</summary>
         public Point PointArrow { get; set; }
 
         /// <summary>用户名</summary>
@@ -72,10 +72,11 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.Pages
         {
             base.OnPaint(e);
             e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
+            int tip = Width - PointArrow.X;
             Point[] outline =
             {
-                new Point(0, ArrowHeight), new Point(PointArrow.X - ArrowHeight, ArrowHeight), PointArrow,
-                new Point(PointArrow.X + ArrowHeight, ArrowHeight), new Point(Width - 1, ArrowHeight),
+                new Point(0, ArrowHeight), new Point(tip - ArrowHeight, ArrowHeight), new Point(tip, PointArrow.Y),
+                new Point(tip + ArrowHeight, ArrowHeight), new Point(Width - 1, ArrowHeight),
                 new Point(Width - 1, Height - 1), new Point(0, Height - 1)
             };
             e.Graphics.DrawPolygon(_borderPen, outline);
