@@ -405,7 +405,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
         private void OfflineInfo(object sender)
         {
             MMMsgBox_Offline msg = new MMMsgBox_Offline();
-            msg.ShowDialog();
+            msg.ShowDialog(this);
             Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase button = sender as Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase;
             if (button == null) { return; }
             // Only ButtonBase senders are reset to normal. For any other sender the notice is
