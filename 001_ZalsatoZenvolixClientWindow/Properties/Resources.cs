@@ -168,11 +168,11 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         }
 
         /// <summary>
-        /// Png_Btn_Base_120_32 (120 x 32).
+        /// Png_Btn_Base_120_32 (120 x 128: the four 120 x 32 states that its buttons read).
         /// </summary>
         public static Bitmap Png_Btn_Base_120_32
         {
-            get { return Plain(120, 32); }
+            get { return Plain(120, 128); }
         }
 
         /// <summary>
@@ -200,11 +200,11 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         }
 
         /// <summary>
-        /// Png_Btn_Ok_64_28 (64 x 28).
+        /// Png_Btn_Ok_64_28 (64 x 112: the four 64 x 28 states that its buttons read).
         /// </summary>
         public static Bitmap Png_Btn_Ok_64_28
         {
-            get { return Plain(64, 28); }
+            get { return Plain(64, 112); }
         }
 
         /// <summary>
@@ -624,11 +624,11 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         }
 
         /// <summary>
-        /// Png_OKM_BtnBase_130_38 (130 x 38).
+        /// Png_OKM_BtnBase_130_38 (130 x 152: the four 130 x 38 states that its buttons read).
         /// </summary>
         public static Bitmap Png_OKM_BtnBase_130_38
         {
-            get { return Plain(130, 38); }
+            get { return Plain(130, 152); }
         }
 
         /// <summary>
@@ -952,11 +952,11 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         }
 
         /// <summary>
-        /// Png_Unintall_58_26 (58 x 26).
+        /// Png_Unintall_58_26 (58 x 104: the four 58 x 26 states that its buttons read).
         /// </summary>
         public static Bitmap Png_Unintall_58_26
         {
-            get { return Plain(58, 26); }
+            get { return Plain(58, 104); }
         }
 
         /// <summary>
@@ -976,11 +976,11 @@ namespace Zalsato.Zenvolix.Client.Window.Properties
         }
 
         /// <summary>
-        /// Png_Upgrade_58_26 (58 x 26).
+        /// Png_Upgrade_58_26 (58 x 104: the four 58 x 26 states that its buttons read).
         /// </summary>
         public static Bitmap Png_Upgrade_58_26
         {
-            get { return Plain(58, 26); }
+            get { return Plain(58, 104); }
         }
 
         /// <summary>

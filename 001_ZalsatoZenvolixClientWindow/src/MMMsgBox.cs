@@ -219,18 +219,8 @@ namespace Zalsato.Zenvolix.Client.Window
 
             this.TextTitle = caption;
             this.Text = caption;
-            SetInfo(msg);
+            lblInfo.SetWrappedText(msg);
         }
-        /// <summary>
-        /// The message, with the height of its lines wrapped at the label's maximum width: Mono's
-        /// auto size does not wrap.
-        /// </summary>
-        private void SetInfo(string msg)
-        {
-            lblInfo.MinimumSize = new System.Drawing.Size(0, TextRenderer.MeasureText(msg, lblInfo.Font, lblInfo.MaximumSize, TextFormatFlags.WordBreak).Height);
-            lblInfo.Text = msg;
-        }
-
         /// <summary>
         /// 显示信息样式，可选择类型
         /// </summary>
@@ -256,7 +246,7 @@ namespace Zalsato.Zenvolix.Client.Window
             }
             this.TextTitle = caption;
             this.Text = caption;
-            SetInfo(msg);
+            lblInfo.SetWrappedText(msg);
             switch (buttons)
             {
                 case Buttons.OK:

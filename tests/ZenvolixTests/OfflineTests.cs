@@ -119,6 +119,25 @@ namespace ZenvolixTests
             });
         }
 
+        [Fact]
+        public void AZipThatCannotBeWrittenShowsWhyOnTheFailurePanel()
+        {
+            UiThread.Run(() =>
+            {
+                using (StoreBench bench = new StoreBench())
+                using (OffPackageForm form = NewForm("20001"))
+                {
+                    string folder = Path.Combine(bench.Folder, "Export");
+                    // A folder where the package's zip would go.
+                    Directory.CreateDirectory(Path.Combine(folder, "省级专区包.zip"));
+                    form.Show();
+                    Export(bench, form, folder);
+                    Assert.True(UiTestHelper.PumpUntil(() => UiTestHelper.Field<Panel>(form, "panelExportFalse").Visible));
+                    Assert.StartsWith("应用包导出失败：", UiTestHelper.Field<Label>(form, "lblExportError").Text);
+                }
+            });
+        }
+
         private class RecordingMessages : ITaskShowMessageView
         {
             public readonly List<string> Messages = new List<string>();

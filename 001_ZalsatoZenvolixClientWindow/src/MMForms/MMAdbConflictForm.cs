@@ -26,7 +26,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMForms
                 ? Resources.Png_AdbConflit_Win7
                 : Resources.Png_AdbConflit_XP;
 
-            lblInfo.Text = "检测到" + GetProcessName(((BaseMainModel)MMMainModel.Instance).CurrentADBProcessName) + "进程与MM手机助手冲突，请关闭相冲突的应用程序！或参照下图指引终止该进程，并重新插拔手机。";
+            lblInfo.SetWrappedText("检测到" + GetProcessName(((BaseMainModel)MMMainModel.Instance).CurrentADBProcessName) + "进程与MM手机助手冲突，请关闭相冲突的应用程序！或参照下图指引终止该进程，并重新插拔手机。");
             // Removing before adding keeps at most one subscription, so one unplug event closes
             // the form once.
             ZenvolixGlobalModel.Instance.MobileManagerModel.ChangeRemoveItem -= MobileManagerModel_ChangeRemoveItem;

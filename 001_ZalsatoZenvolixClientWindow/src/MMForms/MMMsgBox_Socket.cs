@@ -145,7 +145,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMForms
             {
                 // The text is rebuilt only here, so with no application instance the designer
                 // text, which lacks a process name, stays.
-                lblInfo.Text = MMMainModel.Instance.CurrentADBProcessName + "进程终止了MM与您手机的连接，请关闭相冲突的同类软件，并重新插拔手机。";
+                lblInfo.SetWrappedText(MMMainModel.Instance.CurrentADBProcessName + "进程终止了MM与您手机的连接，请关闭相冲突的同类软件，并重新插拔手机。");
                 // Centres the label below the title image, e.g. height 200, title 40, label 24
                 // gives 80 - 12 = 68.
                 lblInfo.Top = (this.Height - this.PngTitle.Height) / 2 - lblInfo.Height / 2;

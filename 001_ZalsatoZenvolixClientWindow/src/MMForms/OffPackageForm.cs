@@ -141,7 +141,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMForms
                 panelDownFalse.Visible = true;
                 panelExportFalse.Visible = false;
                 // The result text replaces the whole "{0}" template label.
-                labFalse.Text = e.Result;
+                labFalse.SetWrappedText(e.Result);
             });
         }
 
@@ -212,7 +212,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMForms
                     panelExport.Visible = false;
                     panelDownFalse.Visible = false;
                     panelExportFalse.Visible = true;
-                    lblExportError.Text = e.Result;
+                    lblExportError.SetWrappedText(e.Result);
                 }
             });
         }

@@ -150,7 +150,15 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model
                 return "没有可导出的应用";
             }
             this.CurrentProgress++;
-            this.Zip(entity, resources);
+            try
+            {
+                this.Zip(entity, resources);
+            }
+            catch (Exception ex)
+            {
+                ZalsatoGlobalModel.Instance.Logger.WriteExceptionLog(ex);
+                return "应用包导出失败：" + ex.Message;
+            }
             this.CurrentProgress++;
             _manager.Save(entity);
             return "0";

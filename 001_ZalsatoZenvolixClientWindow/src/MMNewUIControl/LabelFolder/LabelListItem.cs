@@ -182,7 +182,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.LabelFolder
             this.lblLabelName.BackColor = System.Drawing.Color.Transparent;
             this.lblLabelName.ForeColor = System.Drawing.Color.FromArgb(68, 68, 68);
             this.lblLabelName.Location = new System.Drawing.Point(13, 10);
-            this.lblLabelName.MaximumSize = new System.Drawing.Size(98, 13);
+            this.lblLabelName.MaximumSize = new System.Drawing.Size(98, 17);
             this.lblLabelName.Name = "lblLabelName";
             this.lblLabelName.Size = new System.Drawing.Size(41, 12);
             this.lblLabelName.TabIndex = 0;

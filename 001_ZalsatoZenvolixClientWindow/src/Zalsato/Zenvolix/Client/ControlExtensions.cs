@@ -61,6 +61,15 @@ namespace Zalsato.Zenvolix.Client
            UIDelegate d = new UIDelegate(methodInvoker.Invoke);
            d.BeginInvoke(null, null);
        }
+       /// <summary>
+       /// Sets the text with the height of its lines wrapped at the label's maximum width: Mono's
+       /// auto size does not wrap.
+       /// </summary>
+       public static void SetWrappedText(this Label label, string text)
+       {
+           label.MinimumSize = new System.Drawing.Size(0, TextRenderer.MeasureText(text, label.Font, label.MaximumSize, TextFormatFlags.WordBreak).Height);
+           label.Text = text;
+       }
        private static bool CheckHandleCreated(Control control)
        {
            return true;
