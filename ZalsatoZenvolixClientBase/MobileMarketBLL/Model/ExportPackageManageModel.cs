@@ -188,7 +188,6 @@ namespace Zalsato.Zenvolix.Client.MobileMarketBLL.Model
                         throw download.CommonException ?? new CommonException("Download_Fail");
                     }
                     resource.FilePathUrl = resource.LocalFullPath;
-                    resource.ImportTime = DateTime.Now;
                     OffResourceManagerModel.Instance.AddOrReplace(resource);
                     return resource;
                 }
