@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using Xunit;
@@ -8,7 +9,7 @@ using Xunit;
 namespace ZenvolixTests
 {
     /// <summary>
-    /// The patch-upgrade program as the main program starts it: Main(FROM, TO, process names...)
+    /// The patch-upgrade program as the main program starts it: PatchUpgrade.exe FROM TO process names...
     /// run in a working folder of the test's own.
     /// </summary>
     public class PatchUpgradeTests : IDisposable
@@ -28,10 +29,18 @@ namespace ZenvolixTests
             Directory.Delete(_work, true);
         }
 
-        private static void RunMain(params string[] args)
+        /// <summary>
+        /// A process of its own, as the main program starts it: Main's single-instance mutex
+        /// lives as long as its process, so a second Main in one process would see it taken.
+        /// </summary>
+        private void RunMain(params string[] args)
         {
-            Type program = Assembly.Load("PatchUpgrade").GetType("Zalsato.PatchUpgrade.Program");
-            program.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { args });
+            string exe = Assembly.Load("PatchUpgrade").Location;
+            ProcessStartInfo start = new ProcessStartInfo(exe, string.Join(" ", args)) { UseShellExecute = false, WorkingDirectory = _work };
+            using (Process patch = Process.Start(start))
+            {
+                patch.WaitForExit();
+            }
         }
 
         private string LogText()
