@@ -36,7 +36,7 @@ namespace ZenvolixTests
         private void RunMain(params string[] args)
         {
             string exe = Assembly.Load("PatchUpgrade").Location;
-            ProcessStartInfo start = new ProcessStartInfo(exe, string.Join(" ", args)) { UseShellExecute = false, WorkingDirectory = _work };
+            ProcessStartInfo start = new ProcessStartInfo(exe, "\"" + string.Join("\" \"", args) + "\"") { UseShellExecute = false, WorkingDirectory = _work };
             using (Process patch = Process.Start(start))
             {
                 patch.WaitForExit();
