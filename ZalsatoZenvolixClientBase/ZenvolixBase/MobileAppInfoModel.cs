@@ -46,8 +46,19 @@ namespace Zalsato.Zenvolix.Client.ZenvolixBase
             {
                 apps.Add(MyAppInfoList.ToAppInfo(package));
             }
-            _mobileModel.MobileDeviceInfo.MyAppInfo.Reset(apps);
             return apps;
+        }
+
+        /// <summary>
+        /// 读取完成后（状态已为完成）才更新已安装应用，使它引发的搜索能向市场查询新版本
+        /// </summary>
+        protected override void OnZalsatoExecuteAsynCompleted(CommonEventArgs<List<AppInfo>> e)
+        {
+            if (e.Exception == null)
+            {
+                _mobileModel.MobileDeviceInfo.MyAppInfo.Reset(e.Result);
+            }
+            base.OnZalsatoExecuteAsynCompleted(e);
         }
     }
 }

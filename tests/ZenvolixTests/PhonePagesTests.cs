@@ -159,6 +159,37 @@ namespace ZenvolixTests
         }
 
         [Fact]
+        public void PluggedPhonesAppListChangesOnlyOnceItsReadHasCompleted()
+        {
+            UiThread.Run(() =>
+            {
+                using (PageBench bench = new PageBench())
+                {
+                    // The upgrade search starts on this change and asks the market only when the read has completed.
+                    List<CommonState> states = new List<CommonState>();
+                    EventHandler<CommonEventArgs<IMobileModel>> current = (sender, e) =>
+                    {
+                        MMMobileModel mobile = e.Result as MMMobileModel;
+                        if (mobile != null)
+                        {
+                            mobile.MobileDeviceInfo.MyAppInfo.ChangeItemCount += (s, count) => states.Add(mobile.MobileAppInfoModel.MyAppInfoModel.ModelState);
+                        }
+                    };
+                    ZenvolixGlobalModel.Instance.MobileManagerModel.ChangeCurrentMobileModel += current;
+                    try
+                    {
+                        bench.Plug();
+                    }
+                    finally
+                    {
+                        ZenvolixGlobalModel.Instance.MobileManagerModel.ChangeCurrentMobileModel -= current;
+                    }
+                    Assert.Equal(CommonState.Completed, Assert.Single(states));
+                }
+            });
+        }
+
+        [Fact]
         public void MusicPageListsSetsRingtoneAndDeletes()
         {
             UiThread.Run(() =>

@@ -323,10 +323,12 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.LabelFolder
         {
             try
             {
-                // The page scroll is moved to its last page before the panel is set to its
-                // maximum. Failures go to the shared handler and are not rethrown.
+                // The page scroll is moved to its last page before the panel is scrolled to its
+                // last row: the content's height less the visible height (Windows keeps a larger
+                // value inside the rows, Mono does not). Failures go to the shared handler and are
+                // not rethrown.
                 zenvolixPageScroll1.SetIndex(zenvolixPageScroll1.MaxCount);
-                panelItem.VerticalScroll.Value = this.panelItem.VerticalScroll.Maximum;
+                panelItem.VerticalScroll.Value = Math.Max(0, panelItem.DisplayRectangle.Height - panelItem.ClientSize.Height);
             }
             catch (Exception ex)
             {
