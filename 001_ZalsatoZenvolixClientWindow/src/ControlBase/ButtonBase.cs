@@ -351,7 +351,7 @@ namespace Zalsato.Zenvolix.Client.Window.ControlBase
             if (!Enabled) //没启用的时候
             {
                 //绘制底图某一部分
-                if (Background.Height >= ButtonSize.Height * 3)
+                if (Background.Height >= ButtonSize.Height * 4)
                 {
                     e.Graphics.DrawImage(Background as Image, new Rectangle(Point.Empty, ButtonSize), 0, ButtonSize.Height * 3,
                         ButtonSize.Width, ButtonSize.Height, GraphicsUnit.Pixel);
