@@ -52,8 +52,8 @@ namespace Zalsato.Zenvolix.Client.Window.Controls {
             // When any tab has exactly this text, it is checked.
             LabelButton unSortBtn = Items.Find(o => o.LabelText == "未分类");
             if (unSortBtn != null) unSortBtn.Checked = true;
-            // Counts this batch only, while the single-name Add counts all Items.
-            if (tagsList.Count > 5)
+            // Counts all Items, like the single-name Add.
+            if (Items.Count > 5)
                 LayoutLabel();
         }
 
@@ -121,7 +121,7 @@ namespace Zalsato.Zenvolix.Client.Window.Controls {
                         Items[findIndex].Left -= 64;
                     if (findIndex - 1 >= 0)
                         Items[findIndex - 1].NextButton = Items[findIndex];
-                    Items[findIndex].NextButton = findIndex + 1 < Items.Count ? Items[findIndex + 1] : null;
+                    Items[findIndex].PreButton = findIndex - 1 >= 0 ? Items[findIndex - 1] : null;
                 } else
                     if (Items.Count > 0) Items[Items.Count - 1].NextButton = null;
 
