@@ -42,12 +42,13 @@ namespace Zalsato.Zenvolix.Client.Window.Controls {
         public ProgressRoll() {
             LastX = -ProgressWidth;
             // Height is read before InitializeComponent; each tick rebuilds this rectangle.
-            _foreRect = new Rectangle(LastX, 1, 200, Height - 2);
+            _foreRect = new Rectangle(LastX, 1, ProgressWidth, Height - 2);
             _foreBrush = new SolidBrush(ProgressForeColor);
             InitializeComponent();
             this.BackColorChanged += (object sender, EventArgs args) => { Invalidate(); };
             Ttimer = new Timer { Interval = 20 };
             Ttimer.Tick += Ttimer_Tick;
+            this.Disposed += (object sender, EventArgs args) => { Ttimer.Dispose(); };
             if (!DesignMode)
                 Start();
         }
@@ -81,7 +82,7 @@ namespace Zalsato.Zenvolix.Client.Window.Controls {
         /// in 91 ticks, about 1.8 s, then wraps.
         /// </summary>
         void Ttimer_Tick(object sender, EventArgs e) {
-            _foreRect = new Rectangle(LastX, 1, 200, Height - 2);
+            _foreRect = new Rectangle(LastX, 1, ProgressWidth, Height - 2);
             LastX += 5;
             if (LastX > Width) LastX = -ProgressWidth;
             Invalidate();
