@@ -38,6 +38,11 @@ namespace Zalsato.Zenvolix.Client.Window.Controls
                                               lblMask.BringToFront();
                                           }
                                       };
+            textBox1.GotFocus += delegate
+                                     {
+                                         lblMask.Visible = false;
+                                         textBox1.BringToFront();
+                                     };
             textBox1.KeyPress += textBox1_KeyPress;
         }
 
