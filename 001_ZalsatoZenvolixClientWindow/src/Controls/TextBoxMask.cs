@@ -329,7 +329,13 @@ namespace Zalsato.Zenvolix.Client.Window.Controls
             // raise GetFocused again each time.
             textBox1.MouseClick += (sender, args) => IsFocus = true;
             MouseClick += (sender, args) => IsFocus = true;
-            textBox1.GotFocus += (sender, args) => IsFocus = true;
+            textBox1.GotFocus += (sender, args) =>
+            {
+                // Focus from the keyboard (Tab) hides the hint too, as a click on it does.
+                lblMask.Visible = false;
+                textBox1.BringToFront();
+                IsFocus = true;
+            };
             // Re-enabling ends with the box visible and the hint hidden, even for empty text.
             // Disabling hides both and turns the background grey, which OnBackColorChanged copies
             // to the box.
@@ -527,14 +533,15 @@ namespace Zalsato.Zenvolix.Client.Window.Controls
         }
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            // Returning false leaves the key to normal processing, and base.ProcessCmdKey is never
-            // called.
+            // A handled Tab returns true so focus stays on NextTextBox; other keys go to
+            // base.ProcessCmdKey.
             if (keyData == Keys.Tab && NextTextBox != null)
             {
                 IsFocus = false;
                 NextTextBox.SetFoucs();
+                return true;
             }
-            return false;
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         /// <summary>
