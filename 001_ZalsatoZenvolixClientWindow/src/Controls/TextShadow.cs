@@ -39,8 +39,8 @@ namespace Zalsato.Zenvolix.Client.Window.Controls
             base.OnPaint(e);
             // The shadow must be drawn first; the foreground copy then covers all of it except the
             // bottom pixel row.
-            e.Graphics.DrawString(TextShow, Font, new SolidBrush(Color.FromArgb(255, 255, 255)), new RectangleF(e.ClipRectangle.X, e.ClipRectangle.Y + 1, e.ClipRectangle.Width, e.ClipRectangle.Height), sf);
-            e.Graphics.DrawString(TextShow, Font, new SolidBrush(ForeColor), e.ClipRectangle, sf);
+            e.Graphics.DrawString(TextShow, Font, new SolidBrush(Color.FromArgb(255, 255, 255)), new RectangleF(ClientRectangle.X, ClientRectangle.Y + 1, ClientRectangle.Width, ClientRectangle.Height), sf);
+            e.Graphics.DrawString(TextShow, Font, new SolidBrush(ForeColor), ClientRectangle, sf);
         }
         #endregion
 
