@@ -220,7 +220,6 @@ namespace Zalsato.Zenvolix.Client.Window.Controls
 
             _upOrDown[0] = _upOrDown[1];
             _upOrDown[1] = y;
-            OnMouseUpOrDown(UpOrDown() ? Zalsato.Zenvolix.Client.Window.Controls.Scroll.Down : Zalsato.Zenvolix.Client.Window.Controls.Scroll.Up, picScroll.Location.Y - 2);
             _last = y;
 
             if (!_isDown)
@@ -241,6 +240,7 @@ namespace Zalsato.Zenvolix.Client.Window.Controls
                     break;
             }
             picScroll.Top = y;
+            OnMouseUpOrDown(UpOrDown() ? Zalsato.Zenvolix.Client.Window.Controls.Scroll.Down : Zalsato.Zenvolix.Client.Window.Controls.Scroll.Up, picScroll.Location.Y - 2);
         }
 
         private void picScroll_MouseUp(object sender, MouseEventArgs e)
@@ -388,6 +388,7 @@ namespace Zalsato.Zenvolix.Client.Window.Controls
             {
                 Panel.MouseWheel -= Panel_MouseWheel;
                 Panel.SizeChanged -= Panel_SizeChanged;
+                Panel.Disposed -= Panel_Disposed;
             }
             Panel = panel;
             Panel.MouseWheel += Panel_MouseWheel;
