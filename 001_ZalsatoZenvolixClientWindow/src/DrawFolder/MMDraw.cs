@@ -14,8 +14,8 @@ namespace Zalsato.Zenvolix.Client.Window.DrawFolder
         public readonly Pen BorderPen2 = new Pen(Color.FromArgb(207, 207, 207));
         public static MMDraw Instance { get; set; }
         /// <summary>
-        /// DrawBorder and DrawBorder2 read this image as a 2x2 grid of cornerWidth squares, one per
-        /// window corner, so it must be at least 2*cornerWidth on each side.
+        /// DrawBorder and DrawBorder2 read their corner image (this one by default) as a 2x2 grid of
+        /// cornerWidth squares, one per window corner, so it must be at least 2*cornerWidth on each side.
         /// </summary>
         public Bitmap Corner = Resources.Png_Corner;
         public MMDraw()
@@ -40,13 +40,13 @@ namespace Zalsato.Zenvolix.Client.Window.DrawFolder
             // pen.
             g.DrawLine(BorderPen2, 0, 0, size.Width - 1, 0);
             //左上角
-            g.DrawImage(Corner, new Rectangle(0, 0, cornerWidth, cornerWidth), 0, 0, cornerWidth, cornerWidth, GraphicsUnit.Pixel);
+            g.DrawImage(corner, new Rectangle(0, 0, cornerWidth, cornerWidth), 0, 0, cornerWidth, cornerWidth, GraphicsUnit.Pixel);
             //右上角
-            g.DrawImage(Corner, new Rectangle(size.Width - cornerWidth, 0, cornerWidth, cornerWidth), cornerWidth, 0, cornerWidth, cornerWidth, GraphicsUnit.Pixel);
+            g.DrawImage(corner, new Rectangle(size.Width - cornerWidth, 0, cornerWidth, cornerWidth), cornerWidth, 0, cornerWidth, cornerWidth, GraphicsUnit.Pixel);
             //左下角
-            g.DrawImage(Corner, new Rectangle(0, size.Height - cornerWidth, cornerWidth, cornerWidth), 0, cornerWidth, cornerWidth, cornerWidth, GraphicsUnit.Pixel);
+            g.DrawImage(corner, new Rectangle(0, size.Height - cornerWidth, cornerWidth, cornerWidth), 0, cornerWidth, cornerWidth, cornerWidth, GraphicsUnit.Pixel);
             //右下角
-            g.DrawImage(Corner, new Rectangle(size.Width - cornerWidth, size.Height - cornerWidth, cornerWidth, cornerWidth), cornerWidth, cornerWidth, cornerWidth, cornerWidth, GraphicsUnit.Pixel);
+            g.DrawImage(corner, new Rectangle(size.Width - cornerWidth, size.Height - cornerWidth, cornerWidth, cornerWidth), cornerWidth, cornerWidth, cornerWidth, cornerWidth, GraphicsUnit.Pixel);
         }
         /// <summary>
         /// Draws each edge as a separate line that starts past the top or left corner square, then
@@ -60,13 +60,13 @@ namespace Zalsato.Zenvolix.Client.Window.DrawFolder
             g.DrawLine(pen, 0, cornerWidth, 0, size.Height - 1);
 
             //左上角
-            g.DrawImage(Corner, new Rectangle(0, 0, cornerWidth, cornerWidth), 0, 0, cornerWidth, cornerWidth, GraphicsUnit.Pixel);
+            g.DrawImage(corner, new Rectangle(0, 0, cornerWidth, cornerWidth), 0, 0, cornerWidth, cornerWidth, GraphicsUnit.Pixel);
             //右上角
-            g.DrawImage(Corner, new Rectangle(size.Width - cornerWidth, 0, cornerWidth, cornerWidth), cornerWidth, 0, cornerWidth, cornerWidth, GraphicsUnit.Pixel);
+            g.DrawImage(corner, new Rectangle(size.Width - cornerWidth, 0, cornerWidth, cornerWidth), cornerWidth, 0, cornerWidth, cornerWidth, GraphicsUnit.Pixel);
             //左下角
-            g.DrawImage(Corner, new Rectangle(0, size.Height - cornerWidth, cornerWidth, cornerWidth), 0, cornerWidth, cornerWidth, cornerWidth, GraphicsUnit.Pixel);
+            g.DrawImage(corner, new Rectangle(0, size.Height - cornerWidth, cornerWidth, cornerWidth), 0, cornerWidth, cornerWidth, cornerWidth, GraphicsUnit.Pixel);
             //右下角
-            g.DrawImage(Corner, new Rectangle(size.Width - cornerWidth, size.Height - cornerWidth, cornerWidth, cornerWidth), cornerWidth, cornerWidth, cornerWidth, cornerWidth, GraphicsUnit.Pixel);
+            g.DrawImage(corner, new Rectangle(size.Width - cornerWidth, size.Height - cornerWidth, cornerWidth, cornerWidth), cornerWidth, cornerWidth, cornerWidth, cornerWidth, GraphicsUnit.Pixel);
         }
 
         /// <summary>
