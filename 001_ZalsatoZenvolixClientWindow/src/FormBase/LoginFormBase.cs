@@ -124,7 +124,10 @@ namespace Zalsato.Zenvolix.Client.Window.FormBase
                     break;
                 case FormStartPosition.CenterParent:
 #pragma warning disable 612,618
-                    Location = new Point((Parent.Width - Width) / 2, (Parent.Height - Height) / 2);
+                    // A top-level form has no Parent; it keeps the place the framework gives it
+                    // (centred on its owner when shown as a dialog).
+                    if (Parent != null)
+                        Location = new Point((Parent.Width - Width) / 2, (Parent.Height - Height) / 2);
 #pragma warning restore 612,618
                     break;
                 case FormStartPosition.CenterScreen:
