@@ -60,7 +60,12 @@ namespace Zalsato.Zenvolix.Client.Window.FormBase
 				switch (base.StartPosition)
 				{
 				case FormStartPosition.CenterParent:
-					base.Location = new Point((this.Parent.Width - base.Width) / 2, (this.Parent.Height - base.Height) / 2);
+					// A top-level form has no Parent; it keeps the place the framework gives it
+					// (centred on its owner when shown as a dialog).
+					if (this.Parent != null)
+					{
+						base.Location = new Point((this.Parent.Width - base.Width) / 2, (this.Parent.Height - base.Height) / 2);
+					}
 					break;
 				case FormStartPosition.CenterScreen:
 					// Example: a 1920x1040 working area and a 396x528 form give (762, 256).
