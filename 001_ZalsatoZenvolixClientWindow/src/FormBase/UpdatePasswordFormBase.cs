@@ -117,9 +117,10 @@ namespace Zalsato.Zenvolix.Client.Window.FormBase
                 switch (StartPosition)
                 {
                     case FormStartPosition.CenterParent:
-                        // CenterParent reads Parent's size, so Parent must be set when this form
-                        // loads.
-                        Location = new Point((Parent.Width - Width) / 2, (Parent.Height - Height) / 2);
+                        // CenterParent reads Parent's size when Parent is set; a top-level form keeps
+                        // the position the framework gives it.
+                        if (Parent != null)
+                            Location = new Point((Parent.Width - Width) / 2, (Parent.Height - Height) / 2);
                         break;
 
                     case FormStartPosition.CenterScreen:
