@@ -364,6 +364,13 @@ namespace Zalsato.Zenvolix.Client.Window.MMForms
                 {
                     dyncPwdModel.ZalsatoExecuteAsynCompleted -= DyncPasswdResultModel_ZalsatoExecuteAsynCompleted;
                 }
+
+                var thirdModel = MMMainModel.Instance.CurrentMobileModel.MobileCaiyunModel.GetThirdResultModel;
+                if (thirdModel != null)
+                {
+                    thirdModel.ZalsatoExecuteAsynCompleted -= ThirdResultMode_ZalsatoExecuteAsynCompleted;
+                    thirdModel.ChangeModelState -= ThirdResultMode_ChangeModelState;
+                }
             }
         }
     }
