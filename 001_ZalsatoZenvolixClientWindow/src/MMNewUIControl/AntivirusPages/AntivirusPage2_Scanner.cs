@@ -244,6 +244,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.AntivirusPages
 			{
 				case "停止扫描":
 					{
+						if (MMMainModel.Instance.CurrentMobileModel == null) break;
 						MMMainModel.Instance.CurrentMobileModel.AppMD5Model.Cancel();
 						SetState(VirusScanState.取消扫描_已发现可疑应用);
 						break;
@@ -486,7 +487,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.AntivirusPages
 						SetState(VirusScanState.清理所有软件失败_还有存在可疑应用);
 						return;
 					}
-					if (cleanList.Count == MMMainModel.Instance.CurrentMobileModel.AppMD5Model.ManagerAllToxicApp.ItemCount)
+					if (MMMainModel.Instance.CurrentMobileModel.AppMD5Model.ManagerAllToxicApp.ItemCount <= 0)
 					{
 						VirusScanPageUntity.Instance.SetState(VirusScanState.清除所有可疑应用_正常);
 						return;
@@ -496,7 +497,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.AntivirusPages
 						VirusScanPageUntity.Instance.SetState(VirusScanState.清除所有可疑应用_正常);
 						return;
 					}
-					if (cleanList.Count<MMMainModel.Instance.CurrentMobileModel.AppMD5Model.ManagerAllToxicApp.ItemCount)
+					if (0 < MMMainModel.Instance.CurrentMobileModel.AppMD5Model.ManagerAllToxicApp.ItemCount)
 					{
 						SetState(VirusScanState.st_已清理部分可疑应用但是还有可疑软件存在);
 					}
