@@ -149,9 +149,8 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls
         }
 
         /// <summary>
-        /// The first call for a type only adds an empty entry, so SuccessCount stays 0 until a
-        /// later call for the same type. FailureCount is always overwritten. Any failure above zero
-        /// forces IsFailure; otherwise IsFailure takes b.
+        /// The first call for a type adds the entry with its success count. FailureCount is always
+        /// overwritten. Any failure above zero forces IsFailure; otherwise IsFailure takes b.
         /// </summary>
         void SetReducelogs(OKMType okm, int successCount, int failure, bool b)
         {
@@ -161,7 +160,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls
             }
             else
             {
-                ReduceLogs.Add(okm, new BackupInfo());
+                ReduceLogs.Add(okm, new BackupInfo { SuccessCount = successCount });
             }
             ReduceLogs[okm].FailureCount = failure;
             if (failure > 0)
@@ -185,7 +184,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls
             }
             else
             {
-                BackupLogs.Add(okm, new BackupInfo());
+                BackupLogs.Add(okm, new BackupInfo { SuccessCount = successCount });
             }
             if (failure > 0)
             {
@@ -1704,6 +1703,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls
                         // The dialog is closed and the buttons are locked before the restore
                         // starts. The ChangeModelState handler unlocks them when it ends.
                         reduceForm.Close();
+                        ReduceLogs.Clear();
                         btnBackup.Enabled = false;
                         btnReduce.Enabled = false;
                         MobileModel.BackupType = BackupType.Normal;
