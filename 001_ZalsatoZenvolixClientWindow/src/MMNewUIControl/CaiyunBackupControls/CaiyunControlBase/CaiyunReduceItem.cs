@@ -103,7 +103,8 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls.Cai
                     {
                         // Unsubscribe on collapse so a request made later by another item does not
                         // fill this one.
-                        MMMainModel.Instance.CurrentMobileModel.MobileCaiyunModel.GetDiskResultModel.ZalsatoExecuteAsynCompleted -= GetDiskResultModel_ZalsatoExecuteAsynCompleted;
+                        if (MMMainModel.Instance.CurrentMobileModel != null)
+                            MMMainModel.Instance.CurrentMobileModel.MobileCaiyunModel.GetDiskResultModel.ZalsatoExecuteAsynCompleted -= GetDiskResultModel_ZalsatoExecuteAsynCompleted;
                     }
                     OnExpansionChanged(new CommonEventArgs<bool>(value));
 
@@ -394,6 +395,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls.Cai
                                   {
                                       // HasZalsatoExcute stays false here, so expanding again
                                       // retries.
+                                      RemoveLoading();
                                       AddError("列表加载失败，点击重新加载");
                                   }
                                   else
@@ -413,7 +415,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls.Cai
 
         private void SetEntities(ContentInfoEntity[] contentInfoEntities)
         {
-            if (contentInfoEntities == null)
+            if (contentInfoEntities == null || contentInfoEntities.Length == 0)
             {
                 return;
             }
@@ -508,6 +510,8 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.CaiyunBackupControls.Cai
             ChangeAddItem = null;
             ChangeRemoveItem = null;
             ExpansionChanged = null;
+            if (MMMainModel.Instance.CurrentMobileModel != null)
+                MMMainModel.Instance.CurrentMobileModel.MobileCaiyunModel.GetDiskResultModel.ZalsatoExecuteAsynCompleted -= GetDiskResultModel_ZalsatoExecuteAsynCompleted;
         }
     }
 }
