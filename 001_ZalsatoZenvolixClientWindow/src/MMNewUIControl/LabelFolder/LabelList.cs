@@ -55,9 +55,10 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.LabelFolder
         /// </summary>
         public void Clear()
         {
-            // Only the panel's controls are removed, and LabelListItems keeps its entries, so
-            // those names still count as duplicates in later Add calls.
+            // Both the panel's controls and LabelListItems are emptied, so cleared names can be
+            // added again.
             panelItem.Controls.Clear();
+            LabelListItems.Clear();
         }
 
         /// <summary>
@@ -145,10 +146,10 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.LabelFolder
         /// <param name="items"></param>
         public void Add(List<LabelListItem> items)
         {
-            int i = 0;
+            int i = LabelListItems.Count;
             foreach (var item in items)
             {
-                // Rows are numbered from 0 within this batch, not after items already in the list.
+                // Rows are numbered after the items already in the list.
                 item.Location = new Point(0, i * item.Height);
                 panelItem.Controls.Add(item);
                 LabelListItems.Add(item);
@@ -163,7 +164,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.LabelFolder
         /// <param name="items"></param>
         public void Add(List<string> items)
         {
-            int i = 0;
+            int i = LabelListItems.Count;
             foreach (var item in items)
             {
                 if (!LabelListItems.Exists(o => o.LabelName == item))
