@@ -17,6 +17,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.LabelFolder
                 _labelName = value;
                 if (value != null)
                 {
+                    _labelTextCache = null;
                     if (string.IsNullOrEmpty(_labelTextCache))
                     {
                         string subString = value.Trim();
