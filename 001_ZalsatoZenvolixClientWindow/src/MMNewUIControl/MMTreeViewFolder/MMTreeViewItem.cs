@@ -412,7 +412,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.MMTreeViewFolder
             }
             if (NextMenuItem != null)
             {
-                NextMenuItem.PrevMenuItem = null;
+                NextMenuItem.PrevMenuItem = PrevMenuItem;
             }
         }
 
