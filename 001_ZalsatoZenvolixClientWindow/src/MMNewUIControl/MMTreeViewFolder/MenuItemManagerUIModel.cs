@@ -21,6 +21,11 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.MMTreeViewFolder
             {
                 if (_lastItem != value)
                 {
+                    if (_lastItem != null)
+                    {
+                        _lastItem.LocationChanged -= _lastItem_LocationChanged;
+                        _lastItem.SizeChanged -= _lastItem_SizeChanged;
+                    }
                     _lastItem = value;
                     if (_lastItem != null)
                     {
