@@ -82,11 +82,10 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl
                 {
                     _pageFirst = value;
                 }
-                // Rebuilding here also raises ChangePageIndex, so a NowIndex change that moves the
-                // window notifies listeners from this setter as well.
+                // Only the window moves here; the current page is unchanged, so no ChangePageIndex
+                // is raised (the page buttons and arrows raise it themselves).
                 PageBtns.Clear();
                 CreateButton(PageCount);
-                RasieChangePageIndex(new CommonEventArgs<int>(value));
             }
         }
         private Point _startPoint = new Point(242, 473);
