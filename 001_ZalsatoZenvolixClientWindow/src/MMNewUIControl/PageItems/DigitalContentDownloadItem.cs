@@ -550,23 +550,22 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
         }
 
         /// <summary>
-        /// Returns silently, with no message, when the install info reports LowVersion, or when it
-        /// reports installed and no update is needed. With no install info yet, the request goes
+        /// Returns silently, with no message, when the install info reports installed, no update
+        /// is needed and LowVersion is not set. With no install info yet, the request goes
         /// ahead.
         /// </summary>
         public void AnimeInstall()
         {
             if (_appHasInstallModel != null && _appHasInstallModel.HasInstallInfo != null)
             {
-                if (_appHasInstallModel.HasInstallInfo.LowVersion)
+                if (!_appHasInstallModel.HasInstallInfo.LowVersion)
                 {
-                    return;
-                }
-                //不需要更新且已经安装过
-                if (!_appHasInstallModel.HasInstallInfo.ShouldUpdate &&
-                    _appHasInstallModel.HasInstallInfo.HasInstall)
-                {
-                    return;
+                    //不需要更新且已经安装过
+                    if (!_appHasInstallModel.HasInstallInfo.ShouldUpdate &&
+                        _appHasInstallModel.HasInstallInfo.HasInstall)
+                    {
+                        return;
+                    }
                 }
             }
 
