@@ -39,6 +39,10 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
         /// closed processes.
         /// </summary>
         private double mShenyu;
+        /// <summary>
+        /// True once an info refresh has succeeded for the current phone.
+        /// </summary>
+        private bool hasBaseline;
         #endregion
 
         /// <summary>
@@ -178,6 +182,8 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
                                       // The button stays disabled until base info for the new
                                       // phone has succeeded.
                                       btnClear.Enabled = false;
+                                      IsClear = false;
+                                      hasBaseline = false;
                                       if (MobileModel != null)
                                       {
                                           // Detach from the previous phone first, so its late
@@ -242,7 +248,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
         /// </summary>
         private void MemoryCleanModel_ZalsatoExecuteAsynCompleted(object sender, Zalsato.FrameworkBase.CommonEventArgs<string> e)
         {
-            // The button stays disabled here. On success the info refresh below re-enables it and
+            // On success the button stays disabled here and the info refresh below re-enables it and
             // produces the freed report.
             this.UIThread(() =>
                               {
@@ -251,6 +257,12 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
                                   if (e.Exception == null)
                                   {
                                       MobileModel.MemoryCleanInfoModel.ZalsatoExecuteAsyn();
+                                  }
+                                  else
+                                  {
+                                      IsClear = false;
+                                      lblInfo.Text = string.Format("当前运行{0}个程序,内存剩余{1}MB", mShenyu, dShenyu.ToString("f2"));
+                                      btnClear.Enabled = true;
                                   }
                               });
         }
@@ -284,7 +296,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
 
                                       // Only the refresh that follows a click reports. The
                                       // baselines come from the refresh before it.
-                                      if (IsClear)//只获得一次
+                                      if (IsClear && hasBaseline)//只获得一次
                                       {
                                           //去差
                                           double cjcs = mShenyu - jcs;
@@ -314,6 +326,8 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
                                       // compares against this reading.
                                       dShenyu = syml;
                                       mShenyu = jcs;
+                                      hasBaseline = true;
+                                      IsClear = false;
 
 
                                   }
