@@ -120,8 +120,8 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
                 PageModel.ChangePageCount += new EventHandler<CommonEventArgs<int>>(PageModel_ChangePageCount);
                 PageModel.ChangePageIndex -= new EventHandler<CommonEventArgs<int>>(PageModel_ChangePageIndex);
                 PageModel.ChangePageIndex += new EventHandler<CommonEventArgs<int>>(PageModel_ChangePageIndex);
-                // Loads the page the pager currently shows instead of always page 1.
-                PageModel.Load(mmTurnPage1.NowIndex);
+                // Each new result starts from page 1.
+                PageModel.Load(1);
             });
         }
 
