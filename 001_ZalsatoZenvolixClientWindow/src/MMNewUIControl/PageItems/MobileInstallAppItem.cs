@@ -248,6 +248,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
             //注册事件
             AppInfoUIModel.AppMoveModel.ChangeModelState -= AppMoveModel_ChangeModelState;
             AppInfoUIModel.AppUninstallModel.ChangeModelState -= AppUninstallModel_ChangeModelState;
+            AppInfoUIModel.AppUpgradeModel.ChangeModelState -= AppUninstallModel_ChangeModelState;
             AppInfoUIModel.AppMoveModel.ChangeProgressPercentage -= AppMoveModel_ChangeProgressPercentage;
             AppInfoUIModel.AppUninstallModel.ChangeProgressPercentage -= AppUninstallModel_ChangeProgressPercentage;
             AppInfoUIModel.AppMoveModel.ChangeCommonException -= AppMoveModel_ChangeCommonException;
@@ -258,6 +259,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
 
             AppInfoUIModel.AppMoveModel.ChangeModelState += AppMoveModel_ChangeModelState;
             AppInfoUIModel.AppUninstallModel.ChangeModelState += AppUninstallModel_ChangeModelState;
+            AppInfoUIModel.AppUpgradeModel.ChangeModelState += AppUninstallModel_ChangeModelState;
             AppInfoUIModel.AppMoveModel.ChangeProgressPercentage += AppMoveModel_ChangeProgressPercentage;
             AppInfoUIModel.AppUninstallModel.ChangeProgressPercentage += AppUninstallModel_ChangeProgressPercentage;
             AppInfoUIModel.AppMoveModel.ChangeCommonException += AppMoveModel_ChangeCommonException;
@@ -341,6 +343,11 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
             // set there. After the upgrade entity is cleared, the upgrade search runs again with
             // no parameters.
             AppInfoUIModel.AppInfo.UpgradeEntity = null;
+            AppInfoUIModel model = this.MobileAppManagerModel.Exists(AppInfoUIModel);
+            if (model != null)
+            {
+                model.AppInfo.UpgradeEntity = null;
+            }
             this.MobileAppManagerModel.UpgradeAppSearchModel.ZalsatoExecuteAsyn((SearchModelPara)null);
         }
 
@@ -478,6 +485,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
             this.AppInfoUIModel.AppInfoICOModel.ZalsatoExecuteAsynCompleted -= AppInfoICOModel_ZalsatoExecuteAsynCompleted;
             this.AppInfoUIModel.AppMoveModel.ChangeModelState -= AppMoveModel_ChangeModelState;
             this.AppInfoUIModel.AppUninstallModel.ChangeModelState -= AppUninstallModel_ChangeModelState;
+            this.AppInfoUIModel.AppUpgradeModel.ChangeModelState -= AppUninstallModel_ChangeModelState;
             this.AppInfoUIModel.AppMoveModel.ChangeProgressPercentage -= AppMoveModel_ChangeProgressPercentage;
             this.AppInfoUIModel.AppUninstallModel.ChangeProgressPercentage -= AppUninstallModel_ChangeProgressPercentage;
             this.AppInfoUIModel.AppMoveModel.ChangeCommonException -= AppMoveModel_ChangeCommonException;
