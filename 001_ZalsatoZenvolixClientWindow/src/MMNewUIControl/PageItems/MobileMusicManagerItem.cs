@@ -154,9 +154,10 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
             this.UIThread(() =>
                               {
                                   // This reads the model bound when the callback runs, not the
-                                  // sender, so it shows whatever SetItem bound last.
+                                  // sender, and writes the labels only once that model's parse has
+                                  // succeeded, so the file-name fallback stays otherwise.
                                   var model = MobileMusicUIModel;
-                                  if (model != null)
+                                  if (model != null && model.MobileMusicParsingModel.ModelState == CommonState.Success)
                                   {
                                       lblMusicName.Text = model.MobileMusicEntity.Title;
                                       lblSingerName.Text = model.MobileMusicEntity.Author;
