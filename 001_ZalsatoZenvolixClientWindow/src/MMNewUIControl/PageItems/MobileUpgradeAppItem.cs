@@ -469,9 +469,14 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
         /// </summary>
         public void IgnoreUpgrade()
         {
-            // Here the entry is cleared on this row's own AppInfo before the upgrade list is
-            // refreshed.
+            // Here the entry is cleared on this row's own AppInfo and on the manager's matching
+            // instance before the upgrade list is refreshed.
             AppInfoUIModel.AppInfo.UpgradeEntity = null;
+            AppInfoUIModel model = MobileAppManagerModel.Exists(AppInfoUIModel);
+            if (model != null)
+            {
+                model.AppInfo.UpgradeEntity = null;
+            }
             MobileAppManagerModel.UpgradeAppSearchModel.ZalsatoExecuteAsyn();
         }
 
