@@ -434,9 +434,9 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
             {
                 progressBar2.Visible = true;
                 lblSd1.Visible = true;
-                // When aSD1Size is 0, the mSD2Size/aSD2Size figures are shown in the first SD row
-                // under the "SD卡1" label, and the second row is hidden.
-                if (storage.aSD1Size == 0)
+                // When aSD1Size is 0 and mSD2Size is not, the mSD2Size/aSD2Size figures are shown
+                // in the first SD row under the "SD卡1" label, and the second row is hidden.
+                if (storage.aSD1Size == 0 && storage.mSD2Size != 0)
                 {
                     progressBar3.Visible = false;
                     lblSd2.Visible = false;
