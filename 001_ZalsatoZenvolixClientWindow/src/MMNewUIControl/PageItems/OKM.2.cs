@@ -148,6 +148,22 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
                     // RMobileModel.
                     if (ZenvolixGlobalModel.Instance.MobileManagerModel.ItemCount == 1)
                     {
+                        if (backupPanel.Items.ContainsKey(OKMType.Book))
+                        {
+                            backupPanel.Items[OKMType.Book].Count = MobileModel.ScanFileModel.MobileFileSuffixs.BookSuffixs.Count;
+                        }
+                        else
+                        {
+                            backupPanel.AddItem(OKMType.Book, MobileModel.ScanFileModel.MobileFileSuffixs.BookSuffixs.Count);
+                        }
+                        if (BackupReduceModel.ModelState == ZenvolixBase.Model.Backup.BackupReduceModelState.Waitting)
+                        {
+                            backupPanel.Items[OKMType.Book].Enabled = true;
+                        }
+                        else if (BackupReduceModel.ModelState == ZenvolixBase.Model.Backup.BackupReduceModelState.Runing)
+                        {
+                            backupPanel.Items[OKMType.Book].Enabled = false;
+                        }
                         if (backupPanel.Items.ContainsKey(OKMType.Picture))
                         {
                             backupPanel.Items[OKMType.Picture].Count = MobileModel.ScanFileModel.MobileFileSuffixs.ImageSuffixs.Count;
@@ -203,8 +219,8 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
                     {
                         if (RMobileModel == null)
                             return;
-                        // Books are refreshed only in this branch. The single-phone branch above
-                        // updates pictures, music and video only.
+                        // Books, pictures, music and video are refreshed here, as in the
+                        // single-phone branch above.
                         if (okmPanel2.Items.ContainsKey(OKMType.Book))
                         {
                             okmPanel2.Items[OKMType.Book].Count = RMobileModel.ScanFileModel.MobileFileSuffixs.BookSuffixs.Count;
