@@ -604,6 +604,8 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
                     // backup model.
                     if (rt == DialogResult.Cancel)
                     {
+                        this.SetBackupAndReducePanelEnable(true);
+                        RemoveTips();
                         OKMSetBackupWait();
                     }
                     else
@@ -613,6 +615,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
                             OKMBackupModel.ZalsatoExecuteAsyn();
                         }
                     }
+                    return;
                 }
                 else
                 {
