@@ -410,7 +410,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
             }
             else
             {
-                BackupLogs.Add(okm, new BackupInfo());
+                BackupLogs.Add(okm, new BackupInfo { SuccessCount = successCount });
             }
 
             // Any failure marks the category as failed whatever b says. The error message and
@@ -441,7 +441,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
             }
             else
             {
-                ReduceLogs.Add(okm, new BackupInfo());
+                ReduceLogs.Add(okm, new BackupInfo { SuccessCount = successCount });
             }
 
             // Unlike backups, the failure count is stored on every call, before the failed flag is
