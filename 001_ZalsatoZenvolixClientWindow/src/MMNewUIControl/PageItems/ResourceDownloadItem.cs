@@ -664,19 +664,10 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
 
             if (_appHasInstallModel != null && _appHasInstallModel.HasInstallInfo != null)
             {
-                if (_appHasInstallModel.HasInstallInfo.LowVersion)
-                {
-                    // Install type "2" refuses the install silently. Every other type shows the
-                    // message first.
-                    if (installType != "2")
-                    {
-                        MMMsg.Show("手机版本高于当前安装版本");
-                    }
-                    return;
-                }
-
-                // An app that is installed and needs no update is not installed again.
-                if ((!_appHasInstallModel.HasInstallInfo.ShouldUpdate) && _appHasInstallModel.HasInstallInfo.HasInstall)
+                // An app that is installed and needs no update is not installed again, unless the
+                // phone has a higher version (LowVersion): installing over it is allowed, as the
+                // enabled install button shows.
+                if (!_appHasInstallModel.HasInstallInfo.LowVersion && (!_appHasInstallModel.HasInstallInfo.ShouldUpdate) && _appHasInstallModel.HasInstallInfo.HasInstall)
                 {
                     return;
                 }
