@@ -653,6 +653,10 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.TaskPanel
             this.CommonModel.ChangeCanContinue -= new EventHandler<CommonEventArgs<bool>>(CommonModel_ChangeCanContinue);
             this.CommonModel.ChangeCanExecute -= new EventHandler<CommonEventArgs<bool>>(CommonModel_ChangeCanExecute);
             this.CommonModel.ChangeCanPause -= new EventHandler<CommonEventArgs<bool>>(CommonModel_ChangeCanPause);
+            if (this.CommonModel is IDownloadModel)
+            {
+                (this.CommonModel as IDownloadModel).ChangeDownloadSize -= new EventHandler<CommonEventArgs<long>>(downloadModel_ChangeDownloadSize);
+            }
         }
 
 
