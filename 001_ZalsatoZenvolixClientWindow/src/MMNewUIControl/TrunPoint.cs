@@ -61,8 +61,8 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl
                         BackgroundImage = i == Index ? BmpHasSelected : BmpNoSelected,
                         Tag = i,
                     };
-                    // Setting Index from code only invalidates; the dot images change only here or
-                    // when Count rebuilds them.
+                    // Setting Index from code also updates the dot images; otherwise they change
+                    // here or when Count rebuilds them.
                     box.Click += (sender, args) =>
                     {
                         // Saved before Index changes, because the Index setter raises ChangeIndex
@@ -71,7 +71,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl
 
                         Index = (int)box.Tag;
 
-                        if (LastIndex != i) Boxs[LastIndex].BackgroundImage = BmpNoSelected;
+                        if (LastIndex != (int)box.Tag && LastIndex >= 0 && LastIndex < Boxs.Count) Boxs[LastIndex].BackgroundImage = BmpNoSelected;
                         box.BackgroundImage = BmpHasSelected;
                     };
 
@@ -122,7 +122,9 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl
                 // No range check is made, and setting the same value raises no event.
                 if (value == _index)
                     return;
+                if (_index >= 0 && _index < Boxs.Count) Boxs[_index].BackgroundImage = BmpNoSelected;
                 _index = value;
+                if (value >= 0 && value < Boxs.Count) Boxs[value].BackgroundImage = BmpHasSelected;
                 this.Invalidate();
                 OnChangeIndex(new CommonEventArgs<int>(value));
             }
