@@ -61,7 +61,7 @@ namespace Zalsato.Zenvolix.Client.Window
 			panelNoConn.Visible = true;
 			panelConning.Visible = false;
 			// Subscribes only when the application model exists. FormClosed unsubscribes, but only
-			// on an owner close, because other closes are cancelled.
+			// on an owner close, application exit or shutdown, because other closes are cancelled.
 			if (MMApplicationModel.Instance != null)
 			{
 				WifiPageUntities.Instance.USBConnection += Instance_USBConnection;
@@ -276,9 +276,9 @@ namespace Zalsato.Zenvolix.Client.Window
 
 		private void MM_ConnectForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			// Only an owner close really closes the form. Every other close is cancelled and
-			// turned into a hide, so the instance survives.
-			if (e.CloseReason != CloseReason.FormOwnerClosing)
+			// Only an owner close, application exit or shutdown really closes the form. Every other
+			// close is cancelled and turned into a hide, so the instance survives.
+			if (e.CloseReason != CloseReason.FormOwnerClosing && e.CloseReason != CloseReason.ApplicationExitCall && e.CloseReason != CloseReason.WindowsShutDown)
 			{
 				e.Cancel = true;
 				ConnectInstance.Hide();
