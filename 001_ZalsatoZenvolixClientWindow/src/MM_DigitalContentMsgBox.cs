@@ -263,12 +263,12 @@ namespace Zalsato.Zenvolix.Client.Window
 		}
 
 		/// <summary>
-		/// Any close except the owner closing becomes a hide, so the instance and its DialogResult
-		/// stay usable.
+		/// Any close of a modeless box except the owner closing, application exit or shutdown becomes
+		/// a hide; a modal close already only hides, so the instance and its DialogResult stay usable.
 		/// </summary>
 		private void DigitalContentMsgBox_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			if (e.CloseReason != CloseReason.FormOwnerClosing)
+			if (e.CloseReason != CloseReason.FormOwnerClosing && e.CloseReason != CloseReason.ApplicationExitCall && e.CloseReason != CloseReason.WindowsShutDown && !base.Modal)
 			{
 				e.Cancel = true;
 				this.Hide();
