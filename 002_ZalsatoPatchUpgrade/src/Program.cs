@@ -220,6 +220,7 @@ namespace Zalsato.PatchUpgrade
             catch (Exception ex)
             {
                 Log(ex);
+                throw;
             }
         }
 
