@@ -352,7 +352,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI {
        "^(\\d{1,2}|1\\d\\d|2[0-4]\\d|25[0-5])\\.(\\d{1,2}|1\\d\\d|2[0-4]\\d|25[0-5])\\.(\\d{1,2}|1\\d\\d|2[0-4]\\d|25[0-5])\\.(\\d{1,2}|1\\d\\d|2[0-4]\\d|25[0-5])$");
 
 
-        private readonly Regex _httpRegex = new Regex("^(http(s)?:\\/\\/)?(www\\.)?[\\w-]+\\.\\w{2,4}(\\/)?$");
+        private readonly Regex _httpRegex = new Regex("^(http(s)?:\\/\\/)?(www\\.)?[\\w-]+(\\.[\\w-]+)*(\\/)?$");
 
         private readonly Regex _wordRegex = new Regex("[aA-zZ]");
 
