@@ -347,7 +347,9 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
             PageModel.ChangePageIndex += PageModel_ChangePageIndex;
             // Load runs last, after the handlers are attached, so the ChangeListCurrent it raises
             // reaches SetItemControl.
-            PageModel.Load(this.mmTurnPage1.NowIndex);
+            // Each new result starts from page 1, on the pager too.
+            this.mmTurnPage1.NowIndex = 1;
+            PageModel.Load(1);
         }
 
         void PageModel_ChangePageIndex(object sender, CommonEventArgs<int> e)
