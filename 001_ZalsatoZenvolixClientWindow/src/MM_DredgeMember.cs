@@ -310,10 +310,10 @@ namespace Zalsato.Zenvolix.Client.Window
 
         private void MM_DredgeMember_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Only a close caused by the owner closing goes through. Any other close is cancelled
-            // and the form is hidden, so this instance stays alive to be shown again, with the
-            // same cleanup as the close button.
-            if (e.CloseReason != CloseReason.FormOwnerClosing)//解决winform无法释放的BUG
+            // Only a close caused by the owner closing, application exit or shutdown goes through.
+            // Any other close is cancelled and the form is hidden, so this instance stays alive to
+            // be shown again, with the same cleanup as the close button.
+            if (e.CloseReason != CloseReason.FormOwnerClosing && e.CloseReason != CloseReason.ApplicationExitCall && e.CloseReason != CloseReason.WindowsShutDown)//解决winform无法释放的BUG
             {
                 e.Cancel = true;
                 btnGo.Enabled = true;

@@ -604,10 +604,10 @@ namespace Zalsato.Zenvolix.Client.Window
 
         private void MessageVerify_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Only a close by the owner form goes through. Every other close is cancelled and the
-            // dialog is hidden so it can be shown again, and the pending install is cancelled just
-            // as the close button does.
-            if (e.CloseReason != CloseReason.FormOwnerClosing)
+            // Only a close by the owner form, application exit or shutdown goes through. Every
+            // other close is cancelled and the dialog is hidden so it can be shown again, and the
+            // pending install is cancelled just as the close button does.
+            if (e.CloseReason != CloseReason.FormOwnerClosing && e.CloseReason != CloseReason.ApplicationExitCall && e.CloseReason != CloseReason.WindowsShutDown)
             {
                 e.Cancel = true;
                 Hide();
