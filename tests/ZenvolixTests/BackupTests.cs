@@ -133,6 +133,38 @@ namespace ZenvolixTests
         }
 
         [Fact]
+        public void CaiyunRestoreShowsAnEmptyBackupAsHavingNoItems()
+        {
+            OnPage(() => new CaiyunBackupPanel(), (data, panel, bench) =>
+            {
+                PlugAndLoad(bench, "ZVXC04", true);
+                CaiyunLogin(Current);
+                // A backup folder with nothing in it, as a backup that stopped before its first file
+                // leaves behind.
+                MobileCaiyunModel caiyun = Current.MobileCaiyunModel;
+                caiyun.CreateBackFileModel.BackCatalogID = caiyun.CaiyunScanFileModel.BackCatalogID;
+                caiyun.CreateBackFileModel.ZalsatoExecute();
+                caiyun.CaiyunScanFileModel.ZalsatoExecute();
+
+                bool loaded = false;
+                string[] body = null;
+                UiTestHelper.WhenOpen<CaiyunReduceForm>(form =>
+                {
+                    CaiyunReducePanel list = UiTestHelper.Field<CaiyunReducePanel>(form, "caiyunReducePanel1");
+                    CaiyunReduceItem backup = UiTestHelper.Field<PanelBasePanel>(list, "panelItems").Controls.OfType<CaiyunReduceItem>().Single();
+                    backup.Expansion = true;
+                    loaded = UiTestHelper.PumpUntil(() => caiyun.GetDiskResultModel.ModelState == CommonState.Complete && !backup.Controls.OfType<PictureBox>().Any());
+                    body = backup.Controls.OfType<Label>().Select(label => label.Text).ToArray();
+                    UiTestHelper.Click(UiTestHelper.Field<Control>(form, "btnClose"));
+                });
+                UiTestHelper.Click(UiTestHelper.Field<Control>(panel, "btnReduce"));
+
+                Assert.True(loaded);
+                Assert.Equal(new[] { "无备份项目" }, body);
+            });
+        }
+
+        [Fact]
         public void OneKeyMovingCopiesTheCheckedContentsToTheOtherPhone()
         {
             OnPage(() => LoggedInPage(), (data, page, bench) =>
@@ -188,6 +220,25 @@ namespace ZenvolixTests
                 Assert.Equal("1", (string)record.Element("type"));
                 Assert.Equal("86ZVXS02", (string)record.Element("restoreIMEI"));
                 Assert.Equal("86ZVXS01", (string)record.Element("backupIMEI"));
+            });
+        }
+
+        [Fact]
+        public void OnePhoneBackupPanelCountsTheBooksOfALaterScan()
+        {
+            OnPage(() => new OKM(), (data, page, bench) =>
+            {
+                string phone = Plug(bench, DataPhone(bench, "ZVXB01", true));
+                AndroidManager.Instance.StartMonitor(IntPtr.Zero);
+                OKMPanel backupPanel = UiTestHelper.Field<OKMPanel>(page, "backupPanel");
+                Assert.True(UiTestHelper.PumpUntil(() => backupPanel.Items.Count == 7 && UiTestHelper.Field<ButtonBase>(page, "btnBackup").Enabled));
+                Assert.Equal(0, backupPanel.Items[OKMType.Book].Count);
+
+                Directory.CreateDirectory(Path.Combine(phone, "sdcard", "Books"));
+                File.WriteAllText(Path.Combine(phone, "sdcard", "Books", "novel.txt"), "a book");
+                Current.ScanFileModel.ZalsatoExecuteAsyn();
+
+                Assert.True(UiTestHelper.PumpUntil(() => backupPanel.Items[OKMType.Book].Count == 1));
             });
         }
 

@@ -142,6 +142,25 @@ namespace ZenvolixTests
         }
 
         [Fact]
+        public void ProxyHostNameWithSeveralLabelsIsSaved()
+        {
+            RecordingLoginView view = new RecordingLoginView();
+            using (MM_ProxyForm form = new MM_ProxyForm(view))
+            {
+                form.Show();
+                UiTestHelper.Field<ComboBox>(form, "cbxProxy").SelectedIndex = 1;
+                UiTestHelper.Field<TextBoxMask>(form, "tbxServerAdd").SetText("proxy.corp.example.com");
+                UiTestHelper.Field<TextBoxMask>(form, "tbxPort").SetText("8080");
+                UiTestHelper.WhenOpen<MMMsgBox>(box => UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnOK")));
+                UiTestHelper.Click(UiTestHelper.Field<Control>(form, "btnOK"));
+                Assert.Null(UiTestHelper.Field<Label>(form, "_lblError"));
+            }
+            WebProxyModel saved = WebProxyModel.Load();
+            Assert.Equal(WebProxyType.Manual, saved.WebProxyType);
+            Assert.Equal("proxy.corp.example.com:8080", saved.Server + ":" + saved.Port);
+        }
+
+        [Fact]
         public void NeverSetProxyOpensOnNoProxyAndOkSavesIt()
         {
             RecordingLoginView view = new RecordingLoginView();

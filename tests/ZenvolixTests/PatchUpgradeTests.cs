@@ -33,13 +33,15 @@ namespace ZenvolixTests
         /// A process of its own, as the main program starts it: Main's single-instance mutex
         /// lives as long as its process, so a second Main in one process would see it taken.
         /// </summary>
-        private void RunMain(params string[] args)
+        private string RunMain(params string[] args)
         {
             string exe = Assembly.Load("PatchUpgrade").Location;
-            ProcessStartInfo start = new ProcessStartInfo(exe, "\"" + string.Join("\" \"", args) + "\"") { UseShellExecute = false, WorkingDirectory = _work };
+            ProcessStartInfo start = new ProcessStartInfo(exe, "\"" + string.Join("\" \"", args) + "\"") { UseShellExecute = false, WorkingDirectory = _work, RedirectStandardOutput = true };
             using (Process patch = Process.Start(start))
             {
+                string output = patch.StandardOutput.ReadToEnd();
                 patch.WaitForExit();
+                return output;
             }
         }
 
@@ -66,6 +68,22 @@ namespace ZenvolixTests
             Assert.Equal("deep", File.ReadAllText(Path.Combine(to, "sub", "deep", "data.txt")));
             Assert.Equal("keep", File.ReadAllText(Path.Combine(to, "keep.txt")));
             Assert.Equal("", LogText());
+        }
+
+        [Fact]
+        public void AFailedCopyIsNotReportedAsSuccess()
+        {
+            string from = Path.Combine(_work, "from"), to = Path.Combine(_work, "to");
+            Directory.CreateDirectory(Path.Combine(from, "sub"));
+            Directory.CreateDirectory(to);
+            File.WriteAllText(Path.Combine(from, "sub", "data.txt"), "new");
+            // A file where the new version has a folder: the folder cannot be made.
+            File.WriteAllText(Path.Combine(to, "sub"), "in the way");
+
+            string output = RunMain(from, to, "NoSuchProcessForPatchUpgrade");
+
+            Assert.Contains("升级异常", output);
+            Assert.DoesNotContain("升级成功", output);
         }
 
         [Fact]

@@ -57,6 +57,24 @@ namespace ZenvolixTests
         }
 
         [Fact]
+        public void OverviewShowsAFullSingleSdCard()
+        {
+            UiThread.Run(() =>
+            {
+                using (PageBench bench = new PageBench())
+                {
+                    MyMobileManager page = bench.Show(new MyMobileManager());
+                    bench.Plug(folder => SetDevice(folder, "sdFree", "1000"));
+                    Label sd1 = UiTestHelper.Field<Label>(page, "lblSd1");
+                    Assert.True(UiTestHelper.PumpUntil(() => sd1.Text == "SD卡1:" + 32.ToString("0.00") + "G/" + 32.ToString("0.00") + "G"));
+
+                    Assert.Equal(100, UiTestHelper.Field<Zalsato.Zenvolix.Client.Window.Controls.ProgressBar>(page, "progressBar2").Value);
+                    Assert.False(UiTestHelper.Field<Label>(page, "lblSd2").Visible);
+                }
+            });
+        }
+
+        [Fact]
         public void ScreenshotOverWifiIsShownAndSaved()
         {
             UiThread.Run(() =>
@@ -264,6 +282,37 @@ namespace ZenvolixTests
         }
 
         [Fact]
+        public void FailedCleaningLetsTheUserCleanAgain()
+        {
+            UiThread.Run(() =>
+            {
+                using (PageBench bench = new PageBench())
+                {
+                    MobileClear page = bench.Show(new MobileClear());
+                    bench.Plug();
+                    Control button = UiTestHelper.Field<Control>(page, "btnClear");
+                    Label info = UiTestHelper.Field<Label>(page, "lblInfo");
+                    Assert.True(UiTestHelper.PumpUntil(() => UiTestHelper.Field<Control>(page, "panelClear").Visible && button.Enabled));
+                    string before = info.Text;
+
+                    string device = Path.Combine(bench.PhoneFolder, "device.xml");
+                    string saved = File.ReadAllText(device);
+                    File.WriteAllText(device, "<device");
+                    UiTestHelper.Click(button);
+                    Assert.True(UiTestHelper.PumpUntil(() => button.Enabled));
+                    Assert.Equal(before, info.Text);
+
+                    File.WriteAllText(device, saved);
+                    string message = null;
+                    UiTestHelper.WhenOpen<MMMsgBox>(box => { message = UiTestHelper.Field<Label>(box, "lblInfo").Text; UiTestHelper.Click(UiTestHelper.Field<Control>(box, "btnOK")); });
+                    UiTestHelper.Click(button);
+                    Assert.True(UiTestHelper.PumpUntil(() => message != null));
+                    Assert.Equal("恭喜您,内存清理完成,共关闭2个进程,已帮您清理" + 117.ToString("f2") + "MB内存", message);
+                }
+            });
+        }
+
+        [Fact]
         public void MovingToAFullCardFailsAndLeavesTheAppInPlace()
         {
             UiThread.Run(() =>
@@ -388,9 +437,124 @@ namespace ZenvolixTests
             });
         }
 
+        [Fact]
+        public void VirusScanCleaningOneOfTwoSuspiciousAppsReportsThatOneRemains()
+        {
+            UiThread.Run(() =>
+            {
+                using (PageBench bench = new PageBench())
+                {
+                    PageMobileManager manager = bench.Show(new PageMobileManager());
+                    manager.Init();
+                    // A second suspicious app: the market lists com.fake.coinminer by package name.
+                    bench.Plug(folder =>
+                    {
+                        string apps = Path.Combine(folder, "apps.xml");
+                        XDocument document = XDocument.Load(apps);
+                        document.Root.Add(new XElement("app", new XAttribute("package", "com.fake.coinminer"), new XAttribute("name", "Coin Miner"),
+                            new XAttribute("versionName", "1.0"), new XAttribute("versionCode", "1"), new XAttribute("size", "1048576"), new XAttribute("sd", "false")));
+                        document.Save(apps);
+                    });
+
+                    manager.Goto("病毒查杀");
+                    AntivirusPage2_Scanner page = (AntivirusPage2_Scanner)UiTestHelper.Field<Dictionary<string, Control>>(manager, "_pages")["病毒查杀"];
+                    Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase stop = UiTestHelper.Field<Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase>(page, "btnStop");
+                    Assert.True(UiTestHelper.PumpUntil(() => stop.BtnText == "完成"));
+                    List<AntivirusControl_Item> found = UiTestHelper.Field<AntivirusControl_Items>(page, "antivirusControl_Items1").GetPanelItemControls().OfType<AntivirusControl_Item>().ToList();
+                    Assert.Equal(2, found.Count);
+                    found.Single(item => item.AppInfoUIModel.AppInfo.packageName == "com.fake.coinminer").Selected = false;
+
+                    UiTestHelper.Click(UiTestHelper.Field<Control>(page, "btnClear"));
+                    Label outcome = UiTestHelper.Field<Label>(manager, "_lblVirusScanResult");
+                    Assert.True(UiTestHelper.PumpUntil(() => outcome.Visible || stop.BtnText == "重新扫描"));
+                    Assert.False(outcome.Visible);
+                    Assert.True(page.Visible);
+                    Assert.Equal("1", UiTestHelper.Field<Label>(page, "lblFind").Text);
+                    Assert.Null(bench.App("com.example.flashlight"));
+                    Assert.NotNull(bench.App("com.fake.coinminer"));
+                }
+            });
+        }
+
         private static string Item(MyMobileManager page, string name)
         {
             return UiTestHelper.Field<MobilePageItemPanel>(page, name).ItemName;
+        }
+
+        [Fact]
+        public void AppsPageTurnsToTheLastOfManyPages()
+        {
+            UiThread.Run(() =>
+            {
+                using (PageBench bench = new PageBench())
+                {
+                    // 331 apps at 30 a page: 12 pages, more than the pager shows at once.
+                    bench.Plug(folder => WriteApps(folder, Enumerable.Range(0, 331).Select(i => "App" + i.ToString("000"))));
+                    MobileInstallApp page = bench.Show(new MobileInstallApp());
+                    Assert.True(UiTestHelper.PumpUntil(() => Rows<MobileInstallAppItem>(page).Count == 30));
+
+                    MMTurnPage pager = UiTestHelper.Field<MMTurnPage>(page, "mmTurnPage1");
+                    UiTestHelper.Click(PageButton(pager, "12"));
+                    Assert.True(UiTestHelper.PumpUntil(() => Rows<MobileInstallAppItem>(page).Count == 1));
+                    Assert.Equal("App330", Rows<MobileInstallAppItem>(page)[0].AppInfoUIModel.AppInfo.appName);
+                    Assert.Equal(12, pager.NowIndex);
+                }
+            });
+        }
+
+        [Fact]
+        public void AppsPageSearchShowsTheFirstPageOfTheNewResult()
+        {
+            UiThread.Run(() =>
+            {
+                using (PageBench bench = new PageBench())
+                {
+                    bench.Plug(folder => WriteApps(folder, Enumerable.Range(0, 40).Select(i => "Alpha" + i.ToString("00"))
+                        .Concat(Enumerable.Range(0, 21).Select(i => "Beta" + i.ToString("00")))));
+                    MobileInstallApp page = bench.Show(new MobileInstallApp());
+                    Assert.True(UiTestHelper.PumpUntil(() => Rows<MobileInstallAppItem>(page).Count == 30));
+                    UiTestHelper.Click(PageButton(UiTestHelper.Field<MMTurnPage>(page, "mmTurnPage1"), "3"));
+                    Assert.True(UiTestHelper.PumpUntil(() => Rows<MobileInstallAppItem>(page).Count == 1));
+
+                    UiTestHelper.Field<SearchControl>(page, "searchControl1").SearchString = "alpha";
+                    UiTestHelper.Click(UiTestHelper.Field<Control>(page, "btnSearch"));
+                    Assert.True(UiTestHelper.PumpUntil(() => Rows<MobileInstallAppItem>(page).Count == 30));
+                    Assert.Equal("Alpha00", Rows<MobileInstallAppItem>(page)[0].AppInfoUIModel.AppInfo.appName);
+                    Assert.Equal(1, UiTestHelper.Field<MMTurnPage>(page, "mmTurnPage1").NowIndex);
+                }
+            });
+        }
+
+        [Fact]
+        public void MusicPageSearchShowsTheFirstPageOfTheNewResult()
+        {
+            UiThread.Run(() =>
+            {
+                using (PageBench bench = new PageBench())
+                {
+                    // 25 songs at 10 a page.
+                    bench.Plug(folder =>
+                    {
+                        string music = Path.Combine(folder, "sdcard", "Music");
+                        for (int i = 0; i < 21; i++)
+                        {
+                            File.Copy(Path.Combine(music, "song.mp3"), Path.Combine(music, "extra" + i + ".mp3"));
+                        }
+                    });
+                    MobileMusicManager page = bench.Show(new MobileMusicManager());
+                    MMTurnPage pager = UiTestHelper.Field<MMTurnPage>(page, "mmTurnPage1");
+                    Assert.True(UiTestHelper.PumpUntil(() => Rows<MobileMusicManagerItem>(page).Count == 10));
+                    UiTestHelper.Click(PageButton(pager, "3"));
+                    Assert.True(UiTestHelper.PumpUntil(() => Rows<MobileMusicManagerItem>(page).Count == 5));
+
+                    // extra1 and extra10 to extra19: 11 songs, 2 pages.
+                    UiTestHelper.Field<SearchControl>(page, "searchControl1").SearchString = "extra1";
+                    UiTestHelper.Click(UiTestHelper.Field<Control>(page, "btnSearch"));
+                    Assert.True(UiTestHelper.PumpUntil(() => Rows<MobileMusicManagerItem>(page).Count == 10));
+                    Assert.Equal(1, pager.NowIndex);
+                    Assert.Equal(2, pager.PageCount);
+                }
+            });
         }
 
         private static List<T> Rows<T>(Control page) where T : Control
@@ -406,6 +570,19 @@ namespace ZenvolixTests
         private static MobileMusicManagerItem MusicRow(MobileMusicManager page, string fileName)
         {
             return Rows<MobileMusicManagerItem>(page).Single(row => row.MobileMusicUIModel.MobileFileData.path.EndsWith("/" + fileName));
+        }
+
+        private static Control PageButton(MMTurnPage pager, string text)
+        {
+            return UiTestHelper.Field<Control>(pager, "panelEx1").Controls.OfType<MMButtonWin8>().First(button => button.TextShow == text);
+        }
+
+        private static void WriteApps(string folder, IEnumerable<string> names)
+        {
+            new XDocument(new XElement("apps", names.Select((name, i) => new XElement("app",
+                new XAttribute("package", "com.example.app" + i), new XAttribute("name", name), new XAttribute("versionName", "1.0"),
+                new XAttribute("versionCode", "1"), new XAttribute("size", "1048576"), new XAttribute("sd", "false")))))
+                .Save(Path.Combine(folder, "apps.xml"));
         }
 
         private static void SetDevice(string folder, string attribute, string value)

@@ -144,6 +144,38 @@ namespace ZenvolixTests
         }
 
         [Fact]
+        public void AppWhosePhoneVersionIsHigherCanBeInstalledFromTheEnabledButton()
+        {
+            UiThread.Run(() =>
+            {
+                using (StoreBench bench = new StoreBench())
+                {
+                    bench.ConnectPhone();
+                    bench.Phone.InstallApk(bench.WriteApk("quicknote-2.5.apk", "com.zalsato.quicknote", "2.5", 25));
+                    bench.Download("20001");
+
+                    ResourceDownloadItem item = bench.Show(new ResourceDownloadItem());
+                    item.SetResourceItem(LocalResourceManagerModel.Instance.Find(resource => resource.Id == "20001"));
+                    ButtonBase install = UiTestHelper.Field<ButtonBase>(item, "btnInstall");
+                    // The install check has run and found the phone's higher version.
+                    Assert.True(UiTestHelper.PumpUntil(() =>
+                    {
+                        AppHasInstallModel check = UiTestHelper.Field<AppHasInstallModel>(item, "_appHasInstallModel");
+                        return check != null && check.HasInstallInfo != null && check.HasInstallInfo.LowVersion;
+                    }));
+                    UiTestHelper.PumpUntil(() => false, 300);
+                    Assert.Equal("安装", install.BtnText);
+                    Assert.True(install.Enabled && item.CanSelected);
+
+                    UiTestHelper.WhenOpen<Zalsato.Zenvolix.Client.Window.MMMsgBox>(box => box.Close());
+                    UiTestHelper.Click(install);
+
+                    Assert.True(UiTestHelper.PumpUntil(() => (string)bench.PhoneApp("com.zalsato.quicknote").Attribute("versionName") == "2.0"));
+                }
+            });
+        }
+
+        [Fact]
         public void PulledResourceCannotBeInstalled()
         {
             UiThread.Run(() =>
