@@ -41,13 +41,11 @@ namespace Zalsato.Zenvolix.Client.Window
 
 		public static void Show()
 		{
-			bool hasShown = ConnectInstance.HasShown;
 			// Once shown, Form.Show is skipped and only a minimized window is restored; logging
 			// happens only on first display.
-			if (hasShown)
+			if (ConnectInstance.HasShown)
 			{
-				bool flag = ConnectInstance.Instance.WindowState == FormWindowState.Minimized;
-				if (flag)
+				if (ConnectInstance.Instance.WindowState == FormWindowState.Minimized)
 				{
 					ConnectInstance.Instance.WindowState = FormWindowState.Normal;
 				}
@@ -55,8 +53,7 @@ namespace Zalsato.Zenvolix.Client.Window
 			else
 			{
 				ConnectInstance.Instance.Show();
-				bool flag2 = ConnectInstance.Instance.WindowState == FormWindowState.Minimized;
-				if (flag2)
+				if (ConnectInstance.Instance.WindowState == FormWindowState.Minimized)
 				{
 					ConnectInstance.Instance.WindowState = FormWindowState.Normal;
 				}
@@ -71,11 +68,9 @@ namespace Zalsato.Zenvolix.Client.Window
 			// The state is stored and applied before showing, so the first display already
 			// reflects it.
 			ConnectInstance.Instance.SetState(state);
-			bool hasShown = ConnectInstance.HasShown;
-			if (hasShown)
+			if (ConnectInstance.HasShown)
 			{
-				bool flag = ConnectInstance.Instance.WindowState == FormWindowState.Minimized;
-				if (flag)
+				if (ConnectInstance.Instance.WindowState == FormWindowState.Minimized)
 				{
 					ConnectInstance.Instance.WindowState = FormWindowState.Normal;
 				}
@@ -83,8 +78,7 @@ namespace Zalsato.Zenvolix.Client.Window
 			else
 			{
 				ConnectInstance.Instance.Show();
-				bool flag2 = ConnectInstance.Instance.WindowState == FormWindowState.Minimized;
-				if (flag2)
+				if (ConnectInstance.Instance.WindowState == FormWindowState.Minimized)
 				{
 					ConnectInstance.Instance.WindowState = FormWindowState.Normal;
 				}

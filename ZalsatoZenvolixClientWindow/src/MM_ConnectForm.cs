@@ -99,7 +99,7 @@ namespace Zalsato.Zenvolix.Client.Window
 					// panel state shows the failure.
 					if (MMApplicationModel.Instance.ZenvolixGlobalModel.MobileManagerModel.CurrentMobileModel == null)
 					{
-						string info = MMApplicationModel.Instance.ZenvolixGlobalModel.Globalization.GetString("Driver_Failure", new object[1] { e.Info });
+						string info = MMApplicationModel.Instance.ZenvolixGlobalModel.Globalization.GetString("Driver_Failure", e.Info);
 						MMMsg.Show(this, NoticeType.Error, info, "失败");
 					}
 					break;
