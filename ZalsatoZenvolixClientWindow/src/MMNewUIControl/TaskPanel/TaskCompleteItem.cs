@@ -85,26 +85,26 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.TaskPanel
             this.CommonModel = CommonModel;
             if (this.CommonModel is AnimeInstallModel)
             {
-                var reference = this.CommonModel as AnimeInstallModel;
-                var item = reference.AnimeEntity;
-                this.lblAppName.Text = EntityNameSet(item.FileName);
-                double num = item.Size;
+                var model = this.CommonModel as AnimeInstallModel;
+                var entity = model.AnimeEntity;
+                this.lblAppName.Text = EntityNameSet(entity.FileName);
+                double size = entity.Size;
                 // Converts bytes to MB with two decimals. For example, 3208642 bytes / 1024 / 1024
                 // = 3.06, giving "3.06MB".
-                num = (num / 1024.0) / 1024.0;
-                this.lblSize.Text = num.ToString("f2") + "MB";
+                size = (size / 1024.0) / 1024.0;
+                this.lblSize.Text = size.ToString("f2") + "MB";
                 this.lblSource.Text = "服务器";
                 this.lblType.Text = "动漫";
                 this.pbImage.Image = Properties.Resources.ico_default;
             }
             else if (this.CommonModel is ReadInstallModel)
             {
-                var reference2 = this.CommonModel as ReadInstallModel;
-                var entity2 = reference2.ReadEntity;
-                this.lblAppName.Text = EntityNameSet(entity2.FileName);
-                double num2 = entity2.Size;
-                num2 = (num2 / 1024.0) / 1024.0;
-                this.lblSize.Text = num2.ToString("f2") + "MB";
+                var model = this.CommonModel as ReadInstallModel;
+                var entity = model.ReadEntity;
+                this.lblAppName.Text = EntityNameSet(entity.FileName);
+                double size = entity.Size;
+                size = (size / 1024.0) / 1024.0;
+                this.lblSize.Text = size.ToString("f2") + "MB";
                 this.lblSource.Text = "服务器";
                 this.lblType.Text = "阅读";
                 this.pbImage.Image = Properties.Resources.ico_default;
@@ -112,12 +112,12 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.TaskPanel
             }
             else if (this.CommonModel is MusicInstallModel)
             {
-                var reference3 = this.CommonModel as MusicInstallModel;
-                var entity3 = reference3.MusicEntity;
-                this.lblAppName.Text = EntityNameSet(entity3.FileName);
-                double num3 = entity3.Size;
-                num3 = (num3 / 1024.0) / 1024.0;
-                this.lblSize.Text = num3.ToString("f2") + "MB";
+                var model = this.CommonModel as MusicInstallModel;
+                var entity = model.MusicEntity;
+                this.lblAppName.Text = EntityNameSet(entity.FileName);
+                double size = entity.Size;
+                size = (size / 1024.0) / 1024.0;
+                this.lblSize.Text = size.ToString("f2") + "MB";
                 this.lblSource.Text = "服务器";
                 this.lblType.Text = "音乐";
                 this.pbImage.Image = Properties.Resources.Png_MobilePanelItem_Music;
@@ -135,16 +135,15 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.TaskPanel
                     // is null or empty.
                     if (string.IsNullOrEmpty(ResourceEntity.FileSizeStr))
                     {
-                        double num = ResourceEntity.FileSize;
-                        num = (num / 1024.0) / 1024.0;
-                        this.lblSize.Text = num.ToString("f2") + "MB";
+                        double size = ResourceEntity.FileSize;
+                        size = (size / 1024.0) / 1024.0;
+                        this.lblSize.Text = size.ToString("f2") + "MB";
                     }
 
                     lblVersion.Text = ResourceEntity.Version;
-                    var num2 = ResourceEntity.ApkLocation;
                     // Only 0, 1 and 2 are mapped. Any other ApkLocation leaves lblSource with its
                     // previous text.
-                    switch(num2)
+                    switch (ResourceEntity.ApkLocation)
                     {
                         case 0:
                             lblSource.Text = "服务器";

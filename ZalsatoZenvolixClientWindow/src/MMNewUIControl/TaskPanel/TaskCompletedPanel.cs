@@ -95,9 +95,9 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.TaskPanel
                 // Rows leave the panel only through the model's remove event.
                 if (this.MMMobileModel != null)
                 {
-                    foreach (TaskCompleteItem item3 in list)
+                    foreach (TaskCompleteItem selected in list)
                     {
-                        this.MMMobileModel.CompletedManagerModel.RemoveItem(item3.CommonModel);
+                        this.MMMobileModel.CompletedManagerModel.RemoveItem(selected.CommonModel);
                     }
                 }
                 this.ckbAll.Checked = false;
@@ -126,11 +126,11 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.TaskPanel
             }
             if (list.Count != 0)
             {
-                foreach (TaskCompleteItem item3 in list)
+                foreach (TaskCompleteItem selected in list)
                 {
                     // Each install starts asynchronously; the loop does not wait for any to
                     // finish.
-                    item3.CommonModel.ZalsatoExecuteAsyn();
+                    selected.CommonModel.ZalsatoExecuteAsyn();
                 }
                 this.ckbAll.Checked = false;
             }
@@ -153,9 +153,9 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.TaskPanel
             }
             if (list.Count != 0)
             {
-                foreach (TaskCompleteItem item3 in list)
+                foreach (TaskCompleteItem selected in list)
                 {
-                    item3.IResourceInstallModel.Pause();
+                    selected.IResourceInstallModel.Pause();
                 }
                 this.ckbAll.Checked = false;
             }
@@ -171,8 +171,8 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.TaskPanel
                     item.SetCompletedResourceModel(disposable as IZalsatoExtensionsAsynModel<CommonState, bool>);
                     // An item already in the list by Equals is skipped, so a repeated add event
                     // does not show the same task twice. The new item is then discarded.
-                    TaskCompleteItem item2 = this.taskCompleteItemList.Find(child => child.Equals(item));
-                    if (item2 == null)
+                    TaskCompleteItem existing = this.taskCompleteItemList.Find(child => child.Equals(item));
+                    if (existing == null)
                     {
                         this.completePanel.Controls.Add(item);
                         // Index 0 puts the newest task at the top of the flow panel.
@@ -244,17 +244,17 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.TaskPanel
                     {
                         // Select-all turns on only if no row is left unselected. The sender is
                         // already selected, so the panel is not empty here.
-                        bool flag = true;
+                        bool allSelected = true;
                         foreach (Control control in this.completePanel.Controls)
                         {
-                            TaskCompleteItem item2 = control as TaskCompleteItem;
-                            if ((item2 != null) && !item2.Selected)
+                            TaskCompleteItem row = control as TaskCompleteItem;
+                            if ((row != null) && !row.Selected)
                             {
-                                flag = false;
+                                allSelected = false;
                                 break;
                             }
                         }
-                        this.ckbAll.Checked = flag;
+                        this.ckbAll.Checked = allSelected;
                     }
                     this.ckbAll.ChangeChecked += new EventHandler<CommonEventArgs<bool>>(this.ckbAll_ChangeChecked);
                 }
