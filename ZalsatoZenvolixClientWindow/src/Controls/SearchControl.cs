@@ -52,7 +52,7 @@ namespace Zalsato.Zenvolix.Client.Window.Controls
             {
                 // PressEnter gets the key event as its args. Handled stays false, so the key still
                 // reaches the text box.
-                case (char)(int)Keys.Return:
+                case (char)Keys.Return:
                     if (PressEnter != null)
                         PressEnter(this, e);
                     break;

@@ -228,9 +228,9 @@ namespace Zalsato.Zenvolix.Client.Window.Controls
             // Maps the scroll bar position, given in panel-height pixels, onto the content offset.
             // For example, with a panel height of 148, content height of 400 and pageIndex 37, the
             // fraction is 0.25 and the offset is 100.
-            double pi = (double)pageIndex / panelUserName.Height;
-            double xy = panelUserName.DisplayRectangle.Height * pi;
-            var i = (int)xy;
+            double rate = (double)pageIndex / panelUserName.Height;
+            double offset = panelUserName.DisplayRectangle.Height * rate;
+            var i = (int)offset;
             try
             {
                 // Clamps the offset to the largest valid scroll, which is content height minus
@@ -239,7 +239,7 @@ namespace Zalsato.Zenvolix.Client.Window.Controls
                 {
                     i = panelUserName.DisplayRectangle.Height - panelUserName.Height;
                 }
-                panelUserName.VerticalScroll.Value = (int)i;
+                panelUserName.VerticalScroll.Value = i;
             }
             catch
             {
@@ -251,9 +251,9 @@ namespace Zalsato.Zenvolix.Client.Window.Controls
             {
                 // Does the reverse of the scroll bar mapping. A scroll value of 100 on 400 px of
                 // content in a 148 px panel gives index 37.
-                var hs = (double)panelUserName.VerticalScroll.Value / panelUserName.DisplayRectangle.Height;
-                double aa1 = panelUserName.Height * hs;                
-                zenvolixPageScroll1.SetIndex((int)aa1);
+                var rate = (double)panelUserName.VerticalScroll.Value / panelUserName.DisplayRectangle.Height;
+                double index = panelUserName.Height * rate;                
+                zenvolixPageScroll1.SetIndex((int)index);
             }
         }
         /// <summary>
