@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.MobileMarketNewUI;
 using Zalsato.Zenvolix.Client.Window.Controls;
-using PineApple = Zalsato.Zenvolix.Client.Window.ControlBase;
+using ControlBase = Zalsato.Zenvolix.Client.Window.ControlBase;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Model;
 using Zalsato.Zenvolix.Client.ZenvolixBase;
 using System.Text.RegularExpressions;
@@ -25,7 +25,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI {
         private TextBoxMask tbxDomainName;
         private TextBoxMask tbxPort;
         private TextBoxMask tbxServerAdd;
-        private PineApple.ComboxEx cbxProxy;
+        private ControlBase.ComboxEx cbxProxy;
 
         private readonly MM_LoginForm _mmLoginForm;
         private System.Windows.Forms.Label labelMeg;
