@@ -451,7 +451,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
         {
             this.UIThread(delegate
             {
-                if (e.Result.Code == 0)
+                if (e.Result.Code == (int)ErrorCode.SUCCESS)
                 {
                     LabelClassifyForm lcForm = new LabelClassifyForm(e.Result.CollectAppList, true);
                     // The model is a shared singleton and this runs on every successful check.
@@ -478,7 +478,7 @@ namespace Zalsato.Zenvolix.Client.MobileMarketNewUI
                 // After apps are added to the favourites, each one is queued with List priority.
                 // Those downloads stay silent on the page until a page install raises them to
                 // Fash.
-                if (e.Result.Code == 0 && e.Result.CollectAppList.Count > 0)
+                if (e.Result.Code == (int)ErrorCode.SUCCESS && e.Result.CollectAppList.Count > 0)
                 {
                     DownloadClass dc;
                     foreach (CollectAppEntity item in e.Result.CollectAppList)

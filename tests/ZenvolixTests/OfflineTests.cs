@@ -61,8 +61,8 @@ namespace ZenvolixTests
                         Assert.NotNull(zip.GetEntry("20001.apk"));
                         Assert.NotNull(zip.GetEntry("20002.apk"));
                     }
-                    Assert.True(ExportPackageManageModel.Instance.GetFuncExist(1));
-                    Assert.False(ExportPackageManageModel.Instance.GetFuncExist(2));
+                    Assert.True(ExportPackageManageModel.Instance.GetFuncExist((int)OffFuncEnum.ProvincesPrefecture));
+                    Assert.False(ExportPackageManageModel.Instance.GetFuncExist((int)OffFuncEnum.HotPackage));
 
                     ResourceEntity offline = OffResourceManagerModel.Instance.GetAllItem().Find(item => item.Id == "20002");
                     Assert.True(File.Exists(offline.FilePathUrl));

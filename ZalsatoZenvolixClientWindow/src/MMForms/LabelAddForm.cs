@@ -149,8 +149,8 @@ namespace Zalsato.Zenvolix.Client.Window.MMForms
             // touched or the form is closed.
             this.UIThread(() =>
             {
-                // Code 0 is success. Any other code keeps the dialog open so the user can retry.
-                if (e.Result.Code == 0)
+                // SUCCESS closes the dialog. Any other code keeps the dialog open so the user can retry.
+                if (e.Result.Code == (int)ErrorCode.SUCCESS)
                 {
                     //刷新UI
                     OnAddCompleted(new CommonEventArgs<MsgResults>(e.Result));

@@ -527,18 +527,18 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
                 var appEntity = model.DigitalEntity;
                 switch (e.Result.Code)
                 {
-                    case 10:
-                    case 11:
-                    case 20:
-                    case 21:
-                    case 22:
+                    case (int)InstallResultCode.Dredge:
+                    case (int)InstallResultCode.UserDigitalContentNotDredge:
+                    case (int)InstallResultCode.DigitalContentAmountOver:
+                    case (int)InstallResultCode.MMImageVerifyError:
+                    case (int)InstallResultCode.MemberFeesInterception:
                         DigitalContentMsgBoxModel.Instance.MM_DredgeMember.Hide();
                         DigitalContentMsgBoxModel.Instance.DigitalContentVerifyForm.DigitalInstallWSModel = model;
                         DigitalContentMsgBoxModel.Instance.DigitalContentVerifyForm.ShowHint(e.Result.Text);
                         DigitalContentMsgBoxModel.Instance.DigitalContentVerifyForm.ShowImageVerifyCode();
                         DigitalContentMsgBoxModel.Instance.DigitalContentVerifyForm.Show();
                         break;
-                    case 0:
+                    case (int)InstallResultCode.Succeeded:
                         DigitalContentMsgBoxModel.Instance.DigitalContentVerifyForm.Hide();
                         DigitalContentMsgBoxModel.Instance.MM_DredgeMember.Hide();
                         break;
@@ -607,18 +607,18 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
                 var appEntity = model.DigitalEntity;
                 switch (e.Result.Code)
                 {
-                    case 10:
-                    case 11:
-                    case 20:
-                    case 21:
-                    case 22:
+                    case (int)InstallResultCode.Dredge:
+                    case (int)InstallResultCode.UserDigitalContentNotDredge:
+                    case (int)InstallResultCode.DigitalContentAmountOver:
+                    case (int)InstallResultCode.MMImageVerifyError:
+                    case (int)InstallResultCode.MemberFeesInterception:
                         DigitalContentMsgBoxModel.Instance.MM_DredgeMember.Hide();
                         DigitalContentMsgBoxModel.Instance.DigitalContentVerifyForm.DigitalInstallWSModel = model;
                         DigitalContentMsgBoxModel.Instance.DigitalContentVerifyForm.ShowHint(e.Result.Text);
                         DigitalContentMsgBoxModel.Instance.DigitalContentVerifyForm.ShowImageVerifyCode();
                         DigitalContentMsgBoxModel.Instance.DigitalContentVerifyForm.Show();
                         break;
-                    case 0:
+                    case (int)InstallResultCode.Succeeded:
                         DigitalContentMsgBoxModel.Instance.DigitalContentVerifyForm.Hide();
                         DigitalContentMsgBoxModel.Instance.MM_DredgeMember.Hide();
                         break;
@@ -669,25 +669,25 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
                 var appEntity = model.DigitalEntity;
                 switch (e.Result.Code)
                 {
-                    case 10:
-                    case 11:
-                    case 20:
-                    case 21:
-                    case 22:
+                    case (int)InstallResultCode.Dredge:
+                    case (int)InstallResultCode.UserDigitalContentNotDredge:
+                    case (int)InstallResultCode.DigitalContentAmountOver:
+                    case (int)InstallResultCode.MMImageVerifyError:
+                    case (int)InstallResultCode.MemberFeesInterception:
                         DigitalContentMsgBoxModel.Instance.MM_DredgeMember.Hide();
                         DigitalContentMsgBoxModel.Instance.DigitalContentVerifyForm.DigitalInstallWSModel = model;
                         DigitalContentMsgBoxModel.Instance.DigitalContentVerifyForm.ShowHint(e.Result.Text);
                         DigitalContentMsgBoxModel.Instance.DigitalContentVerifyForm.ShowImageVerifyCode();
                         DigitalContentMsgBoxModel.Instance.DigitalContentVerifyForm.Show();
                         break;
-                    case 0:
+                    case (int)InstallResultCode.Succeeded:
                         DigitalContentMsgBoxModel.Instance.DigitalContentVerifyForm.Hide();
                         DigitalContentMsgBoxModel.Instance.MM_DredgeMember.Hide();
                         break;
                     // Code 40 is handled only for music: it hides the verification form and opens
                     // the membership prompt with this install model. In the read and anime
                     // handlers the same code falls to the default branch.
-                    case 40:
+                    case (int)InstallResultCode.DigitalContentNotDredge:
                         DigitalContentMsgBoxModel.Instance.DigitalContentVerifyForm.Hide();
                         DigitalContentMsgBoxModel.Instance.MM_DredgeMember.DigitalInstallWSModel = model;
                         DigitalContentMsgBoxModel.Instance.MM_DredgeMember.Show();

@@ -817,9 +817,9 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.PageItems
         {
             this.UIThread(new MethodInvoker(() =>
             {
-                // Code 0 means the favourite check succeeded and the tag dialog can open. Any
+                // SUCCESS means the favourite check succeeded and the tag dialog can open. Any
                 // other code shows the message from the result.
-                if (e.Result.Code == 0)
+                if (e.Result.Code == (int)ErrorCode.SUCCESS)
                 {
                     //打开标签分类窗口
                     LabelClassifyForm DialogForm = new LabelClassifyForm(e.Result.CollectAppList, true);
