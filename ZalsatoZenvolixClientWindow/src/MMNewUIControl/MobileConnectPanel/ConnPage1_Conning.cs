@@ -1,3 +1,4 @@
+using Zalsato.Zenvolix.Client.MobileMarketBLL;
 using Zalsato.Zenvolix.Client.MobileMarketBLL.Entity;
 using Zalsato.Zenvolix.Client.Window.ControlBase;
 
@@ -27,7 +28,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.MobileConnectPanel
                     break;
 
                 case MobileConnState.HaveSameSoftware:
-                    lblInfo.Text = "检测到您还开启了{0}手机助手软件，为避免驱动程序安装失败，建议您将其关闭！";
+                    lblInfo.Text = string.Format("检测到您还开启了{0}手机助手软件，为避免驱动程序安装失败，建议您将其关闭！", MMMainModel.Instance.CurrentADBProcessName);
                     this.Visible = true;
                     break;
 

@@ -20,7 +20,7 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.OneKeyMoving
         private Zalsato.Zenvolix.Client.Window.ControlBase.ButtonBase btnCancel;
 
         private DateTime dateTime;
-        private Timer timer;
+        private Timer timer = new Timer();
 
         /// <summary>
         /// 获取或设置提示文字
@@ -93,7 +93,6 @@ namespace Zalsato.Zenvolix.Client.Window.MMNewUIControl.OneKeyMoving
         private void OKMWaitingPanel_Load(object sender, EventArgs e)
         {
             dateTime = DateTime.Now;
-            timer = new Timer();
             timer.Tick += timer_Tick;
             timer.Start();
             IsOutTime = false;
